@@ -1,0 +1,14 @@
+namespace Omron.Controls.DiagramEditor
+{
+  /// <summary>
+  /// Selection and ZOrder records keep a list of elements rather than a single one.
+  /// </summary>
+  public enum UndoRedoTransactionType
+  {
+    Add,
+    Delete,
+    Modify,
+    Selection,
+    ZOrder,
+  }
+}

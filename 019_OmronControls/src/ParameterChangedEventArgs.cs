@@ -1,0 +1,23 @@
+using System;
+using Omron.Common.DataModel;
+
+namespace Omron.Controls
+{
+    /// <summary>
+    /// Raised with the single parameter whose value has changed.
+    /// </summary>
+    public class ParameterChangedEventArgs : EventArgs
+    {
+        private ICAParameter parameter;
+
+        public ParameterChangedEventArgs(ICAParameter par)
+        {
+            parameter = par;
+        }
+
+        public ICAParameter Parameter
+        {
+            get { return parameter; }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Omron.Drives.Catalog
+{
+    /// <summary>
+    /// Names the two rating settings, voltage and capacity.
+    /// </summary>
+    public enum DeviceSettingType
+    {
+        Voltage,
+        Capacity
+    }
+}

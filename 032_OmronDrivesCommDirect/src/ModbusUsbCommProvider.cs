@@ -1,0 +1,227 @@
+using System;
+using System.Diagnostics;
+using Omron.Common.DataModel;
+using Omron.Drives.Comm.BaseCommProviders;
+using Omron.Drives.Comm.ErrorManaging;
+using Omron.Drives.Comm.MiddlewareProviderData;
+using Omron.Drives.Comm.MiddlewareProviders;
+using Omron.Drives.Comm.Protocols;
+
+namespace Omron.Drives.Comm.Direct
+{
+    /// <summary>
+    /// Provides communication with devices using Modbus over USB.
+    /// </summary>
+    public partial class ModbusUsbCommProvider : BaseDirectCommProvider
+    {
+        /// <summary>
+        /// Kept alongside the base class's copy of the same connection; the constructor assigns
+        /// both from one argument.
+        /// </summary>
+        private ICADeviceConnection connection;
+        /// <summary>
+        /// Only the four basic alarm operations exist for this provider, matching the four commands
+        /// registered in SetListOfCommandsSupported.
+        /// </summary>
+        private enum AlarmOperationType
+        {
+            ReadAlarm, 
+            ReadAlarmHistory, 
+            ClearAlarm, 
+            ClearAlarmHistory, 
+        }
+
+        #region constructors
+
+        /// <summary>
+        /// Initializes a new instance of the Direct CommProvider class.
+        /// </summary>
+        /// <param name="connection"></param>
+        public ModbusUsbCommProvider(ICADeviceConnection connection)
+            : base(connection)
+        {
+            this.connection = connection;
+        }
+
+        #endregion constructors
+
+        #region IMonitor members
+
+        /// <summary>
+        /// The drive address goes on the wire as a single byte, so only 0 to 255 is meaningful.
+        /// </summary>
+        private byte slaveNumber;
+
+        /// <summary>
+        /// Gets or sets the slave number.
+        /// </summary>
+        public override int SlaveNumber
+        {
+            get
+            {
+                return this.slaveNumber;
+            }
+
+            // The cast keeps only the low 8 bits, so a value such as 257 is silently stored and
+            // read back as 1.
+            set
+            {
+                this.slaveNumber = (byte)value;
+            }
+        }
+
+        #endregion
+
+        #region ICommProvider methods
+
+        public override DeviceStateType DeviceState { get; set; }
+
+        /// <summary>
+        /// Send the command (Direct/g, Direct/a, Modbus/p)
+        /// </summary>
+        /// <param name="command">Actually CommProviderCommand.ResetAlarm, ReadAlarm, ReadAlarmHistory. ClearAlarmHistory supported</param>
+        /// <param name="args">Not used.</param>
+        /// <returns></returns>
+        /// <exception cref="CommProviderException">Communication error detected.</exception>
+        public override byte[] SendCommmand(CommProviderCommand command, byte[] args)
+        {
+            // Logged before the open check, so the trace appears even when the provider is closed
+            // and the call then throws.
+            Trace.TraceInformation(
+                "DirectCommProvider: sending {0} command", command.ToString());
+
+            byte[] returnValue = null;
+            base.CheckCommProviderIsOpen();
+
+            try
+            {
+                // Commands outside the four alarm cases fall through and return null rather than
+                // throwing.
+                switch (command)
+                {
+                    case CommProviderCommand.ResetAlarm:
+                        returnValue = this.PerformAlarmOperation(AlarmOperationType.ClearAlarm);
+                        break;
+                    case CommProviderCommand.ReadAlarm:
+                        returnValue = this.PerformAlarmOperation(AlarmOperationType.ReadAlarm);
+                        break;
+                    case CommProviderCommand.ClearAlarmHistory:
+                        returnValue = this.PerformAlarmOperation(AlarmOperationType.ClearAlarmHistory);
+                        break;
+                    case CommProviderCommand.ReadAlarmHistory:
+                        returnValue = this.PerformAlarmOperation(AlarmOperationType.ReadAlarmHistory);
+                        break;
+                }
+        }
+            catch (MiddlewareProviderException ex)
+        {
+                throw new CommProviderException(
+                    string.Format(
+                        System.Globalization.CultureInfo.CurrentCulture,
+                        "Communication error detected sending command {0}.",
+                        command.ToString()),
+                    ex);
+            }
+
+            return returnValue;
+        }
+
+        /// <summary>
+        /// Gets the Loopback command.
+        /// </summary>
+        /// <returns></returns>
+        protected override IBaseCommand GetLoopbackCommand()
+        {
+            // A read of the holding register serves as the loopback probe, so any successful reply
+            // counts as the device answering.
+            IBaseCommand command = new ModbusUsbCommand(
+                ModbusCommandCode.ReadRegisterHoldingRegister,
+                slaveNumber);
+            return command;
+        }
+
+        /// <summary>
+        /// Gets the Read command.
+        /// </summary>
+        /// <returns></returns>
+        protected override IBaseCommand GetReadCommand(long address, int commandSize)
+        {
+            IBaseCommand command = new ModbusUsbCommand(
+                ModbusCommandCode.ReadMultipleHoldingRegisters,
+                slaveNumber,
+                address,
+                commandSize);
+            return command;
+        }
+
+        /// <summary>
+        /// The size is passed in bytes and halved to a register count, because Modbus holding
+        /// registers are 16 bits wide; 10 bytes gives 5 registers.
+        /// </summary>
+        protected override IBaseCommand GetWriteCommand(byte[] byteValue, long address, int commandSize)
+        {
+            // An odd commandSize loses its last byte in the integer division (7 gives 3
+            // registers), and a size above Int16.MaxValue * 2 makes Convert.ToInt16 throw
+            // OverflowException.
+            IBaseCommand command = new ModbusUsbCommand(
+                ModbusCommandCode.WriteMultipleHoldingRegisters,
+                slaveNumber,
+                address,
+                byteValue,
+                Convert.ToInt16(commandSize / 2));
+            return command;
+        }
+
+        /// <summary>
+        /// Gets the ReadId command.
+        /// </summary>
+        /// <returns>IBaseCommand implementation.</returns>
+        protected override IBaseCommand GetReadIdCommand()
+        {
+            // The identity read is built as a G command even though this provider otherwise speaks
+            // Modbus.
+            IBaseCommand command = new GCommand(
+                GCommand.GCommandCode.CommianceOrderNumberInformationReadCommand, slaveNumber, 0);
+
+            return command;
+        }
+
+        /// <summary>
+        /// Sets the list of commands supported by this CommProvider.
+        /// </summary>
+        protected override void SetListOfCommandsSupported()
+        {
+            this.AddSupportedCommand(CommProviderCommand.ResetAlarm);
+            this.AddSupportedCommand(CommProviderCommand.ClearAlarmHistory);
+            this.AddSupportedCommand(CommProviderCommand.ReadAlarm);
+            this.AddSupportedCommand(CommProviderCommand.ReadAlarmHistory);
+        }
+
+        /// <summary>
+        /// Fields are reset to empty first so that values from an earlier session never survive a
+        /// reopen.
+        /// </summary>
+        protected override void InitializeDeviceProperties()
+        {
+            this.VendorModel = string.Empty;
+            this.VendorFirmware = string.Empty;
+            this.MotorName = string.Empty;
+            this.MotorNumber = string.Empty;
+            this.GetDeviceModelProperties();
+        }
+
+        #endregion
+
+        #region Private methods
+
+        /// <summary>
+        /// Empty here, so over Modbus the four device properties stay empty strings after
+        /// InitializeDeviceProperties.
+        /// </summary>
+        private void GetDeviceModelProperties()
+        {
+        }
+
+        #endregion
+    }
+}

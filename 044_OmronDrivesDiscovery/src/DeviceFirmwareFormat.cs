@@ -1,0 +1,23 @@
+namespace Omron.Drives.Discovery
+{
+    /// <summary>
+    /// Enumeration to define the firmware format
+    /// </summary>
+    public enum DeviceFirmwareFormat
+    {
+        /// <summary>
+        /// The decimal
+        /// </summary>
+        Decimal,
+
+        /// <summary>
+        /// The hexadecimal
+        /// </summary>
+        Hexadecimal,
+
+        /// <summary>
+        /// The special
+        /// </summary>
+        Special,
+    }
+}

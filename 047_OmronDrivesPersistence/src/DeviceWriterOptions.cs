@@ -1,0 +1,21 @@
+using System;
+
+namespace Omron.Drives.Persistence
+{
+    /// <summary>
+    /// The Device writer options
+    /// </summary>
+    [Flags]
+    public enum DeviceWriterOptions
+    {
+        /// <summary>
+        /// Do not use any Device writer options
+        /// </summary>
+        None = 0x00,
+
+        /// <summary>
+        /// Exclude all writers
+        /// </summary>
+        ExcludeAllWriters = 0x01
+    }
+}
