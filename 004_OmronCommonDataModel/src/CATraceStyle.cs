@@ -48,7 +48,9 @@ namespace Omron.Common.DataModel
         Dot          = 1,
         Dash         = 2,
         DashDot      = 3,
-        DashDotDot   = 4
+        DashDotDot   = 4,
+        None         = 5,
+        Null         = None
     }
 
     public enum PointStyleOption
@@ -65,6 +67,8 @@ namespace Omron.Common.DataModel
         SolidDiamond = 5,
         EmptySquare  = 6,
         SolidSquare  = 7,
-        None         = 8
+        None         = 8,
+        CircleSmall  = 9,
+        NoPoints     = None
     }
 }

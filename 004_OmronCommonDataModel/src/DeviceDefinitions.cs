@@ -12,7 +12,8 @@ namespace Omron.Common.DataModel
 	/// Lower values are more severe, so a check such as level &lt;= Warning keeps errors and
 	/// warnings.
 	/// </summary>
-	public enum Level { Error = 0, Warning = 1, Info = 2, Debug = 3 };
+	public enum Level { Error = 0, Warning = 1, Info = 2, Debug = 3,
+		ERROR = Error, WARN = Warning, INFO = Info, DEBUG = Debug };
 
     /// <summary>
     /// Analog parameter monitor format
@@ -25,7 +26,16 @@ namespace Omron.Common.DataModel
         LedGreen,
         LedBlue,
         LedOrange,
-        OnOff
+        OnOff,
+        /// <summary>
+        /// Numeric is the name the status monitor uses for Normal.
+        /// </summary>
+        Numeric = Normal,
+        Bit,
+        Color,
+        Hex,
+        EngineeringHex,
+        MonitoringEnd
     }
 
     /// <summary>
@@ -47,6 +57,25 @@ namespace Omron.Common.DataModel
 		/// Write Only Parameter
 		/// </summary>
 		Control = 2,
+
+		/// <summary>
+		/// Kinds named by the device, persistence and editor parts; Integer and NUMERIC are
+		/// spellings of Int and Numeric.
+		/// </summary>
+		Regular = 3,
+		ReadOnly = 4,
+		Conditional = 5,
+		Unknown = 6,
+		Int = 7,
+		Integer = Int,
+		Numeric = 8,
+		NUMERIC = Numeric,
+		Value = 9,
+		Input = 10,
+		Output = 11,
+		Protected = 12,
+		User = 13,
+		UserMaintenance = 14,
     }
 
     /// <summary>
@@ -60,6 +89,7 @@ namespace Omron.Common.DataModel
         Japan = 3,
         All = 4,
         China = 5,
+        Basic = 6,
     }
 
     /// <summary>
@@ -107,7 +137,140 @@ namespace Omron.Common.DataModel
         InputOutputMCXECT = 32,
         InputOutputTJ = 33,
         EtherNetIP = 34,        //EtherNet/IP protocol (MX3/RX/V1000)
-        SPI = 35                //SPI protocol (MX2 without Ethernet board)
+        SPI = 35,               //SPI protocol (MX2 without Ethernet board)
+        /// <summary>
+        /// The ids below are the catalog's CodeID values (Connections.CodeID) for the protocols the
+        /// program names; they follow on from SPI.
+        /// </summary>
+        ASCII = 36,
+        AsciiWithXBBCC = 37,
+        C200H = 38,
+        CAN = 39,
+        CANDRVType = 40,
+        CANDRVTypeBg = 41,
+        CANopen = 42,
+        CCLinkIE = 43,
+        CIP = 44,
+        CSP = 45,
+        CXDBL = 46,
+        DESIRED_VALUES_POST = 47,
+        EIP = 48,
+        EIPClass1 = 49,
+        EIPUsbNative = 50,
+        EIPUsbRJ = 51,
+        ETHERNET_VIA_EIP = 52,
+        ETHERNET_VIA_NJ = 53,
+        ETHERNET_VIA_NX = 54,
+        ETHERNET_VIA_PLC_CPUUNIT = 55,
+        ETHERNET_VIA_RIP = 56,
+        EtherCAT = 57,
+        EtherCAT_Direct = 58,
+        EtherCAT_Host = 59,
+        EtherCAT_HostOperation = 60,
+        EtherCAT_Protocol = 61,
+        EtherCAT_Sercos_Host = 62,
+        EtherCAT_Sercos_PE = 63,
+        EtherCat = 64,
+        EtherCat2 = 65,
+        EtherCat_CIP_Support_Serial = 66,
+        EtherCat_G5ControlDevice_Direct = 67,
+        EtherCat_G5_Direct = 68,
+        EtherCat_Network = 69,
+        EtherCat_Tcp_G5_Direct = 70,
+        EtherCat_Tcp_MPI = 71,
+        EtherCat_Tcp_Singlecast = 72,
+        Ethernet = 73,
+        EthernetCip = 74,
+        EthernetIP = 75,
+        EthernetIPEmbedded = 76,
+        FINS = 77,
+        FINS_Network = 78,
+        FQN4346_ETN_or_USB = 79,
+        G5Nex = 80,
+        G9SP = 81,
+        G9SP_Ex = 82,
+        GBowler = 83,
+        GDirect = 84,
+        GMonitor = 85,
+        GSD_ICU = 86,
+        GT1000 = 87,
+        GeneralEthernet = 88,
+        Generic = 89,
+        HostLinkFINS = 90,
+        InterAC = 91,
+        InvalidLink = 92,
+        IpOrUsb = 93,
+        IpOrUsb_ECAT = 94,
+        JUSP_NS100_CAN = 95,
+        JUSP_NS100_CCIE = 96,
+        JUSP_NS100_COE = 97,
+        JUSP_NS100_EC = 98,
+        JUSP_NS100_EIP = 99,
+        JUSP_NS100_MLII = 100,
+        JUSP_NS500_CAN = 101,
+        JUSP_NS500_CCIE = 102,
+        JUSP_NS500_COE = 103,
+        JUSP_NS500_EC = 104,
+        JUSP_NS500_EIP = 105,
+        JUSP_NS500_MLII = 106,
+        MECHATROLINK_II = 107,
+        MECHATROLINK_III = 108,
+        MIIIC_SerialTunnel_CIO45 = 109,
+        MIIIC_SerialTunnel_CIO45_2 = 110,
+        ML1S_R88D_or_Rsc = 111,
+        MLII = 112,
+        MLII_NetDrive_CIO45 = 113,
+        MLII_NetDrive_CJ1M = 114,
+        MLII_NetDrive_CPM15xx = 115,
+        MLII_NetDrive_CS1 = 116,
+        MLII_SerialTunnel_CJ1M = 117,
+        MLII_SerialTunnel_CPM15xx = 118,
+        MLII_SerialTunnel_CS1 = 119,
+        MLII_TCPDrive = 120,
+        MPCBg = 121,
+        ModbusASCII = 122,
+        ModbusRTU = 123,
+        ModbusTCPIP = 124,
+        ModbusUsb = 125,
+        NCF = 126,
+        NJ_NetDrive = 127,
+        Offline = 128,
+        PCONUSB = 129,
+        QJ71gp = 130,
+        QJ73msg = 131,
+        R7D_CAN = 132,
+        R7D_Luna = 133,
+        R88D_or_Rsc_1 = 134,
+        R88D_or_Rsc_ECAT = 135,
+        RS232C = 136,
+        RS485 = 137,
+        Rsc_R7D_Luna_ECAT = 138,
+        SERCOS3 = 139,
+        SERCOS_F2 = 140,
+        SERCOS_F3 = 141,
+        SGD7_CAN = 142,
+        SGD7_CCIE = 143,
+        SGD7_COE = 144,
+        SGD7_EC = 145,
+        SGD7_EIP = 146,
+        SGD7_MLII = 147,
+        SJDE_CAN = 148,
+        SJDE_CCIE = 149,
+        SJDE_COE = 150,
+        SJDE_EC = 151,
+        SJDE_EIP = 152,
+        SSP = 153,
+        Servo_Ethernet_MPI = 154,
+        Servo_FINS_SPI = 155,
+        USB = 156,
+        Umac_Inverter_Tcp_MPI = 157,
+        Umac_Tcp_MPI = 158,
+        Umac_UsbSerial = 159,
+        Usb = 160,
+        V1R88D_or_Rsc_ForKSR2U = 161,
+        VARISPEEDF7_MLII = 162,
+        VARISPEEDG7_EC = 163,
+        Virtual = 164
     }
 
     #endregion

@@ -23,12 +23,36 @@ namespace Omron.Common.DataModel
         Start = 4, 
         Block = 5, 
         DecrementDouble = 6, 
-        ElseBlock = 7 
+        ElseBlock = 7,
+        /// <summary>
+        /// Names used by the text editor and the block catalog; the *Indent names are spellings of the
+        /// values above.
+        /// </summary>
+        IncreaseIndent = Increment,
+        DecrementIndent = Decrement,
+        DecrementDoubleIndent = DecrementDouble,
+        NoIndentation = None,
+        DecreaseAndIncreaseIndent = 8,
+        DecreaseDoubleANDIncreaseIndent = 9,
+        ResetIndentation = 10,
+        BlockStatement = 11,
+        Statement = 12,
+        EndStatement = 13,
+        EndDecrement = 14,
+        End = 15,
+        If = 16,
+        Else = 17,
+        For = 18,
+        Do = 19,
+        Include = 20
     };
 
     public enum LanguageSupported { 
         None = 0, 
-        EzSQ = 1
+        EzSQ = 1,
+        Ezsq = EzSQ,
+        Undefined = None,
+        Text = 2
     };
 
     /// <summary>
@@ -59,7 +83,15 @@ namespace Omron.Common.DataModel
         NotAvailable = 0,
         LimitedPerformance = 1,
         Optimum = 2,
-        Overdimensioned = 3
+        Overdimensioned = 3,
+        Available = 4,
+        Recommended = 5,
+        Compatible = 6,
+        OriginalMotor = 7,
+        Settable = 8,
+        NotSettable = 9,
+        CannotOperate = 10,
+        ResetRequired = 11
     }
 
     /// <summary>
@@ -74,7 +106,25 @@ namespace Omron.Common.DataModel
         StoppedAndServoOn = 0,
         RunForward = 1,
         RunReverse = 2,
-        ServoOff = 3
+        ServoOff = 3,
+        /// <summary>
+        /// Forward/Reverse and their spellings name RunForward/RunReverse, Stop and ServoOn the
+        /// stopped state with the servo on, Off the servo off.
+        /// </summary>
+        Forward = RunForward,
+        ForwardRun = RunForward,
+        Reverse = RunReverse,
+        Revers = RunReverse,
+        ReverseRun = RunReverse,
+        Stop = StoppedAndServoOn,
+        ServoOn = StoppedAndServoOn,
+        Off = ServoOff,
+        BusyWaiting = 4,
+        NotReady = 5,
+        READY = 6,
+        ACTIVE = 7,
+        INACTIVE = 8,
+        TestRun = 9
     }
 
     /// <summary>
@@ -118,13 +168,33 @@ namespace Omron.Common.DataModel
         CSRestoration,
         SummarySettings,
         OnlineTuning,
-        MotorManual
+        MotorManual,
+        /// <summary>
+        /// Names used by the device side for the filters above.
+        /// </summary>
+        MotorSetup = ManualSettings,
+        CSHallSensorPhasingTuningSetting = CSHallSensor,
+        CSOfflinePhasingSettingEstimation = CSEstimation,
+        CSOfflinePhasingSettingRestoration = CSRestoration,
+        MotorSetupResults = SummarySettings,
+        OnLineTuning = OnlineTuning,
+        ManualLoopSetting = MotorManual,
+        AdjustmentParameter,
+        AdvancedSetupOnline,
+        Ap,
+        HorizontalMotorized,
+        MagneticPoleDetectionMethod1,
+        MagneticPoleDetectionMethod2,
+        MagneticPoleDetectionMethod3,
+        Monitor,
+        ReadWriteParameters
     }
 
     /// <summary>
     /// None means the device has no program password.
     /// </summary>
-    public enum PasswordFormat { None, ASCII };
+    public enum PasswordFormat { None, ASCII,
+        Undefined = None, Ascii = ASCII, Unknown, Restricted, CharacterAccessCode, StringAndByteFormat };
 
     /// <summary>
     /// A result other than Identical tells whether the code or only the data differs.
@@ -134,6 +204,9 @@ namespace Omron.Common.DataModel
         Identical = 0,
         CodeDiffers = 1,
         DataDiffers = 2,
+        EqualDataAndProgram = Identical,
+        DiffersInProgram = CodeDiffers,
+        DiffersInData = DataDiffers,
     }
 
 	/// <summary>
@@ -189,7 +262,34 @@ namespace Omron.Common.DataModel
 		/// <summary>
 		/// Access Code (must be highlighted)
 		/// </summary>
-		AccessCode = 9
+		AccessCode = 9,
+
+		/// <summary>
+		/// Word groups of the program parsers and editors.
+		/// </summary>
+		Operators = Operator,
+		Alias = 10,
+		Command = 11,
+		CommandArguments = 12,
+		Declaration = 13,
+		Directive = 14,
+		DriveProgrammingAccessCode = 15,
+		Errors = 16,
+		Function = 17,
+		Instruction = 18,
+		Label = 19,
+		LogicalOperator = 20,
+		LogicalUnaryOperators = 21,
+		Macros = 22,
+		ProgramControl = 23,
+		ReservedVariables = 24,
+		Scan = 25,
+		Snippet = 26,
+		SpecialCommand = 27,
+		Subroutine = 28,
+		Subroutines = 29,
+		TaskReserved = 30,
+		TypeMcLanguageConstructor = 31
 	}
 
     public enum ScriptType { EasySequence = 0, HighEasySequence = 1 };
@@ -197,11 +297,20 @@ namespace Omron.Common.DataModel
     /// The gaps of five leave room between levels, and comparisons like &gt;= Warning rely on the
     /// order.
     /// </summary>
-    public enum SeverityType { Info = 0, Warning = 5, Error = 10};
+    public enum SeverityType { Info = 0, Warning = 5, Error = 10,
+        Information = Info, Critical = 15, Ok = -5, sevNone = Ok, sevWarning = Warning, sevError = Error };
     /// <summary>
     /// The states come in wizard order, from Init to FinishedOk.
     /// </summary>
-    public enum StateType { Init = 0, SettingUp = 1, Running = 2, CompletedRun = 3, FinishedOk = 4};
+    public enum StateType { Init = 0, SettingUp = 1, Running = 2, CompletedRun = 3, FinishedOk = 4,
+        Completed = CompletedRun, Finished = FinishedOk,
+        /// <summary>
+        /// States of the trace, auto-tuning and monitoring managers.
+        /// </summary>
+        Idle = 5, Offline = 6, Online = 7, Error = 8, HasTraces = 9, History = 10, Monitoring = 11,
+        MonitoringTrace = 12, Recording = 13, TraceFinished = 14, WaitingStart = 15, WaitingUpload = 16,
+        Acquisition = 17, Disabled = 18, Finish = 19, Standby = 20, Stopped = 21, Tuning = 22,
+        FEEDBACK_RETRIEVED = 23, LOCAL = 24, STARTED = 25, STOPPED = 26 };
 
 	/// <summary>
 	/// Task status as reported by the drive.
@@ -226,7 +335,26 @@ namespace Omron.Common.DataModel
 		/// <summary>
 		/// Task has Tripped
 		/// </summary>
-		TaskHasTrip = 3
+		TaskHasTrip = 3,
+
+		/// <summary>
+		/// Names used by the editors and the program tracer.
+		/// </summary>
+		NotDefined = Undefined,
+		Nothing = Undefined,
+		Stop = TaskIsStopped,
+		Running = TaskIsRunning,
+		TsiRunning = TaskIsRunning,
+		TaskInTrip = TaskHasTrip,
+		Breakpoint = 4,
+		TsiBreakPointHit = Breakpoint,
+		PauseStop = 5,
+		TsiPaused = PauseStop,
+		TsiSteppedIn = 6,
+		Finish = 7,
+		TaskDone = Finish,
+		Error = 8,
+		Inactive = 9
 	}
 
     /// <summary>
@@ -248,6 +376,21 @@ namespace Omron.Common.DataModel
         Monitoring = 1,
         FFT = 2,
         DataTrace = 4,
-        Review = 8
+        Review = 8,
+        RealTime = 16,
+        RT = RealTime,
+        Trace = 32,
+        Vector = 64,
+        ADVANCED = 128,
+        AllowStopTrace = 256,
+        Bode = 512,
+        FireAndForget = 1024,
+        FreqData = 2048,
+        HighSpeedTracing = 4096,
+        LogicAnalyzer = 8192,
+        TraceData = 16384,
+        VelocityTorque = 32768,
+        Waveform = 65536,
+        NotDefined = 0
     }
 }

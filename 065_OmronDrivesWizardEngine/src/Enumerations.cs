@@ -39,7 +39,14 @@ namespace Omron.Drives.WizardEngine
         /// <summary>
         /// Direct navigation which is independent of direction.
         /// </summary>
-        Direct
+        Direct,
+
+        /// <summary>
+        /// Spellings used by the wizards: NEXT and FORWARD go on, Any goes straight to a page.
+        /// </summary>
+        NEXT = Next,
+        FORWARD = Next,
+        Any = Direct
     }
 
     /// <summary>
@@ -65,7 +72,14 @@ namespace Omron.Drives.WizardEngine
         /// <summary>
         /// Finish button.
         /// </summary>
-        Finish
+        Finish,
+
+        /// <summary>
+        /// Spellings used by the wizards, and the play button of a test run page.
+        /// </summary>
+        FINISH = Finish,
+        CANCEL = Cancel,
+        Play = 4
     }
 
     /// <summary>
@@ -87,5 +101,14 @@ namespace Omron.Drives.WizardEngine
         /// Enabled state.
         /// </summary>
         Enable,
+
+        /// <summary>
+        /// Spellings used by the wizards: Collapsed is hidden, INACTIVE disabled, DEFAULT enabled.
+        /// </summary>
+        Collapsed = Hidden,
+        Disabled = Disable,
+        Enabled = Enable,
+        INACTIVE = Disable,
+        DEFAULT = Enable
     }
 }

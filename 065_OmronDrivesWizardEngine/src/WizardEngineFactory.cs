@@ -1,4 +1,4 @@
-using Omron.Drives.Data.DataModel;
+using Omron.Common.DataModel;
 
 namespace Omron.Drives.WizardEngine
 {
