@@ -1575,10 +1575,11 @@ namespace Omron.Controls.DiagramEditor
                 contactAttributes.XmlElements.Add(new XmlElementAttribute(type.Name, type));
             }
 
-            // The overrides apply only to XmlDiagram.Elements and DiagramElement.Contacts. Those
-            // are the members whose items can be any registered type.
+            // The overrides apply only to XmlDiagram.Elements, Group.Elements and
+            // DiagramElement.Contacts. Those are the members whose items can be any registered type.
             xmlAttributeOverrides.Add(typeof(XmlDiagram), "Elements", elementAttributes);
             xmlAttributeOverrides.Add(typeof(DiagramElement), "Contacts", contactAttributes);
+            xmlAttributeOverrides.Add(typeof(Omron.Controls.DiagramEditor.InterfaceImplementations.Group), "Elements", elementAttributes);
         }
         #endregion
 

@@ -50,7 +50,9 @@ namespace Omron.Controls.DiagramEditor
         {
             None = 0,
             Selected = 1,
-            Primary = 2
+            Primary = 2,
+            /// <summary>Another name for None.</summary>
+            NotSelected = None
         }
 
         private SelState selectionState = SelState.None;

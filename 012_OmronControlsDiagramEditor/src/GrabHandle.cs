@@ -15,5 +15,6 @@ namespace Omron.Controls.DiagramEditor
     BottomMiddle = 7,
     BottomRight = 8,
     Move = 9,
+    Center = 10,
   }
 }

@@ -10,5 +10,7 @@ namespace Omron.Controls.DiagramEditor
     Modify,
     Selection,
     ZOrder,
+    /// <summary>A Location change, undone and redone as a Modify of the Location property.</summary>
+    LocationChanged = Modify,
   }
 }

@@ -4,6 +4,7 @@ namespace Omron.Controls.DiagramEditor.CommonGraphicElements
 	using System.Drawing;
 	using System.Xml.Serialization;
 	using Omron.Controls.DiagramEditor.InterfaceImplementations;
+	using Omron.Controls.DiagramEditor.Interfaces;
 	
 	/// <summary>
 	/// Default implementation of the contact interface.

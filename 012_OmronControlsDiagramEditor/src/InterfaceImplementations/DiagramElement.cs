@@ -518,10 +518,7 @@ namespace Omron.Controls.DiagramEditor.InterfaceImplementations
             }
             else
             {
-                // Fields are assigned before the notices, so the old and new values passed to
-                // OnPropertyChanged are the same.
-                this.location = pt;
-                this.size = size;
+                // The notices carry the old values, so an undo can restore them.
                 Invalidate();
                 // Size is reported before Location.
                 OnPropertyChanged("Size", this.size, size);
