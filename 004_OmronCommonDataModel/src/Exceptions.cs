@@ -78,6 +78,11 @@ namespace Omron.Common.DataModel
 	[Serializable]
 	public class OptionBoardException : MiddlewareProviderException
 	{
+		public OptionBoardException(string message)
+			: base(message)
+		{
+		}
+
 		public OptionBoardException(string message, long errorCode)
 			: base(message, null, errorCode, null)
 		{
@@ -104,6 +109,11 @@ namespace Omron.Common.DataModel
 			: base(message, null, errorCode, null)
 		{
 		}
+
+		public CXServerException(string message, long errorCode, byte[] dataReceivedFromMiddleware)
+			: base(message, null, errorCode, dataReceivedFromMiddleware)
+		{
+		}
 	}
 
 	/// <summary>
@@ -112,6 +122,11 @@ namespace Omron.Common.DataModel
 	[Serializable]
 	public class NexException : MiddlewareProviderException
 	{
+		public NexException(string message)
+			: base(message)
+		{
+		}
+
 		public NexException(string message, long errorCode)
 			: base(message, null, errorCode, null)
 		{

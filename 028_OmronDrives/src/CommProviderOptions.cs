@@ -19,6 +19,20 @@ namespace Omron.Drives
 		/// <summary>
 		/// Ignore the use of loopback.
 		/// </summary>
-		IgnoreLoopback
+		IgnoreLoopback,
+
+		// Further options the providers and the core set or read.
+		ASSIGNMENT_INFORMATION_ATTRIBUTE_VALUE_1,
+		ASSIGNMENT_INFORMATION_ATTRIBUTE_VALUE_2,
+		AlarmDetectionEnabled,
+		AlarmParameter,
+		COMMISIONING_DEVICE_COMMPROVIDER_2,
+		ErrorCheckMessageEcOnly,
+		OptimizedCommunication,
+		ScanAndSelectDriveAlmPrm,
+		UseMdc,
+		UseMlii,
+		UsePacketSequence,
+		UsePresetRzValues
 	}
 }

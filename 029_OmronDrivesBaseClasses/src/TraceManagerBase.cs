@@ -564,6 +564,11 @@ namespace Omron.Drives.BaseClasses
             this.OnParameterValueChanged(e.Parameters);
         }
 
+        private void ParameterManagerParameterChanged(object sender, BulkActionEventArgs e)
+        {
+            this.OnParameterValueChanged(e.Parameters);
+        }
+
         #endregion EVENT HANDLERS
     }
 }

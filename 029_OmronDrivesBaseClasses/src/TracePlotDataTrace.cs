@@ -12,7 +12,7 @@ namespace Omron.Drives.BaseClasses
     /// Orders plots so that analog signals come before digital ones and live signals before history
     /// ones, with ties broken by the number found in the parameter index.
     /// </summary>
-    public class TracePlotDataTrace : TracePlotBase, IComparer<ICATracePlot>, IComparable<ICATracePlot>, IEquatable<ICATracePlot>
+    public class TracePlotDataTrace : TracePlotBase, ICATracePlot, IComparer<ICATracePlot>, IComparable<ICATracePlot>, IEquatable<ICATracePlot>
     {
         public TracePlotDataTrace(ICAParameter monitorParameter) : base(monitorParameter)
         { }

@@ -6,7 +6,7 @@ using Omron.Common.DataModel;
 
 namespace Omron.Drives.BaseClasses
 {
-    public class TracePlotFFT : TracePlotBase, IComparer<ICATracePlot>, IComparable<ICATracePlot>, IEquatable<ICATracePlot>
+    public class TracePlotFFT : TracePlotBase, ICATracePlot, IComparer<ICATracePlot>, IComparable<ICATracePlot>, IEquatable<ICATracePlot>
     {
         public TracePlotFFT(ICAParameter monitorParameter) : base(monitorParameter)
         { }

@@ -39,7 +39,7 @@ namespace Omron.Drives.Comm.BaseCommProviders
             {
                 Initialize();
                 bool success = true;
-                MiddlewareProvider = MiddlewareProviderFactory.Create(MiddlewareProviderData.MiddlewareProviderType.TcpIp);
+                MiddlewareProvider = MiddlewareProviderFactory.Create(MiddlewareProviderData.MiddlewareProviderType.CXServer);
                 if (MiddlewareProvider != null)
                 {
                     success = MiddlewareProvider.Initialize(Connection);

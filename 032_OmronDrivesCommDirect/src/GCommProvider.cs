@@ -429,7 +429,7 @@ namespace Omron.Drives.Comm.Direct
                 // The transport is always created as a UDP client, whatever the connection's board
                 // type.
                 this.MiddlewareProvider = MiddlewareProviderFactory.Create(
-                    MiddlewareProviderType.UDPClient, null);
+                    MiddlewareProviderType.Direct, null);
 
                 // If the factory returns null, Open still reports true because serverOpen starts
                 // out true.

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using Omron.Common.DataModel;
 using Omron.Drives.Comm.BaseCommProviders;
 using Omron.Drives.Comm.ErrorManaging;
@@ -212,7 +213,50 @@ namespace Omron.Drives.Comm.Direct
 
         #endregion
 
+        /// <summary>
+        /// Refresh the parameter values.
+        /// </summary>
+        /// <param name="addresses">The parameter addresses to references.</param>
+        /// <returns>The parameters values.</returns>
+        public override long[] MonitorParameters(byte[] addresses)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Gets the data of a Modbus reply: after the USB header, the slave, the function and the byte count, and before the CRC.
+        /// </summary>
+        protected override byte[] GetResponseData(MiddlewareProviderResponse response)
+        {
+            byte[] data = response.ResponseData as byte[];
+            int start = ModbusUsbCommand.HeaderLength + 3;
+            return data.Skip(start).Take(data.Length - start - ModbusUsbCommand.CrcLength).ToArray();
+        }
+
+        /// <summary>
+        /// Gets the CommitCommand command.
+        /// </summary>
+        protected override IBaseCommand GetCommitCommand()
+        {
+            return new ModbusUsbCommand(ModbusCommandCode.WriteParameterEeprom, slaveNumber);
+        }
+
         #region Private methods
+
+        /// <summary>
+        /// Sends an alarm request and returns the data of the reply.
+        /// </summary>
+        private byte[] PerformAlarmOperation(AlarmOperationType operation)
+        {
+            ModbusCommandCode code = operation == AlarmOperationType.ReadAlarm ? ModbusCommandCode.ReadAlarm
+                : operation == AlarmOperationType.ReadAlarmHistory ? ModbusCommandCode.ReadAlarmHistory
+                : operation == AlarmOperationType.ClearAlarm ? ModbusCommandCode.ClearAlarm : ModbusCommandCode.ClearAlarmHistory;
+            IBaseCommand command = new ModbusUsbCommand(code, slaveNumber);
+            MiddlewareProviderResponse response = this.MiddlewareProvider.Send(command);
+            ValidateResponse(response);
+            ErrorManagerFactory.Create(this.MiddlewareProvider.GetType(), command.GetType(), this.Connection, this.Logger).CheckError(response.ResponseData);
+            return this.GetResponseData(response);
+        }
 
         /// <summary>
         /// Empty here, so over Modbus the four device properties stay empty strings after

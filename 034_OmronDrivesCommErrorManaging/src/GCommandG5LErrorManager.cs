@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Omron.Drives.Comm.Protocols.GCommand;
+using static Omron.Drives.Comm.Protocols.GCommand;
 using Omron.Common.DataModel;
 
 namespace Omron.Drives.Comm.ErrorManaging

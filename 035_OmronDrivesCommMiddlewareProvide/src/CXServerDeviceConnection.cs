@@ -16,6 +16,11 @@ namespace Omron.Drives.Comm.MiddlewareProviders
         /// <summary>
         /// DI communication between CX-server and drive.
         /// </summary>
-        DI = 1
+        DI = 1,
+
+        /// <summary>
+        /// EtherNet/IP communication between CX-server and drive.
+        /// </summary>
+        ENIP = 2
     }
 }

@@ -24,16 +24,16 @@ namespace Omron.Drives.Comm.MiddlewareProviders
         /// An implementation of <see cref="IMiddlewareProvider"/> ready for <see cref="IMiddlewareProvider.Initialize"/> to
         /// be called on it, or null if the type is not supported.
         /// </returns>
-        public static IMiddlewareProvider Create(MiddlewareProviderType type, Dictionary<string, object> options)
+        public static IMiddlewareProvider Create(MiddlewareProviderType type, Dictionary<string, object> options = null)
         {
             IMiddlewareProvider result = null;
             // Unknown types fall through and return null, so callers must check the result.
             switch (type)
             {
-                case MiddlewareProviderType.CX:
+                case MiddlewareProviderType.CXServer:
                     result = new CXServerProvider();
                     break;
-                case MiddlewareProviderType.Raw:
+                case MiddlewareProviderType.CXServerRawFins:
                     // Only Raw mode is wrapped in the reliability proxy; the other providers are
                     // returned bare.
                     result = new ReliableCXServerRawFinsProxy(new CXServerRawFinsProvider());
@@ -44,7 +44,7 @@ namespace Omron.Drives.Comm.MiddlewareProviders
                 case MiddlewareProviderType.Direct:
                     result = new DirectMiddlewareProvider();
                     break;
-                case MiddlewareProviderType.NEX:
+                case MiddlewareProviderType.Nex:
                     result = new NEXMiddlewareProvider();
                     break;
             }

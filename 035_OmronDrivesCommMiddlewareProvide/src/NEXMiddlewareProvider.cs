@@ -150,7 +150,7 @@ namespace Omron.Drives.Comm.MiddlewareProviders
             try
             {
                 HttpRequestType httpRequest = new HttpRequestType();
-                httpRequest.HttpMethod = HttpRequestType.HttpMethods.Get;
+                httpRequest.HttpMethod = HttpRequestType.HttpMethods.GetRequest;
 
                 List<Byte> address = new List<byte>();
 
@@ -188,7 +188,7 @@ namespace Omron.Drives.Comm.MiddlewareProviders
             NEXResponse response = null;
 
             HttpRequestType httpRequest = new HttpRequestType();
-            httpRequest.HttpMethod = HttpRequestType.HttpMethods.Get;
+            httpRequest.HttpMethod = HttpRequestType.HttpMethods.GetRequest;
 
             List<Byte> address = new List<byte>();
 
@@ -315,7 +315,7 @@ namespace Omron.Drives.Comm.MiddlewareProviders
         private string FindReference(string url, string name, string tag)
         {
             // The three-argument form always uses a POST request.
-            return this.FindReference(new HttpRequestType(HttpRequestType.HttpMethods.Post), url, name, tag);
+            return this.FindReference(new HttpRequestType(HttpRequestType.HttpMethods.PostRequest), url, name, tag);
         }
         #endregion
     }

@@ -82,7 +82,7 @@ namespace Omron.Drives.Comm.Nex
 
                 // open nex middleware provider
                 retVal = true;
-                this.MiddlewareProvider = MiddlewareProviderFactory.Create(Omron.Drives.Comm.MiddlewareProviderData.MiddlewareProviderType.NexWeb, null);
+                this.MiddlewareProvider = MiddlewareProviderFactory.Create(Omron.Drives.Comm.MiddlewareProviderData.MiddlewareProviderType.Nex, null);
                 if (this.MiddlewareProvider != null)
                 {
                     retVal = this.MiddlewareProvider.Initialize(this.Connection);
@@ -162,6 +162,16 @@ namespace Omron.Drives.Comm.Nex
             {
                 throw new CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in WriteParameter command: {0}", ex.Message), ex);
             }
+        }
+
+        /// <summary>
+        /// Refresh the parameter values.
+        /// </summary>
+        /// <param name="addresses">The parameter addresses to references.</param>
+        /// <returns>The parameters values.</returns>
+        public override long[] MonitorParameters(byte[] addresses)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>

@@ -10,7 +10,10 @@ using Omron.Drives.Comm.Protocols;
     public enum ByteOrder
     {
         Low = 0,
-        High = 1
+        High = 1,
+        LowerOrFirst = Low,
+        HigherOrSecond = High,
+        BigEndian = Low
     }
     #endregion
 }

@@ -15,7 +15,13 @@
         /// </summary>
         None = 0x00,
         SDOUpload = 0x01,
-        SDODownload = 0x02
+        SDODownload = 0x02,
+        READ = SDOUpload,
+        ReadData = SDOUpload,
+        ReadOrder = SDOUpload,
+        WRITE = SDODownload,
+        WriteData = SDODownload,
+        WriteOrder = SDODownload
     }
 
     /// <summary>
@@ -42,7 +48,33 @@
         GetMotorSerial = 0x40030000,
         SetDeviceStateParameter = 0x43000100,
         GetDeviceStateParameter = 0x60410000,
-        Loopback = 0x00000000
+        Loopback = 0x00000000,
+        // Names the providers use for the operations above. A write of no data is only framed
+        // for index 0x4300 subindex 0 (EthercatCommand), so the data-less writes go there.
+        Null = 0x43000000,
+        ResetC = Null,
+        TOGGLE = Null,
+        ObjectParam = ReadParameter,
+        Clear = ReadParameter,
+        READ_EXPEDITED = ReadParameter,
+        OperationAuto = WriteParameter,
+        Set = WriteParameter,
+        WRITE_EXPEDITED = WriteParameter,
+        SaveToROM = SaveToEprom,
+        COMMIT = SaveToEprom,
+        AccessFree = SaveToEprom,
+        ObjectType = GetDeviceName,
+        AccessModelInfo = GetDeviceName,
+        ObjectVer = GetFirmwareNumber,
+        AccessFwVersion = GetFirmwareNumber,
+        MonitorObjType = GetMotorModel,
+        AccessMotorParam = GetMotorModel,
+        AccessMotorCurrentPara = GetMotorSerial,
+        AlarmStatus = ReadAlarm,
+        AccessFreeRun = ReadAlarm,
+        READ_MEMORY = ReadAlarm,
+        AlarmHistoryNrGroups = ReadAlarmHistory,
+        LOOPBACK = Loopback
     }
     #endregion
 

@@ -26,7 +26,33 @@ namespace Omron.Drives.Comm.Protocols
         GetAccessRight = 0x0c01,
         GetAccessRightForced = 0x0c02,
         ReleaseAccessRight = 0x0c03,
-        EthercatClearAlarm = 0x2110
+        EthercatClearAlarm = 0x2110,
+        // Names the providers use for the codes above.
+        NOp = Loopback,
+        CTRL = Loopback,
+        Read = 0x0101,
+        ChangePLCMode = 0x0401,
+        ExecMLIIWithResponse = ExecuteMLII,
+        GeneralRead = ExecuteMLII,
+        MELSEC = ExecuteMLII,
+        ETN = ExecuteEthercat2830,
+        ETHER_CATMessage = ExecuteEthercat2830,
+        DRIVERPARAMETERWRITEPROTECTED = ExecuteEthercat2830,
+        DRIVERPARAMETERWRITE = ExecuteEthercat2833,
+        MRSR = ExecuteSPI,
+        DEVICEMODELREAD = ReadDriveModel,
+        CODE_READ = ReadDriveModel,
+        MRWR = ReadDriveModel,
+        DeviceState = ReadDriveStatus,
+        DeviceStateRead = ReadDriveStatus,
+        DeviceStatus = ReadDriveStatus,
+        CONTROLLER_STATUS_READ = ReadDriveStatus,
+        ReadControllerType = ReadControllerModel,
+        ControllerDataRead = ReadControllerModel,
+        GetVendorModelAndFirmware = ReadControllerModel,
+        RelaseAccessRight = ReleaseAccessRight,
+        ClearError = EthercatClearAlarm,
+        CLEAR_ERROR = EthercatClearAlarm
     }
 
     /// <summary>

@@ -52,7 +52,34 @@ namespace Omron.Drives.Comm.Protocols
             ExecuteFFT = 0x4A,
             FFTTransfer = 0x5A,
             WriteBlockParameters = 0x87,
-            ReadBlockParameters = 0x77
+            ReadBlockParameters = 0x77,
+            // Names the providers use for the codes above.
+            RecieveProtocolCommand = Loopback,
+            ReadCommand = ReadParameter,
+            WriteCommand = WriteParameter,
+            CommitDirectPortCommand = WriteParameterEEPROM,
+            CommianceOrderNumberInformationReadCommand = DeviceModel,
+            AmplifierVersionInformationReadCommand = FirmwareVersion,
+            MotorInformationReadCommand = MotorName,
+            TuningParameterReadCommand = MotorNumber,
+            MonitorCommand = MonitorParameter,
+            MonitoringData = BatchMonitorParameters,
+            AlarmDataReadCommand = ReadAlarm,
+            AlarmResetCommand = ClearAlarm,
+            AlarmHistoryReadCommand = ReadAlarmHistory,
+            AlarmHistoryClearCommand = ClearAlarmHistory,
+            AlarmDetailDataReadCommand = ReadAlarmInformation,
+            AlarmPrevDataReadCommand = ReadAlarmIncidentalInfo,
+            AlarmLifeInfoCommand = ReadAlarmIncidentalLife,
+            AlarmOccurTimeReadCommand = OccurrenceTime,
+            ExclusiveOwnerControlCommand = ExecutionRight,
+            OnlineMotorSetup = GainSetting,
+            DoOnlineTune = GainSetting,
+            FFTStart = ExecuteFFT,
+            StartFrequencyMeasurement = ExecuteFFT,
+            ReadResonanceAnalyzeResult = FFTTransfer,
+            WriteBlockCommand = WriteBlockParameters,
+            ReadBlockCommand = ReadBlockParameters
         }
         #endregion
 

@@ -12,7 +12,12 @@ namespace Omron.Drives.Comm.Protocols
         SetStateCommissioning = 0x01,
         SetStateRunning = 0x02,
         SetMpe0 = 0x03,
-        SetMpe1 = 0x04
+        SetMpe1 = 0x04,
+        SendMpe1 = SetMpe0,
+        SendMpe2 = SetMpe1,
+        Run = SetStateRunning,
+        Stop = SetStateCommissioning,
+        SetProgram = 0x05
     }
     #endregion
 }

@@ -19,7 +19,29 @@ namespace Omron.Drives.Comm.Protocols
         ReadAlarms = 0x05,
         ClearAlarms = 0x06,
         MonitorParameter = 0x30,
-        NoOperationCommand = 0x99
+        NoOperationCommand = 0x99,
+        // Names the providers use for the codes above.
+        Nop = Loopback,
+        NOp = Loopback,
+        Read = ReadParameter,
+        Write = WriteParameter,
+        WriteParameters = WriteParameter,
+        PersistentWriteParameter = WriteParameterOnEprom,
+        TJ1ReadX2 = ReadParameterX,
+        TJ1WriteParameter = WriteParameterX,
+        Commit = Configure,
+        AlarmDataAndHistory = ReadAlarms,
+        AlarmClear = ClearAlarms,
+        ClearAlarm = ClearAlarms,
+        Monitor = MonitorParameter,
+        // Codes of the controller's MLII tunnel and of the CX-Server MLII operations; no
+        // values are given for them, these are chosen outside the MLII command range.
+        SetMlii = 0x80,
+        MLIITunnellingIn = 0x81,
+        VariableReadRequest = 0x82,
+        VariableReadResponse = 0x83,
+        VariableWriteRequest = 0x84,
+        AxisSelect = 0x85
     }
 
     public enum MLIIAlarmMode

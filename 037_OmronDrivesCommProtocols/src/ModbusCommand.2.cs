@@ -120,6 +120,10 @@ namespace Omron.Drives.Comm.Protocols
         ReadAlarmInformation = 0x0D, //Read_Alm_Info
         ReadAlarmIncidentalInfo = 0x0E,//Read_Alm_Incidental_Info
         ReadAlarmIncidentalLon = 0x0F,//Read_Alm_Incidental_Long
+        // Names the providers use for the operations above.
+        ReadRegisterHoldingRegister = Loopback,
+        ReadMultipleHoldingRegisters = ReadParameter,
+        WriteMultipleHoldingRegisters = WriteParameter,
     }
 
     #endregion

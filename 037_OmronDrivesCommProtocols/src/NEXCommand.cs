@@ -19,7 +19,8 @@ namespace Omron.Drives.Comm.Protocols
         Disconnect = 0x01,
         CoE = 0x02,
         ReadControllerModel = 0x03,
-        ReadControllerStatus = 0x04
+        ReadControllerStatus = 0x04,
+        NopOrder = CoE
     }
 
     #region NEXCommand
@@ -283,7 +284,28 @@ namespace Omron.Drives.Comm.Protocols
         CannotTransferData = 0x08000020,
         CannotTransferDataLocalCtr = 0x08000021,
         WrongDeviceStateCannotTransfer = 0x08000022,
-        ODGenerationFails = 0x08000023
+        ODGenerationFails = 0x08000023,
+        // Names the error manager uses for the codes above.
+        ToggleBitNotChanged = ToggleBit,
+        SDOProtocolTimedOut = SDOTimeout,
+        CommandSpecifierNotValidOrUnknow = SpecifierNotValid,
+        UnsupportedAccessToObject = UnsupportedAccess,
+        AttemptedReadOnWriteOnlyObject = WriteOnlyObjectReaded,
+        AttemptedWriteOnReadOnlyObject = ReadOnlyObjectWritten,
+        ObjectDoesNotExists = ObjectNotExists,
+        ObjectCannotBeMapped = ObjectNotMapped,
+        DataTypeDoesNotMatch = ParameterLengthNoMatch,
+        DataTypeDoesNotMatchParameterLengthTooHigh = ParameterLengthTooHigh,
+        DataTypeDoesNotMatchParameterLengthTooLow = ParameterLengthTooLow,
+        SubIndexDoesNotExist = SubIndexNotExists,
+        ValueRangeOfParameterExceeded = WriteValueExceeded,
+        ValueOfParameterWrittenTooHigh = WriteValueTooHigh,
+        ValueOfParameterWrittenTooLow = WriteValueTooLow,
+        MaximunValueIsLessThanMinimumValue = MaxValueLesserThanMin,
+        DataCannotBeTransferedOrStoredToTheApplication = CannotTransferData,
+        DataCannotBeTransferedOrStoredToTheApplicationBecauseOfLocalControl = CannotTransferDataLocalCtr,
+        DataCannotBeTransferedOrStoredToTheApplicationBecauseOfPresentDeviceState = WrongDeviceStateCannotTransfer,
+        ODDynamicGenerationFails = ODGenerationFails
     }
 
     /// <summary>
@@ -296,7 +318,14 @@ namespace Omron.Drives.Comm.Protocols
         InvalidHeaderHost = 903,
         InvalidCommand = 904,
         InvalidArgumentAPIError = 905,
-        InternalError = 991
+        InternalError = 991,
+        // Names the error manager uses for the errors above.
+        NexRequestToDeviceError = UnexpectedError,
+        ExecutionErrorMalformedData = InvalidHeaderContentLength,
+        NexRequestToDeviceTimeout = 902,
+        UnknownCommandCrcMismatch = InvalidCommand,
+        ArgumentsNotSupported = InvalidArgumentAPIError,
+        InternalApiError = InternalError
     }
 
     /// <summary>
@@ -314,7 +343,21 @@ namespace Omron.Drives.Comm.Protocols
         InvalidRequest = 306,
         InvalidResponse = 307,
         OperationAborted = 401,
-        IncorrectCabling = 211
+        IncorrectCabling = 211,
+        // Names the error manager uses for the errors above.
+        InternalError = InternalAPIError,
+        DeviceIsBusy = SlaveBusy,
+        Timeout = RequestTimeout,
+        LinkOff = LinkOffDetected,
+        DriveNotFound = TargetDoesNotExist,
+        DeviceModeNotCompatible = InvalidMode,
+        ValidationError = InvalidRequest,
+        InvalidResponseReceived = InvalidResponse,
+        AbortCodeReceived = OperationAborted,
+        InvalidCable = IncorrectCabling,
+        NexRequestToDeviceError = 304,
+        UnknownNexRequestToDeviceError = 305,
+        NexSubAddressError = 308
     }
     #endregion
 }

@@ -16,7 +16,10 @@ namespace Omron.Drives.Comm.Protocols
         NOP = 0x00, 
         Position = 0x20, 
         Velocity = 0x30, 
-        Torque = 0x40 
+        Torque = 0x40,
+        // Names the providers use: object (parameter) access and the alarm area.
+        SPI = Parameter,
+        DPRAM = Alarm
     }
 
     /// <summary>
@@ -74,7 +77,12 @@ namespace Omron.Drives.Comm.Protocols
         PLS_CNT                   = 0x300a,
         AD1                       = 0x310a,
         AD2                       = 0x320a,
-        AD3                       = 0x330a
+        AD3                       = 0x330a,
+        // Names the providers use for the operations above.
+        ReadObject                = ReadParameter,
+        WriteObject               = WriteParameter,
+        Commit                    = WriteAllParameterToEEPROM,
+        ClearAlarmHistory         = ClearAllAlarmHistory
     }
 
     /// <summary>
@@ -83,7 +91,10 @@ namespace Omron.Drives.Comm.Protocols
     public enum Size
     {
         Word = 0x0,
-        DoubleWord = 0x1
+        DoubleWord = 0x1,
+        Zero = Word,
+        QuantitySingleByte = Word,
+        FirstParam = DoubleWord
     }
 
     #endregion

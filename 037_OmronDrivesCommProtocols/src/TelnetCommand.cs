@@ -31,7 +31,7 @@ namespace Omron.Drives.Comm.Protocols
         /// Arguments are validated and parsed in the constructor, so invalid input throws
         /// ArgumentException before any instance exists.
         /// </summary>
-        public TelnetCommand(TelnetCommandCode commandCode, object[] commandArguments)
+        public TelnetCommand(TelnetCommandCode commandCode, params object[] commandArguments)
         {
             this.commandCode = commandCode;
             this.arguments = commandArguments;
@@ -165,7 +165,22 @@ namespace Omron.Drives.Comm.Protocols
         GetDriveStatusMLII = 4,
         SetBase = 5,
         DriveReset = 6,
-        DriveClear = 7
+        DriveClear = 7,
+        // Names the providers use for the commands above.
+        ChangeToRun = SetDeviceStateRunningMLII,
+        ChangeToStop = SetDeviceStateCommissioningMLII,
+        Device_Release = SetDeviceStateRunningMLII,
+        Device_Reserve = SetDeviceStateCommissioningMLII,
+        DriveInputs = GetDriveInputsMLII,
+        Drive_Inputs = GetDriveInputsMLII,
+        DriveStatus = GetDriveStatusMLII,
+        Device_Status = GetDriveStatusMLII,
+        Drive_Setup = SetBase,
+        PowerCycle = SetBase,
+        Power_Cycle = DriveReset,
+        ConfirmPowerCycle = DriveReset,
+        Soft_Reset = DriveClear,
+        DriveRun = DriveClear
     }
     #endregion
 }

@@ -80,7 +80,7 @@ namespace Omron.Drives.Comm.TJ2
 				success = true;
 
 				//Initialize and Open Middleware provider
-				MiddlewareProvider = MiddlewareProviderFactory.Create(MiddlewareProviderType.FinsTCP, null);
+				MiddlewareProvider = MiddlewareProviderFactory.Create(MiddlewareProviderType.CXServerRawFins, null);
 
 				if (MiddlewareProvider != null)
 				{

@@ -90,7 +90,7 @@ namespace Omron.Drives.Comm.TJ2
                 
                 retVal = true;
 
-                this.MiddlewareProvider = MiddlewareProviderFactory.Create(MiddlewareProviderType.ConnectionServerProvider, null);
+                this.MiddlewareProvider = MiddlewareProviderFactory.Create(MiddlewareProviderType.CXServerRawFins, null);
 
                 if (this.MiddlewareProvider != null)
                 {
@@ -198,7 +198,7 @@ namespace Omron.Drives.Comm.TJ2
 	            }
 	            catch (MiddlewareProviderException MPExc)
 	            {
-		            throw new Omron.Drives.Comm.CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in ReadParameter command: {0}", MPExc.Message), MPExc);
+		            throw new Omron.Drives.CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in ReadParameter command: {0}", MPExc.Message), MPExc);
 	            }
 
                 this.CheckResponse(response);
@@ -208,7 +208,7 @@ namespace Omron.Drives.Comm.TJ2
             }
             else
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in ReadParameter command: cannot read parameter greater than 32-bit"));
+                throw new Omron.Drives.CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in ReadParameter command: cannot read parameter greater than 32-bit"));
             }
         }
         
@@ -227,7 +227,7 @@ namespace Omron.Drives.Comm.TJ2
                 numberOfValueBytes != Parameter16bits &&
                 numberOfValueBytes != Parameter32bits)
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in WriteParameter command: invalid parameter size")); 
+                throw new Omron.Drives.CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in WriteParameter command: invalid parameter size")); 
             }
             CheckCommProviderIsOpen();
 
@@ -282,10 +282,20 @@ namespace Omron.Drives.Comm.TJ2
             }
             catch (MiddlewareProviderException MPExc)
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in WriteParameter command: {0}", MPExc.Message), MPExc);
+                throw new Omron.Drives.CommProviderException(string.Format(CultureInfo.CurrentCulture, "Error in WriteParameter command: {0}", MPExc.Message), MPExc);
             }
 
 
+        }
+
+        /// <summary>
+        /// Refresh the parameter values.
+        /// </summary>
+        /// <param name="addresses">The parameter addresses to references.</param>
+        /// <returns>The parameters values.</returns>
+        public override long[] MonitorParameters(byte[] addresses)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>
@@ -506,7 +516,7 @@ namespace Omron.Drives.Comm.TJ2
             }
             catch (MiddlewareProviderException MPExc)
             {
-                throw new Omron.Drives.Comm.CommProviderException(
+                throw new Omron.Drives.CommProviderException(
                    "Communication error detected initializing Device properties", MPExc);
             }
         }
@@ -515,7 +525,7 @@ namespace Omron.Drives.Comm.TJ2
         /// Validates the FINS and SPI parts of a response.
         /// </summary>
         /// <param name="response"></param>
-        /// <exception cref="Omron.Drives.Comm.CommProviderException">
+        /// <exception cref="Omron.Drives.CommProviderException">
         /// </exception>
         private void CheckResponse(MiddlewareProviderResponse response)
         {
@@ -533,7 +543,7 @@ namespace Omron.Drives.Comm.TJ2
         /// Validates the SPI part of a response.
         /// </summary>
         /// <param name="response"></param>
-        /// <exception cref="Omron.Drives.Comm.CommProviderException">
+        /// <exception cref="Omron.Drives.CommProviderException">
         /// </exception>
         private void CheckSPIResponse(MiddlewareProviderResponse response)
         {
@@ -702,7 +712,7 @@ namespace Omron.Drives.Comm.TJ2
             }
             catch (MiddlewareProviderException MPExc)
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(
+                throw new Omron.Drives.CommProviderException(string.Format(
                     CultureInfo.CurrentCulture, "Error in ClearAlarm command: {0}", MPExc.Message), MPExc);
 
             }
@@ -728,7 +738,7 @@ namespace Omron.Drives.Comm.TJ2
             }
             catch (MiddlewareProviderException MPExc)
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(
+                throw new Omron.Drives.CommProviderException(string.Format(
                     CultureInfo.CurrentCulture, "Error in ClearAlarmHistory command: {0}", MPExc.Message), MPExc);
 
             }
@@ -750,7 +760,7 @@ namespace Omron.Drives.Comm.TJ2
             }
             catch (MiddlewareProviderException MPExc)
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(
+                throw new Omron.Drives.CommProviderException(string.Format(
                     CultureInfo.CurrentCulture, "Error in ReadAlarm command: {0}", MPExc.Message), MPExc);
 
             }
@@ -777,7 +787,7 @@ namespace Omron.Drives.Comm.TJ2
             }
             catch (MiddlewareProviderException MPExc)
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(
+                throw new Omron.Drives.CommProviderException(string.Format(
                     CultureInfo.CurrentCulture, "Error in ReadAlarmHistory command: {0}", MPExc.Message), MPExc);
 
             }
@@ -802,7 +812,7 @@ namespace Omron.Drives.Comm.TJ2
             }
             catch (MiddlewareProviderException MPExc)
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(
+                throw new Omron.Drives.CommProviderException(string.Format(
                     CultureInfo.CurrentCulture, "Error in ReadAlarmHistoryOccurrence command: {0}", MPExc.Message), MPExc);
 
             }
@@ -827,7 +837,7 @@ namespace Omron.Drives.Comm.TJ2
             }
             catch (MiddlewareProviderException MPExc)
             {
-                throw new Omron.Drives.Comm.CommProviderException(string.Format(
+                throw new Omron.Drives.CommProviderException(string.Format(
                     CultureInfo.CurrentCulture, "Error in ReadAlarmInfo command: {0}", MPExc.Message), MPExc);
 
             }

@@ -50,6 +50,16 @@ namespace Omron.Drives.Comm.TJ2
         #region communication
 
         /// <summary>
+        /// Refresh the parameter values.
+        /// </summary>
+        /// <param name="addresses">The parameter addresses to references.</param>
+        /// <returns>The parameters values.</returns>
+        public override long[] MonitorParameters(byte[] addresses)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
         /// Initialize device specific properties
         /// </summary>
         protected override void InitializeDeviceProperties()

@@ -18,6 +18,16 @@ namespace Omron.Drives.Discovery
         /// <summary>
         /// The model search.
         /// </summary>
-        ModelSearch
+        ModelSearch,
+
+        /// <summary>
+        /// Names the catalog (Special, Normal), the communication manager (Subset, Exact) and the KN rules
+        /// (DefaultCompatibility) use for the two firmware compatibilities.
+        /// </summary>
+        Special = SpecialFirmwareCompatibility,
+        Subset = SpecialFirmwareCompatibility,
+        Normal = DefaultFirmwareCompatibility,
+        Exact = DefaultFirmwareCompatibility,
+        DefaultCompatibility = DefaultFirmwareCompatibility
     }
 }

@@ -19,5 +19,12 @@ namespace Omron.Drives.Discovery
         /// The special
         /// </summary>
         Special,
+
+        /// <summary>
+        /// Names the catalog (Hexa), the settings providers (Integer) and the communication manager (Numeric) use.
+        /// </summary>
+        Hexa = Hexadecimal,
+        Integer = Decimal,
+        Numeric = Decimal,
     }
 }

@@ -50,7 +50,12 @@ namespace Omron.Drives.Scripting
             /// The name of a parameter rule set slot that needs to be called when the parameter
             /// manager does a factory reset.
             /// </summary>
-            RESETTODEFAULTS
+            RESETTODEFAULTS,
+
+            /// <summary>
+            /// No rule set slot: initializing it calls no rule.
+            /// </summary>
+            None
         }
 
         /// <summary>

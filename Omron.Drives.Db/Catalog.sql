@@ -1,0 +1,250 @@
+-- The drive catalog: schema and minimal rows (one MX2 inverter, one G5 EtherCAT servo).
+-- The build makes Catalog.db from this file with the sqlite3 tool (Omron.Drives.Db.csproj).
+-- Masks: bit N-1 stands for zone or application N; 65535 is every zone or application.
+-- CodeID is the number of the connection's ProtocolType (71 = EtherCat_Tcp_MPI).
+-- Real columns are DOUBLE (REAL reads back as Single), flags BOOLEAN.
+
+PRAGMA foreign_keys = OFF;
+BEGIN TRANSACTION;
+
+-- Version (UpgradeManager)
+CREATE TABLE DatabaseVersion (Major INTEGER NOT NULL, Minor INTEGER NOT NULL);
+CREATE TABLE Upgrades (UpgradeID INTEGER NOT NULL);
+INSERT INTO DatabaseVersion VALUES (1, 0);
+
+-- Texts: names in each language (Languages.LanguageFieldID)
+CREATE TABLE Texts (NameID INTEGER NOT NULL, Language TEXT NOT NULL, Text TEXT NOT NULL, PRIMARY KEY (NameID, Language));
+CREATE TABLE Languages (LanguageId INTEGER PRIMARY KEY, LCID INTEGER NOT NULL, LanguageFieldID TEXT NOT NULL, LanguageToken TEXT NOT NULL);
+INSERT INTO Languages VALUES (1, 2057, 'English', 'GB');
+
+CREATE TABLE Zones (ZoneID INTEGER PRIMARY KEY, NameID INTEGER NOT NULL);
+CREATE TABLE Applications (ID INTEGER PRIMARY KEY, Code TEXT NOT NULL);
+INSERT INTO Zones VALUES (1, 3);
+INSERT INTO Applications VALUES (2, 'CXDrive');
+
+-- Catalog: types, families, models, voltages, capacities, firmwares, connections
+CREATE TABLE DeviceTypes (DeviceTypeID INTEGER PRIMARY KEY, NameID INTEGER NOT NULL,
+	ApplicationMask INTEGER NOT NULL DEFAULT 65535, ZoneMask INTEGER NOT NULL DEFAULT 65535, CodeID INTEGER NOT NULL);
+CREATE TABLE Families (ConfigName TEXT PRIMARY KEY, DeviceTypeID INTEGER NOT NULL, FamilyCode TEXT NOT NULL,
+	FamilySeries TEXT NOT NULL, DisplayName TEXT NOT NULL, DisplayType INTEGER NOT NULL DEFAULT 0,
+	ApplicationMask INTEGER NOT NULL DEFAULT 65535, ZoneMask INTEGER NOT NULL DEFAULT 65535, CodeID INTEGER NOT NULL);
+CREATE TABLE Models (DeviceModelID INTEGER PRIMARY KEY, ConfigName TEXT NOT NULL, ModelName TEXT NOT NULL,
+	TypeOption TEXT NOT NULL DEFAULT '', Voltage TEXT NOT NULL, MotorCapacity INTEGER NOT NULL, ZoneID INTEGER NOT NULL,
+	Specifications TEXT NOT NULL DEFAULT '', SpecialSpecifications TEXT NOT NULL DEFAULT '',
+	ApplicationMask INTEGER NOT NULL DEFAULT 65535, ZoneMask INTEGER NOT NULL DEFAULT 65535, CodeID INTEGER NOT NULL);
+-- Voltages.Caption is the text of Models.Voltage (the discovery gives MX2 voltages 2 and B as '2/B').
+-- MX2 firmware numbers are the catalog's eight-digit ones (a drive reporting 4192 has 41934192).
+CREATE TABLE Voltages (FamilyCode TEXT NOT NULL, DisplayType INTEGER NOT NULL, Code TEXT NOT NULL, Caption TEXT NOT NULL,
+	Description TEXT NOT NULL);
+CREATE TABLE Capacities (FamilyCode TEXT NOT NULL, DisplayType INTEGER NOT NULL, Voltage TEXT NOT NULL,
+	MotorCapacity INTEGER NOT NULL, Code TEXT NOT NULL, Caption TEXT NOT NULL, Description TEXT NOT NULL);
+CREATE TABLE Firmwares (DeviceModelID INTEGER NOT NULL, VariationGroupID INTEGER NOT NULL, FirmwareNumber INTEGER NOT NULL,
+	CaseNumber INTEGER NOT NULL DEFAULT 0, CaseVersion INTEGER NOT NULL DEFAULT 0, IsStandard BOOLEAN NOT NULL DEFAULT 1,
+	ApplicationMask INTEGER NOT NULL DEFAULT 65535, ZoneMask INTEGER NOT NULL DEFAULT 65535, CodeID INTEGER NOT NULL);
+-- OptionBoardID 1 is "no option board"; DeviceCommsProperties is [SECTION]Key:Value;...
+CREATE TABLE Connections (ConnectionID INTEGER PRIMARY KEY, DeviceModelID INTEGER NOT NULL, VariationGroupID INTEGER NOT NULL,
+	CodeID INTEGER NOT NULL, NameID INTEGER NOT NULL, ConfigString TEXT, OptionBoardName TEXT,
+	OptionBoardGroupID INTEGER NOT NULL DEFAULT 0, OptionBoardID INTEGER NOT NULL DEFAULT 1, FuncGroupID INTEGER NOT NULL,
+	AddressType INTEGER NOT NULL DEFAULT 0, DeviceCommsName TEXT NOT NULL, DeviceCommsProperties TEXT,
+	ApplicationMask INTEGER NOT NULL DEFAULT 65535, ZoneMask INTEGER NOT NULL DEFAULT 65535);
+
+INSERT INTO DeviceTypes (DeviceTypeID, NameID, CodeID) VALUES (0, 1, 71), (1, 2, 71);
+INSERT INTO Families (ConfigName, DeviceTypeID, FamilyCode, FamilySeries, DisplayName, CodeID) VALUES
+	('3G3MX2', 0, '3G3MX2', 'MX2', '3G3MX2', 71),
+	('R88D-KN', 1, 'R88D-KN', 'G5', 'R88D-KN', 71);
+INSERT INTO Models (DeviceModelID, ConfigName, ModelName, TypeOption, Voltage, MotorCapacity, ZoneID, Specifications, CodeID) VALUES
+	(100, '3G3MX2', '3G3MX2-AB001', 'A', '2/B', 1, 1, '', 71),
+	(200, 'R88D-KN', 'R88D-KN01H-ECT', '', 'H', 1, 1, 'ECT', 71);
+INSERT INTO Voltages VALUES ('3G3MX2', 0, 'B', '2/B', '200 V single or three phase'), ('R88D-KN', 0, 'H', 'H', '200 V');
+INSERT INTO Capacities VALUES ('3G3MX2', 0, '2/B', 1, '001', '001', '0.1 kW'), ('R88D-KN', 0, 'H', 1, '01', '01', '100 W');
+INSERT INTO Firmwares (DeviceModelID, VariationGroupID, FirmwareNumber, CodeID) VALUES (100, 10, 41934192, 71), (200, 20, 4096, 71);
+INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, NameID, ConfigString, FuncGroupID,
+	DeviceCommsName, DeviceCommsProperties) VALUES
+	(1, 100, 10, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
+	(2, 200, 20, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 2, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200');
+
+-- Device: functions (Mode 0 = OperationMode.Parameter), variations
+CREATE TABLE DeviceFunctions (FuncGroupID INTEGER NOT NULL, Mode INTEGER NOT NULL DEFAULT 0, FuncID INTEGER NOT NULL,
+	ApplicationMask INTEGER NOT NULL DEFAULT 65535);
+-- FuncID: 1 parameters, 4 status, 5 alarms, 6 monitor/real-time trace, 7 trace, 21 FFT, 25 motor setup
+INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (1, 1), (1, 4), (1, 5), (1, 6), (2, 1), (2, 4), (2, 5), (2, 7), (2, 21), (2, 25);
+CREATE TABLE DeviceVariations (VariationID INTEGER PRIMARY KEY, VariationGroupID INTEGER NOT NULL, FirmwareNumber INTEGER NOT NULL,
+	CaseNumber INTEGER NOT NULL DEFAULT 0, CaseVersion INTEGER NOT NULL DEFAULT 0, VariationPreviousID INTEGER NOT NULL DEFAULT 0,
+	ParameterGroupID INTEGER NOT NULL, GraphGroupID INTEGER NOT NULL DEFAULT 0, StatusGroupID INTEGER NOT NULL DEFAULT 0,
+	FunctionBlockGroupId INTEGER NOT NULL DEFAULT -1);
+INSERT INTO DeviceVariations (VariationID, VariationGroupID, FirmwareNumber, ParameterGroupID, GraphGroupID, StatusGroupID, FunctionBlockGroupId) VALUES
+	(1000, 10, 41934192, 1, 1, 1, 1), (2000, 20, 4096, 2, 2, 2, -1);
+CREATE TABLE OptionBoardVariations (VariationID INTEGER PRIMARY KEY, OptionBoardGroupID INTEGER NOT NULL, FirmwareNumber INTEGER NOT NULL,
+	BaseParameterGroupID INTEGER NOT NULL, VariationPreviousID INTEGER NOT NULL DEFAULT 0, ParameterGroupID INTEGER NOT NULL,
+	GraphGroupID INTEGER NOT NULL DEFAULT 0, StatusGroupID INTEGER NOT NULL DEFAULT 0);
+
+-- The complete devices (model, firmware, variation, connection) used by the discovery
+CREATE VIEW CompleteDevices AS SELECT m.DeviceModelID, f.FamilyCode, m.TypeOption, m.Voltage, m.MotorCapacity, m.Specifications,
+	m.SpecialSpecifications, w.VariationGroupID, c.ConnectionID, c.OptionBoardID, m.ZoneID, m.ZoneMask, m.ApplicationMask,
+	c.DeviceCommsName, c.DeviceCommsProperties, m.ModelName, v.VariationID, w.FirmwareNumber, w.CaseNumber AS CASENumber,
+	w.CaseVersion AS CASEVersion, c.CodeID
+	FROM Models m JOIN Families f ON f.ConfigName = m.ConfigName
+	JOIN Firmwares w ON w.DeviceModelID = m.DeviceModelID
+	JOIN DeviceVariations v ON v.VariationGroupID = w.VariationGroupID AND v.FirmwareNumber = w.FirmwareNumber
+		AND v.CaseNumber = w.CaseNumber AND v.CaseVersion = w.CaseVersion
+	JOIN Connections c ON c.DeviceModelID = m.DeviceModelID AND c.VariationGroupID = w.VariationGroupID;
+
+-- Parameters: Kind E (edit), C (control), M (monitor). ZoneID 0 serves every zone; "none" is -1 for categories, 0 for
+-- options, help, graph and unit. Address is the drive's own address, DVNetAddress the EtherCAT object (index and subindex).
+CREATE TABLE Parameters (ParameterID INTEGER PRIMARY KEY, ParameterGroupID INTEGER NOT NULL, Kind TEXT NOT NULL,
+	AddressType INTEGER NOT NULL DEFAULT 0, ZoneID INTEGER NOT NULL DEFAULT 0, ZoneMask INTEGER NOT NULL DEFAULT 65535,
+	ParameterCode TEXT NOT NULL, NameID INTEGER NOT NULL, Address TEXT NOT NULL, DVNetAddress TEXT NOT NULL DEFAULT '',
+	Mask TEXT NOT NULL DEFAULT 'FFFF', Precision INTEGER NOT NULL DEFAULT 0, RangeUpper DOUBLE NOT NULL DEFAULT 0,
+	RangeLower DOUBLE NOT NULL DEFAULT 0, OptionID INTEGER NOT NULL DEFAULT 0, VariationContext TEXT NOT NULL DEFAULT '',
+	ParameterRole TEXT NOT NULL DEFAULT '', HelpID INTEGER NOT NULL DEFAULT 0, ReadOnly BOOLEAN NOT NULL DEFAULT 0,
+	UserOnly BOOLEAN NOT NULL DEFAULT 0, Hidden BOOLEAN NOT NULL DEFAULT 0, Reserved BOOLEAN NOT NULL DEFAULT 0,
+	ControlDependence INTEGER NOT NULL DEFAULT 0, RestartPower BOOLEAN NOT NULL DEFAULT 0, NoReset BOOLEAN NOT NULL DEFAULT 0,
+	MoreInformation TEXT NOT NULL DEFAULT '', GraphCode INTEGER NOT NULL DEFAULT 0, SpecialVariations BOOLEAN NOT NULL DEFAULT 0,
+	ValidationRule TEXT NOT NULL DEFAULT '', DownloadOrder INTEGER NOT NULL DEFAULT 0, CategoryID INTEGER NOT NULL DEFAULT -1,
+	SubcategoryID INTEGER NOT NULL DEFAULT -1, UnitID INTEGER NOT NULL DEFAULT 0, Misc TEXT NOT NULL DEFAULT '',
+	"Default" TEXT NOT NULL DEFAULT '', Format INTEGER NOT NULL DEFAULT 0, SignalRole TEXT NOT NULL DEFAULT '',
+	DefaultCM0 TEXT NOT NULL DEFAULT '', DefaultCM1 TEXT NOT NULL DEFAULT '', DefaultCM2 TEXT NOT NULL DEFAULT '', DefaultCM3 TEXT NOT NULL DEFAULT '', DefaultCM4 TEXT NOT NULL DEFAULT '', DefaultCM5 TEXT NOT NULL DEFAULT '', DefaultCM6 TEXT NOT NULL DEFAULT '', DefaultCM7 TEXT NOT NULL DEFAULT '', DefaultCM8 TEXT NOT NULL DEFAULT '', DefaultCM9 TEXT NOT NULL DEFAULT '',
+	AccessCM0 TEXT NOT NULL DEFAULT 'B', AccessCM1 TEXT NOT NULL DEFAULT 'B', AccessCM2 TEXT NOT NULL DEFAULT 'B', AccessCM3 TEXT NOT NULL DEFAULT 'B', AccessCM4 TEXT NOT NULL DEFAULT 'B', AccessCM5 TEXT NOT NULL DEFAULT 'B', AccessCM6 TEXT NOT NULL DEFAULT 'B', AccessCM7 TEXT NOT NULL DEFAULT 'B', AccessCM8 TEXT NOT NULL DEFAULT 'B', AccessCM9 TEXT NOT NULL DEFAULT 'B');
+CREATE TABLE ParameterSpecialVariations (ParameterID INTEGER NOT NULL, DeviceModelID INTEGER NOT NULL, Precision INTEGER NOT NULL,
+	RangeUpper DOUBLE NOT NULL, RangeLower DOUBLE NOT NULL, UnitID INTEGER NOT NULL DEFAULT 0,
+	DefaultCM0 TEXT NOT NULL DEFAULT '', DefaultCM1 TEXT NOT NULL DEFAULT '', DefaultCM2 TEXT NOT NULL DEFAULT '', DefaultCM3 TEXT NOT NULL DEFAULT '', DefaultCM4 TEXT NOT NULL DEFAULT '', DefaultCM5 TEXT NOT NULL DEFAULT '', DefaultCM6 TEXT NOT NULL DEFAULT '', DefaultCM7 TEXT NOT NULL DEFAULT '', DefaultCM8 TEXT NOT NULL DEFAULT '', DefaultCM9 TEXT NOT NULL DEFAULT '');
+CREATE TABLE Categories (CategoryID INTEGER PRIMARY KEY, CategoryCode TEXT NOT NULL, NameID INTEGER NOT NULL);
+CREATE TABLE SubCategories (SubcategoryID INTEGER PRIMARY KEY, SubCategoryCode TEXT NOT NULL, NameID INTEGER NOT NULL);
+CREATE TABLE Options (OptionID INTEGER NOT NULL, OptionNumber DOUBLE NOT NULL, OptionOrder INTEGER NOT NULL, Text TEXT NOT NULL,
+	Misc TEXT NOT NULL DEFAULT '');
+CREATE TABLE Units (UnitID INTEGER PRIMARY KEY, UnitType INTEGER NOT NULL DEFAULT 0, Text TEXT NOT NULL);
+CREATE TABLE Help (HelpID INTEGER NOT NULL, Language TEXT NOT NULL, Text TEXT NOT NULL, PRIMARY KEY (HelpID, Language));
+
+INSERT INTO Units (UnitID, Text) VALUES (1, 'Hz'), (2, 's'), (3, '%'), (4, '0.1/s'), (5, 'r/min'), (6, 'A'), (7, 'kHz'), (8, 'ms');
+INSERT INTO Categories VALUES (1, 'BASIC', 500), (2, 'GAIN', 501), (3, 'IO', 502), (4, 'MONITOR', 503), (5, 'ALARM', 504);
+
+-- MX2 (parameter group 1): editor, trace (input options 6529, output options 6508), monitor and alarms
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
+	RangeUpper, RangeLower, OptionID, ParameterRole, HelpID, UnitID, CategoryID, DownloadOrder, DefaultCM0) VALUES
+	(1001, 1, 'E', 'A001', 101, '1201', '300100', 0, 10, 0, 1, '', 1, 0, 1, 1, '1'),
+	(1002, 1, 'E', 'A002', 102, '1202', '300200', 0, 3, 1, 2, '', 0, 0, 1, 2, '1'),
+	(1003, 1, 'E', 'A003', 103, '1203', '300300', 0, 400, 30, 0, '', 0, 1, 1, 3, '60'),
+	(1004, 1, 'E', 'A004', 104, '1204', '300400', 0, 400, 30, 0, '', 0, 1, 1, 4, '60'),
+	(1005, 1, 'E', 'F002', 105, '1103', '310300', 2, 3600, 0.01, 0, '', 0, 2, 1, 5, '10'),
+	(1006, 1, 'E', 'F003', 106, '1105', '310500', 2, 3600, 0.01, 0, '', 0, 2, 1, 6, '10'),
+	(1007, 1, 'E', 'C001', 107, '1401', '340100', 0, 255, 0, 6529, '', 0, 0, 3, 7, '0'),
+	(1008, 1, 'E', 'C002', 108, '1402', '340200', 0, 255, 0, 6529, '', 0, 0, 3, 8, '1'),
+	(1009, 1, 'E', 'C003', 109, '1403', '340300', 0, 255, 0, 6529, '', 0, 0, 3, 9, '2'),
+	(1010, 1, 'E', 'C004', 110, '1404', '340400', 0, 255, 0, 6529, '', 0, 0, 3, 10, '3'),
+	(1011, 1, 'E', 'C005', 111, '1405', '340500', 0, 255, 0, 6529, '', 0, 0, 3, 11, '18'),
+	(1012, 1, 'E', 'C006', 112, '1406', '340600', 0, 255, 0, 6529, '', 0, 0, 3, 12, '255'),
+	(1013, 1, 'E', 'C007', 113, '1407', '340700', 0, 255, 0, 6529, '', 0, 0, 3, 13, '255'),
+	(1014, 1, 'E', 'C021', 114, '1415', '341500', 0, 255, 0, 6508, '', 0, 0, 3, 14, '0'),
+	(1015, 1, 'E', 'C022', 115, '1416', '341600', 0, 255, 0, 6508, '', 0, 0, 3, 15, '1'),
+	(1016, 1, 'E', 'C026', 116, '141A', '341A00', 0, 255, 0, 6508, '', 0, 0, 3, 16, '5'),
+	(1017, 1, 'E', 'b083', 117, '1308', '330800', 1, 15, 2, 0, '', 0, 7, 1, 17, '5');
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
+	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, Format) VALUES
+	(1101, 1, 'M', 'd001', 121, '1001', '200100', 2, 400, 0, 0, 'MONITORINGS', 1, 4, 0),
+	(1102, 1, 'M', 'd002', 122, '1003', '200300', 2, 9999, 0, 0, 'MONITORINGS', 6, 4, 0),
+	(1103, 1, 'M', 'd081', 123, '0012', '201200', 0, 255, 0, 20, 'SERROR1', 0, 5, 0),
+	(1104, 1, 'M', 'd080', 124, '0011', '201100', 0, 65535, 0, 0, 'ALARMHISTORY', 0, 5, 0);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	ParameterRole, ControlDependence) VALUES
+	(1201, 1, 'C', 'RST', 125, '0003', '200000', 1, 'RESET_ALARMS', 1);
+
+-- G5 EtherCAT servo (parameter group 2): editor, monitor, alarms and motor setup
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
+	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, DownloadOrder, DefaultCM0, RestartPower) VALUES
+	(2001, 2, 'E', 'Pn000', 201, '0000', '300000', 0, 1, 0, 3, '', 0, 1, 1, '1', 1),
+	(2002, 2, 'E', 'Pn001', 202, '0001', '300100', 0, 6, 0, 4, 'CONTROLMODE', 0, 1, 2, '0', 1),
+	(2003, 2, 'E', 'Pn004', 203, '0004', '300400', 0, 10000, 0, 0, '', 3, 2, 3, '250', 0),
+	(2004, 2, 'E', 'Pn100', 204, '0100', '310000', 1, 3000, 0, 0, '', 4, 2, 4, '48', 0),
+	(2005, 2, 'E', 'Pn101', 205, '0101', '310100', 1, 3276.7, 0.1, 0, '', 1, 2, 5, '27', 0),
+	(2006, 2, 'E', 'Pn008', 206, '0008', '300800', 0, 1048576, 0, 0, 'GEAR_NUM', 0, 1, 6, '1', 0),
+	(2007, 2, 'E', 'Pn010', 207, '0010', '301000', 0, 1073741824, 1, 0, 'GEAR_DEN', 0, 1, 7, '1', 0);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
+	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, Format) VALUES
+	(2101, 2, 'M', 'Mon01', 221, '4000', '606C00', 0, 20000, -20000, 0, '', 5, 4, 0),
+	(2102, 2, 'M', 'Mon02', 222, '4001', '607700', 1, 500, -500, 0, '', 3, 4, 0),
+	(2103, 2, 'M', 'Mon03', 223, '4002', '603F00', 0, 65535, 0, 30, 'SFAULT1', 0, 5, 0);
+
+INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES
+	(1, 0, 0, 'Digital operator (volume)'), (1, 1, 1, 'Control terminal'), (1, 2, 2, 'Digital operator (F001)'),
+	(1, 3, 3, 'Communication'), (1, 10, 4, 'Operation function result'),
+	(2, 1, 0, 'Control terminal'), (2, 2, 1, 'Digital operator'), (2, 3, 2, 'Communication'),
+	(3, 0, 0, 'Forward command is counterclockwise'), (3, 1, 1, 'Forward command is clockwise'),
+	(4, 0, 0, 'Position control'), (4, 1, 1, 'Speed control'), (4, 2, 2, 'Torque control'),
+	(6529, 0, 0, 'FW: Forward'), (6529, 1, 1, 'RV: Reverse'), (6529, 2, 2, 'CF1: Multi-step speed 1'),
+	(6529, 3, 3, 'CF2: Multi-step speed 2'), (6529, 18, 4, 'RS: Reset'), (6529, 255, 5, 'no: Not used'),
+	(6508, 0, 0, 'RUN: During RUN'), (6508, 1, 1, 'FA1: Constant speed reached'), (6508, 5, 2, 'AL: Alarm signal'),
+	(6508, 255, 3, 'no: Not used'),
+	(20, 0, 0, 'No alarm'), (20, 1, 1, 'E01: Overcurrent'), (20, 5, 2, 'E05: Overload'), (20, 7, 3, 'E07: Overvoltage'),
+	(20, 9, 4, 'E09: Undervoltage'),
+	(30, 0, 0, 'No alarm'), (30, 11, 1, 'A11: Power supply undervoltage'), (30, 12, 2, 'A12: Overvoltage'),
+	(30, 16, 3, 'A16: Overload'), (30, 18, 4, 'A18: Regeneration overload');
+INSERT INTO Help VALUES (1, 'English', 'Selects where the frequency reference comes from.');
+
+INSERT INTO Texts (NameID, Language, Text) VALUES
+	(1, 'English', 'Inverter'), (2, 'English', 'Servo'), (3, 'English', 'Europe'), (10, 'English', 'EtherCAT'),
+	(101, 'English', 'Frequency reference selection'), (102, 'English', 'RUN command selection'),
+	(103, 'English', 'Base frequency'), (104, 'English', 'Maximum frequency'), (105, 'English', 'Acceleration time 1'),
+	(106, 'English', 'Deceleration time 1'), (107, 'English', 'Multi-function input 1 selection'),
+	(108, 'English', 'Multi-function input 2 selection'), (109, 'English', 'Multi-function input 3 selection'),
+	(110, 'English', 'Multi-function input 4 selection'), (111, 'English', 'Multi-function input 5 selection'),
+	(112, 'English', 'Multi-function input 6 selection'), (113, 'English', 'Multi-function input 7 selection'),
+	(114, 'English', 'Multi-function output 11 selection'), (115, 'English', 'Multi-function output 12 selection'),
+	(116, 'English', 'Relay output selection'), (117, 'English', 'Carrier frequency'),
+	(121, 'English', 'Output frequency monitor'), (122, 'English', 'Output current monitor'),
+	(123, 'English', 'Present fault monitor'), (124, 'English', 'Fault frequency monitor'), (125, 'English', 'Reset alarms'),
+	(201, 'English', 'Rotation direction switching'), (202, 'English', 'Control mode selection'),
+	(203, 'English', 'Inertia ratio'), (204, 'English', 'Position loop gain'), (205, 'English', 'Speed loop gain'),
+	(206, 'English', 'Electronic gear ratio numerator'), (207, 'English', 'Electronic gear ratio denominator'),
+	(221, 'English', 'Motor speed'), (222, 'English', 'Torque command'), (223, 'English', 'Present alarm'),
+	(500, 'English', 'Basic settings'), (501, 'English', 'Gain'), (502, 'English', 'Inputs and outputs'),
+	(503, 'English', 'Monitor'), (504, 'English', 'Alarms'), (600, 'English', 'Optimum'), (700, 'English', 'Rotary motors');
+
+-- Motors (G5): the drive's currents and the motors each current drives
+CREATE TABLE DeviceCurrents (DeviceCurrentID INTEGER PRIMARY KEY, DeviceModelID INTEGER NOT NULL, Code DOUBLE NOT NULL,
+	Value DOUBLE NOT NULL, INominal DOUBLE NOT NULL, IPeak DOUBLE NOT NULL, UnitID INTEGER NOT NULL);
+CREATE TABLE MotorSpecifications (MotorSpecificationID INTEGER PRIMARY KEY, MotorName TEXT NOT NULL, MotorType INTEGER NOT NULL,
+	INominal DOUBLE NOT NULL, IPeak DOUBLE NOT NULL, FNominal DOUBLE NOT NULL DEFAULT 0, FPeak DOUBLE NOT NULL DEFAULT 0,
+	PolePitch DOUBLE NOT NULL DEFAULT 0, PolePairs INTEGER NOT NULL, Mass DOUBLE NOT NULL, RMSCurrent DOUBLE NOT NULL,
+	PeakAbsoluteCurrent DOUBLE NOT NULL, Inductance DOUBLE NOT NULL, Resistance DOUBLE NOT NULL, OverloadCurve DOUBLE NOT NULL,
+	ProportionalGain INTEGER, IntegralGain INTEGER, OvervelocityLevel DOUBLE NOT NULL);
+-- Code is the motor's MotorAvailability, NameID its caption.
+CREATE TABLE DeviceMotors (DeviceCurrentID INTEGER NOT NULL, MotorSpecificationID INTEGER NOT NULL, Code INTEGER NOT NULL,
+	NameID INTEGER NOT NULL);
+CREATE TABLE MotorData (DataType INTEGER NOT NULL, SeriesName TEXT NOT NULL, Code TEXT NOT NULL DEFAULT '', NameID INTEGER NOT NULL DEFAULT 0,
+	Description TEXT NOT NULL DEFAULT '', TemplateName TEXT NOT NULL DEFAULT '', AbsoluteEncoder BOOLEAN NOT NULL DEFAULT 0);
+INSERT INTO DeviceCurrents VALUES (1, 200, 1.0, 1.0, 1.1, 3.3, 6);
+INSERT INTO MotorSpecifications (MotorSpecificationID, MotorName, MotorType, INominal, IPeak, PolePairs, Mass, RMSCurrent,
+	PeakAbsoluteCurrent, Inductance, Resistance, OverloadCurve, OvervelocityLevel) VALUES
+	(1, 'Rotary motor 100 W 3000 r/min', 0, 1.1, 3.3, 5, 0.5, 1.1, 4.7, 0.0066, 2.3, 115, 6000);
+INSERT INTO DeviceMotors VALUES (1, 1, 2, 600);
+INSERT INTO MotorData (DataType, SeriesName, NameID, TemplateName) VALUES (0, 'Rotary', 700, ''), (1, 'Rotary', 700, 'Rotary');
+
+-- Drive programming (MX2, function block group 1) and the extension texts
+CREATE TABLE FunctionBlockCommands (FunctionBlockCommandId INTEGER NOT NULL, FunctionBlockGroupId INTEGER NOT NULL, Code TEXT NOT NULL,
+	FuncBlockNameID INTEGER NOT NULL, HelpNameID INTEGER NOT NULL, CategoryNameID INTEGER NOT NULL, OperatorDisplay TEXT NOT NULL,
+	VariationContext TEXT NOT NULL DEFAULT '', Token TEXT, Snippet TEXT, Autocomplete TEXT, IndentationProperty INTEGER,
+	Image BLOB, SmallImage BLOB, Length INTEGER NOT NULL, Type INTEGER NOT NULL, Command INTEGER NOT NULL,
+	PRIMARY KEY (FunctionBlockCommandId, FunctionBlockGroupId));
+CREATE TABLE FunctionBlockArguments (FunctionBlockCommandId INTEGER NOT NULL, FunctionBlockGroupId INTEGER NOT NULL,
+	ArgumentNumber INTEGER, Code TEXT NOT NULL, NameID INTEGER NOT NULL, CategoryName INTEGER NOT NULL, UnitID INTEGER NOT NULL DEFAULT 0,
+	RangeLower DOUBLE NOT NULL, RangeUpper DOUBLE NOT NULL, BitLength INTEGER NOT NULL, BitOffset INTEGER NOT NULL DEFAULT 0,
+	Visible BOOLEAN NOT NULL DEFAULT 1, Type INTEGER NOT NULL, Role TEXT, "Default" DOUBLE NOT NULL DEFAULT 0, OptionID INTEGER);
+-- TableName is an ExtTableName; Language a Languages.LanguageFieldID.
+CREATE TABLE ExtTexts (TableName TEXT NOT NULL, TextID INTEGER NOT NULL, Language TEXT NOT NULL, Text TEXT NOT NULL,
+	PRIMARY KEY (TableName, TextID, Language));
+-- Type is a BlockType (31 Entry, 22 End, 87 Time), argument Type a BlockArgumentType (7 Constant).
+INSERT INTO FunctionBlockCommands (FunctionBlockCommandId, FunctionBlockGroupId, Code, FuncBlockNameID, HelpNameID, CategoryNameID,
+	OperatorDisplay, Token, Snippet, Autocomplete, Length, Type, Command) VALUES
+	(1, 1, 'entry', 1, 2, 3, 'entry', 'entry', 'entry', 'entry', 1, 31, 1),
+	(2, 1, 'end', 4, 5, 3, 'end', 'end', 'end', 'end', 1, 22, 2),
+	(3, 1, 'wait', 6, 7, 8, 'wait', 'wait', 'wait 0', 'wait', 2, 87, 3);
+INSERT INTO FunctionBlockArguments (FunctionBlockCommandId, FunctionBlockGroupId, ArgumentNumber, Code, NameID, CategoryName, UnitID,
+	RangeLower, RangeUpper, BitLength, Type) VALUES (3, 1, 1, 'time', 1, 2, 8, 0, 65535, 16, 7);
+INSERT INTO ExtTexts VALUES
+	('FunctionBlocks', 1, 'English', 'Program start'), ('FunctionBlocksHelp', 2, 'English', 'Starts the program.'),
+	('FunctionBlocks', 3, 'English', 'Program control'), ('FunctionBlocks', 4, 'English', 'Program end'),
+	('FunctionBlocksHelp', 5, 'English', 'Ends the program.'), ('FunctionBlocks', 6, 'English', 'Wait'),
+	('FunctionBlocksHelp', 7, 'English', 'Waits for the given time.'), ('FunctionBlocks', 8, 'English', 'Timers'),
+	('FunctionBlockCategory', 1, 'English', 'Waiting time'), ('FunctionBlockCategory', 2, 'English', 'Time');
+
+COMMIT;
