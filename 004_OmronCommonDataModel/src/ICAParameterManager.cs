@@ -51,7 +51,7 @@ namespace Omron.Common.DataModel
         /// </summary>
         void ResetParameter(string[] indexNames, ICAProgressMonitor monitor, bool checkReset);
 
-        ICollection< ICAParameter > FindParametersByRole( string role );
+        IList< ICAParameter > FindParametersByRole( string role );
 
         /// <summary>
         /// Returns false when monitoring could not be started for the parameter.

@@ -619,7 +619,7 @@ namespace Omron.Controls.DampingControl
 
         private void LoadStyle()
         {
-            styleController = new Omron.Controls.Utilities.LookAndFeelController(defaultApplicationStyle);
+            styleController = new Omron.Controls.DampingControl.Utilities.LookAndFeelController(defaultApplicationStyle);
             styleController.ChangeLookAndFeel("noskin");
             styleController.UpdateStyle();
         }

@@ -4,6 +4,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using Omron.Common.DataModel;
 using Omron.Common.Resources;
+using Omron.Controls.PE4NET;
+using Omron.Controls.Jog;
 using Microsoft.Win32;
 
 namespace Omron.Controls.DampingControl

@@ -63,6 +63,15 @@ namespace Omron.Controls.Jog {
             this.Width = this.webBrowser.Width;
         }
 
+        /// <summary>
+        /// Shows a page of HTML given by the caller.
+        /// </summary>
+        public void LoadHtmlContent(string html) {
+            this.webBrowser.DocumentText = html ?? string.Empty;
+
+            this.Width = this.webBrowser.Width;
+        }
+
         internal class HTMLHelpBuilder {
             private readonly ICAFormatProvider provider;
 

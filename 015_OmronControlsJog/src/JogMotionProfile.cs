@@ -14,6 +14,8 @@ namespace Omron.Controls.Jog
     using DevExpress.XtraLayout;
 
     using Omron.Common.DataModel;
+    using NormalFormatProvider = Omron.Controls.PE4NET.NormalFormatProvider;
+    using PELogger = Omron.Controls.PE4NET.PELogger;
 
     public partial class JogMotionProfile : UserControl
     {

@@ -7,6 +7,7 @@ namespace Omron.Controls.MotorSetup
     using System.Windows.Forms;
     using Omron.Common.DataModel;
     using Omron.Common.Resources;
+    using Omron.Controls.PE4NET;
 
     /// <summary>
     /// Utility methods to be used by the parameter verify wizard.

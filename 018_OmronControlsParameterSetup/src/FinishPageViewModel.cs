@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Forms;
 using Omron.Common.CXDrive.Resources;
 using Omron.Common.DataModel;
+using Omron.Controls.PE4NET;
 
 namespace Omron.Controls.ParameterSetup
 {

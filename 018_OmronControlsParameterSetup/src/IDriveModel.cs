@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Omron.Common.DataModel;
 using Omron.Controls.ParameterSetup.G5ParameterSetup.ViewModels;
+using Omron.Controls.PE4NET;
 
 namespace Omron.Controls.ParameterSetup
 {

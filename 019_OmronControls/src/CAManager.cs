@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.Repository;
 using Omron.Common.DataModel;
 using Omron.Common.Resources;
 
-namespace Omron.Controls {
+namespace Omron.Controls.PE4NET {
   //
   // The Datamodel is a list of parameter
   // The optionmap is a mediator representing parameter options (DevExpress options, Parameter options)

@@ -2,7 +2,7 @@ using System;
 using Omron.Common.DataModel;
 using System.Globalization;
 
-namespace Omron.Controls {
+namespace Omron.Controls.PE4NET {
 
   // Helper class for Parameter Edit
   internal class CAOption : IConvertible, ICAOption {

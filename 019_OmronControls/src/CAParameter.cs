@@ -6,7 +6,7 @@ using System.Globalization;
 using Omron.Common.DataModel;
 using Omron.Common.Resources;
 
-namespace Omron.Controls {
+namespace Omron.Controls.PE4NET {
   // Helper class for Parameter Edit
   internal class CAParameter : ICAParameter {
 
@@ -313,6 +313,11 @@ namespace Omron.Controls {
       }
     }
 
+    // The parameter this one edits, as the caller gave it
+    public ICAParameter Parameter {
+      get { return par; }
+    }
+
     // See type purpose
     public bool CanUndo {
       // Stays false until the first real change through CurrentValueText; setting CurrentValue
@@ -440,7 +445,7 @@ namespace Omron.Controls {
         } else {
           // Throws if the category is not a Drives.ICategory, because the as-cast then yields
           // null.
-          return  (par.Category as Drives.ICategory).Type == Drives.CategoryType.Programming;
+          return  (par.Category as Drives.ICategory).Type == Drives.CategoryType.DriveProgramming;
         }
       }
     }

@@ -2,7 +2,7 @@ using System;
 using Omron.Common.DataModel;
 using System.Diagnostics;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     /// <summary>
     /// Default Progress Monitor.

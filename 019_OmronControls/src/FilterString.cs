@@ -1,6 +1,6 @@
 using System;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     /// <summary>
     /// Class represents a filter string.

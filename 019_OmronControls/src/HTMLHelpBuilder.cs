@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Omron.Common.DataModel;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     /// <summary>
     /// Class used to build the html page for the help panel
@@ -90,7 +90,7 @@ namespace Omron.Controls
                 // Options are listed in the order of ValueDescription.Values, each on its own
                 // line, with the same text as FormatOption. An empty collection leaves the
                 // placeholder replaced by nothing.
-                foreach (Omron.Common.DataModel.CAOption option in p.ValueDescription.Values)
+                foreach (CAOption option in p.ValueDescription.Values)
                 {
                     commaSeperated = commaSeperated + provider.FormatOption(option) + "<br>";
                 }

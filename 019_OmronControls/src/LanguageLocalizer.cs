@@ -1,7 +1,7 @@
 using Omron.Common.Resources;
 using DevExpress.XtraEditors.Controls;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     /// <summary>
     /// DXLanguageLocalizer

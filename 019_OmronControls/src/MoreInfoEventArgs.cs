@@ -1,7 +1,7 @@
 using System;
 using Omron.Common.DataModel;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     /// <summary>
     /// Carries a help request: a configuration string, a document type code and the parameter it is

@@ -2,7 +2,7 @@ using System;
 using Omron.Common.DataModel;
 using Omron.Common.Resources;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     /// <summary>
     /// Provides basic formatting for common CA Object.

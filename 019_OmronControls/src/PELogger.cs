@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Diagnostics;
 using Omron.Common.DataModel;
 
-namespace Omron.Controls {
+namespace Omron.Controls.PE4NET {
   public class PELogger : ICALogger {
 
     /// <summary>

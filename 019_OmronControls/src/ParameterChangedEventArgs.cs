@@ -1,7 +1,7 @@
 using System;
 using Omron.Common.DataModel;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     /// <summary>
     /// Raised with the single parameter whose value has changed.

@@ -2,7 +2,7 @@ using System;
 
 using Omron.Common.DataModel;
 
-namespace Omron.Controls {
+namespace Omron.Controls.PE4NET {
   /// <summary>
   /// Raised either for a category change (parameterless constructor) or for a set of changed
   /// parameters; Valid starts true and can be cleared by a handler.

@@ -1,7 +1,7 @@
 using System;
 using Omron.Common.DataModel;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     /// <summary>
     /// Carries the menu item that was clicked together with the parameters that were selected when

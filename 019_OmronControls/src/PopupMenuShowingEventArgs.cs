@@ -1,7 +1,7 @@
 using System;
 using Omron.Common.DataModel;
 
-namespace Omron.Controls
+namespace Omron.Controls.PE4NET
 {
     public class PopupMenuShowingEventArgs : EventArgs
     {

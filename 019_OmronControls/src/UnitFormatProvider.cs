@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using Omron.Common.DataModel;
 
-namespace Omron.Controls {
+namespace Omron.Controls.PE4NET {
   public class UnitFormatProvider : ICAFormatProvider {
     private const string ValueEmpty = "---";
     #region Fields

@@ -94,6 +94,15 @@ namespace Omron.Controls.PE4NET.CA4COM
             }
         }
 
+        public string DeviceAddress
+        {
+            get
+            {
+                // The COM store addresses a parameter by its hex address only.
+                return string.Empty;
+            }
+        }
+
         public bool IsDigital
         {
             get

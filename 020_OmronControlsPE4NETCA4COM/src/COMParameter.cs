@@ -204,6 +204,14 @@ namespace Omron.Controls.PE4NET.CA4COM
             }
         }
 
+        public bool IsHidden
+        {
+            get
+            {
+                return m_par.IsHidden() != 0;
+            }
+        }
+
         public bool IsVisible
         {
             get

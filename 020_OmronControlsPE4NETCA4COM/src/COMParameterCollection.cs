@@ -141,6 +141,7 @@ namespace Omron.Controls.PE4NET.CA4COM
         public string Caption
         {
             get { return m_caption; }
+            set { m_caption = value; }
         }
 
         public int Value

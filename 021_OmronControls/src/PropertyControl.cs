@@ -107,12 +107,12 @@ namespace Omron.Controls
         /// </summary>
         // --------------------------------------------------------------------------------
         [Browsable(false)]
-        public int Language
+        public Language Language
         {
-            get { return this.languageId; }
+            get { return (Language)this.languageId; }
             set
             {
-                languageId = value;
+                languageId = (int)value;
                 // Select language
                 CultureInfo temp = CultureInfo.CreateSpecificCulture("en");
                 // The language index selects the culture. Any index outside 0 to 7 falls back to

@@ -512,7 +512,7 @@ namespace Omron.Drives.Core
             strategy.SortDeviceParameters();
 
             this.PerformParameterStrategy(
-                ParameterStrategyFunction.PreDownload, 
+                ParameterStrategyFunction.PreProcessDownload, 
                 ref pars,
                 true);
 
@@ -662,7 +662,7 @@ namespace Omron.Drives.Core
             }
 
             this.PerformParameterStrategy(
-                ParameterStrategyFunction.PostDownload,
+                ParameterStrategyFunction.PostProcessDownload,
                 ref pars,
                 true);
 
@@ -755,7 +755,7 @@ namespace Omron.Drives.Core
             ReadParameter(indexNames, monitor, false);
         }
         
-        public ICollection<ICAParameter> FindParametersByRole(string role)
+        public IList<ICAParameter> FindParametersByRole(string role)
         {
             if (role == null)
             {
@@ -942,10 +942,10 @@ namespace Omron.Drives.Core
             {
                 switch (function)
                 {
-                    case ParameterStrategyFunction.PreDownload:
+                    case ParameterStrategyFunction.PreProcessDownload:
                         this.ParameterStrategy.PreProcessDownload(ref parameterList);
                         break;
-                    case ParameterStrategyFunction.PreUpload:
+                    case ParameterStrategyFunction.PreProcessUpload:
                         if (synchronizeValue)
                         {
                             this.ParameterStrategy.PreProcessUpload(ref parameterList);
@@ -955,10 +955,10 @@ namespace Omron.Drives.Core
                             this.ParameterStrategy.PreProcessCompare(ref parameterList);
                         }
                         break;
-                    case ParameterStrategyFunction.PostDownload:
+                    case ParameterStrategyFunction.PostProcessDownload:
                         this.ParameterStrategy.PostProcessDownload(ref parameterList);
                         break;
-                    case ParameterStrategyFunction.PostUpload:
+                    case ParameterStrategyFunction.PostProcessUpload:
                         if (synchronizeValue)
                         {
                             this.ParameterStrategy.PostProcessUpload(ref parameterList);
@@ -1051,7 +1051,7 @@ namespace Omron.Drives.Core
                 // A WrongComparisonModeException from the pre-upload step aborts the read before
                 // any value is touched. The state is restored here because the rest of the method
                 // is skipped. SerializeMode and AllowOutOfRange stay forced to true on this path.
-                this.PerformParameterStrategy(ParameterStrategyFunction.PreUpload, ref pars, synchronizeValue);
+                this.PerformParameterStrategy(ParameterStrategyFunction.PreProcessUpload, ref pars, synchronizeValue);
             }
             catch (WrongComparisonModeException)
             {
@@ -1167,7 +1167,7 @@ namespace Omron.Drives.Core
             }
 
             this.PerformParameterStrategy(
-                ParameterStrategyFunction.PostUpload,
+                ParameterStrategyFunction.PostProcessUpload,
                 ref pars,
                 synchronizeValue);
 

@@ -28,9 +28,9 @@ namespace Omron.Drives.Views.ParameterEditor
         /// </summary>
         private void InitializeComponent()
         {
-            Omron.Controls.PELogger peLogger1 = new Omron.Controls.PELogger();
-            Omron.Controls.DefaultProgressMonitor defaultProgressMonitor1 = new Omron.Controls.DefaultProgressMonitor();
-            this.m_peControl = new Omron.Controls.PEControl();
+            Omron.Controls.PE4NET.PELogger peLogger1 = new Omron.Controls.PE4NET.PELogger();
+            Omron.Controls.PE4NET.DefaultProgressMonitor defaultProgressMonitor1 = new Omron.Controls.PE4NET.DefaultProgressMonitor();
+            this.m_peControl = new Omron.Controls.PE4NET.PEControl();
             this.m_exportFileDialog = new System.Windows.Forms.SaveFileDialog();
             this.m_toolBar = new System.Windows.Forms.ToolStrip();
             this.m_resetButton = new System.Windows.Forms.ToolStripButton();
@@ -120,12 +120,12 @@ namespace Omron.Drives.Views.ParameterEditor
             this.m_peControl.UserConstantBackgroundColor = System.Drawing.Color.LightCyan;
             this.m_peControl.UseSubCategories = false;            
             this.m_peControl.VerticalScrollbarAlwaysVisible = false;
-            this.m_peControl.PopupMenuShowing += new System.EventHandler<Omron.Controls.PopupMenuShowingEventArgs>(this.OnParameterEditorPopupMenuShowing);
-            this.m_peControl.PopupMenuItemClicked += new System.EventHandler<Omron.Controls.PopupMenuItemEventArgs>(this.OnParameterEditorPopupMenuItemClicked);
-            this.m_peControl.ParameterEditing += new System.EventHandler<Omron.Controls.ParameterSelectedEventArgs>(this.OnParameterEditorParameterEditing);
-            this.m_peControl.ParameterSelected += new System.EventHandler<Omron.Controls.ParameterSelectedEventArgs>(this.OnParameterEditorParameterSelected);
-            this.m_peControl.ParameterChanged += new System.EventHandler<Omron.Controls.ParameterChangedEventArgs>(this.OnParameterEditorParameterChanged);
-            this.m_peControl.MoreInfoClicked += new System.EventHandler<Omron.Controls.MoreInfoEventArgs>(this.OnParameterEditorMoreInfoClicked);
+            this.m_peControl.PopupMenuShowing += new System.EventHandler<Omron.Controls.PE4NET.PopupMenuShowingEventArgs>(this.OnParameterEditorPopupMenuShowing);
+            this.m_peControl.PopupMenuItemClicked += new System.EventHandler<Omron.Controls.PE4NET.PopupMenuItemEventArgs>(this.OnParameterEditorPopupMenuItemClicked);
+            this.m_peControl.ParameterEditing += new System.EventHandler<Omron.Controls.PE4NET.ParameterSelectedEventArgs>(this.OnParameterEditorParameterEditing);
+            this.m_peControl.ParameterSelected += new System.EventHandler<Omron.Controls.PE4NET.ParameterSelectedEventArgs>(this.OnParameterEditorParameterSelected);
+            this.m_peControl.ParameterChanged += new System.EventHandler<Omron.Controls.PE4NET.ParameterChangedEventArgs>(this.OnParameterEditorParameterChanged);
+            this.m_peControl.MoreInfoClicked += new System.EventHandler<Omron.Controls.PE4NET.MoreInfoEventArgs>(this.OnParameterEditorMoreInfoClicked);
             // 
             // m_exportFileDialog
             // 
@@ -425,7 +425,7 @@ namespace Omron.Drives.Views.ParameterEditor
         /// <summary>
         /// ParameterEditor Control
         /// </summary>
-        protected internal Omron.Controls.PEControl m_peControl;
+        protected internal Omron.Controls.PE4NET.PEControl m_peControl;
         private System.Windows.Forms.SaveFileDialog m_exportFileDialog;
         /// <summary>
         /// Parameter editor toolbar.

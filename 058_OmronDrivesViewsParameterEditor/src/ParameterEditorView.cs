@@ -11,6 +11,7 @@ using System.Text;
 
 
 using Omron.Controls;
+using Omron.Controls.PE4NET;
 using Omron.Common.Resources;
 using Omron.Common.DataModel;
 using Omron.Drives.Persistence;
@@ -742,7 +743,7 @@ namespace Omron.Drives.Views.ParameterEditor
         }
         #endregion
 
-        private void OnParameterEditorParameterChanged(object sender, Omron.Controls.ParameterChangedEventArgs e)
+        private void OnParameterEditorParameterChanged(object sender, Omron.Controls.PE4NET.ParameterChangedEventArgs e)
         {
         }
 

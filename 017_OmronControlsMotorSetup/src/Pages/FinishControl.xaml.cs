@@ -8,7 +8,7 @@ using Omron.Drives.Views;
 using Omron.Drives.WizardEngine;
 using Omron.Controls.MotorSetup.Controls;
 using Omron.Controls.UI.Common;
-using PEControl = Omron.Controls.PEControl;
+using PEControl = Omron.Controls.PE4NET.PEControl;
 
 namespace Omron.Controls.MotorSetup.Pages
 {

@@ -10,6 +10,7 @@ using System.Windows.Media;
 using Omron.Common.DataModel;
 using Omron.Common.Resources;
 using Omron.Drives.WizardEngine;
+using Omron.Controls.PE4NET;
 
 namespace Omron.Controls.MotorSetup.Pages
 {

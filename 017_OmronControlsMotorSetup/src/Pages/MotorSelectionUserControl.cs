@@ -12,6 +12,7 @@ using Omron.Controls.MotorSetup.Controls;
 using Omron.Drives.WizardEngine;
 using Omron.Controls.UI.Common;
 using Omron.Controls.UI.Common.HTMLConverter;
+using PEControl = Omron.Controls.PE4NET.PEControl;
 
 #endregion
 

@@ -11,6 +11,7 @@ using Omron.Drives.WizardEngine;
 
 using Omron.Common.DataModel;
 using Omron.Common.Resources;
+using Omron.Controls.PE4NET;
 
 namespace Omron.Controls.MotorSetup.Pages
 {

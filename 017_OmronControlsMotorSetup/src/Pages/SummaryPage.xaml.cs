@@ -8,6 +8,7 @@ using Omron.Common.DataModel;
 using Omron.Common.Resources;
 using Omron.Drives.WizardEngine;
 using Omron.Controls.UI.Common;
+using Omron.Controls.PE4NET;
 
 namespace Omron.Controls.MotorSetup.Pages
 {
