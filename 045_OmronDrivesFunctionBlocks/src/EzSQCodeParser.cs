@@ -265,7 +265,7 @@ namespace Omron.Drives.FunctionBlocks
                 blockArg.IsCustomValue = isCustomValue;
 
                 // Sort block parameters by assigning the CurrentValue parameter to the correct position
-                atomicBlock.Arguments.Insert(0, blockArg);
+                ((List<ICABlockArgument>)atomicBlock.Arguments).Insert(0, blockArg);
             }
         }
 
@@ -511,7 +511,7 @@ namespace Omron.Drives.FunctionBlocks
             int blockNumber = 0;
             for (int i = 0; i < programUnit.Blocks.Count; i++)
             {
-                AtomicBlock block = (AtomicBlock)programUnit.Blocks[i];
+                AtomicBlock block = (AtomicBlock)programUnit.Blocks.ElementAt(i);
 
                 if (fixLinks)
                 {

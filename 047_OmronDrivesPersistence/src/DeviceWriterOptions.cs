@@ -16,6 +16,11 @@ namespace Omron.Drives.Persistence
         /// <summary>
         /// Exclude all writers
         /// </summary>
-        ExcludeAllWriters = 0x01
+        ExcludeAllWriters = 0x01,
+
+        /// <summary>
+        /// Only the drive and its parameters are written, without the sections of the other writers.
+        /// </summary>
+        ParametersOnly = ExcludeAllWriters
     }
 }

@@ -80,6 +80,16 @@ namespace Omron.Drives.Persistence
         }
 
         /// <summary>
+        /// Reads the program section the device file reader stands on, if it stands on one.
+        /// </summary>
+        /// <param name="dev">The device.</param>
+        public void ReadDevice(ICADevice dev)
+        {
+            device = dev;
+            ReadProgram();
+        }
+
+        /// <summary>
         /// Reads the program.
         /// </summary>
         private void ReadProgram()

@@ -69,7 +69,7 @@ namespace Omron.Drives.Persistence
             // types, such as real-time trace, build it in a separate string buffer, which
             // WriteParameterCollection later closes and embeds as CDATA. The two methods must
             // therefore run in this order and always in pairs.
-            if ((traceManager.TraceType & TraceType.DataTrace) != 0 || (traceManager.TraceType & TraceType.FFT) != 0)
+            if ((traceManager.TraceType & TraceFunctionType.DataTrace) != 0 || (traceManager.TraceType & TraceFunctionType.FFT) != 0)
             {
                 WriteDeviceInformation(this);
             }
@@ -156,7 +156,7 @@ namespace Omron.Drives.Persistence
 
         private void WriteParameterCollection(ICATraceCapture capture)
         {
-            if ((traceManager.TraceType & TraceType.DataTrace) != 0 || (traceManager.TraceType & TraceType.FFT) != 0)
+            if ((traceManager.TraceType & TraceFunctionType.DataTrace) != 0 || (traceManager.TraceType & TraceFunctionType.FFT) != 0)
             {
                 WriteParameterCollection(capture, this);
             }

@@ -12,6 +12,7 @@ using Antlr.Runtime.Tree;
 using Omron.Common.CXDrive.Resources;
 using Omron.Common.DataModel;
 using Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain;
+using Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain.Visitors;
 
 namespace Omron.Drives.FunctionBlocks.TextEditor
 {

@@ -7,7 +7,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
 
     [System.CodeDom.Compiler.GeneratedCode("ANTLR", "3.5.0.2")]
     [System.CLSCompliant(false)]
-    public class EzSQLexer : Lexer
+    public partial class EzSQLexer : Lexer
     {
         public const int EOF = -1;
         public const int ABS = 4;
@@ -85,6 +85,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
         public const int WHILE = 76;
         public const int WS = 77;
         public const int XOR = 78;
+        public const int VARIABLE = PARAM;
 
         private DFA9 dfa9;
 
@@ -1653,7 +1654,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
         {
             // EzSQ.g:1:8: ( ALIAS | AND | ... | ENDLINE | WS )
             int alt9 = 64;
-            alt9 = dfa9.Predict(input);
+            alt9 = PredictToken();
             switch (alt9)
             {
                 case 1: mALIAS(); break;

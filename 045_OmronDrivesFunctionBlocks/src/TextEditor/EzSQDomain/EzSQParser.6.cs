@@ -7,8 +7,6 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
     /// <summary>
     /// Parser for EzSQ programming language.
     /// </summary>
-    [System.CodeDom.Compiler.GeneratedCode("ANTLR", "3.5.0.2")]
-    [System.CLSCompliant(false)]
     public partial class EzSQParser : Parser
     {
         private static partial class Follow
