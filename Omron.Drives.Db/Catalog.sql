@@ -61,7 +61,10 @@ INSERT INTO Firmwares (DeviceModelID, VariationGroupID, FirmwareNumber, CodeID) 
 INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, NameID, ConfigString, FuncGroupID,
 	DeviceCommsName, DeviceCommsProperties) VALUES
 	(1, 100, 10, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
-	(2, 200, 20, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 2, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200');
+	(2, 200, 20, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 2, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200'),
+	-- The MX2's own USB port (CodeID 156 = USB): drive programs (EzSQ) are transferred only over the drive's serial
+	-- ports and EtherNet/IP, not over EtherCAT.
+	(3, 100, 10, 156, 11, '', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100');
 
 -- Device: functions (Mode 0 = OperationMode.Parameter), variations
 CREATE TABLE DeviceFunctions (FuncGroupID INTEGER NOT NULL, Mode INTEGER NOT NULL DEFAULT 0, FuncID INTEGER NOT NULL,
@@ -121,48 +124,52 @@ INSERT INTO Categories VALUES (1, 'BASIC', 500), (2, 'GAIN', 501), (3, 'IO', 502
 -- MX2 (parameter group 1): editor, trace (input options 6529, output options 6508), monitor and alarms
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
 	RangeUpper, RangeLower, OptionID, ParameterRole, HelpID, UnitID, CategoryID, DownloadOrder, DefaultCM0) VALUES
-	(1001, 1, 'E', 'A001', 101, '1201', '300100', 0, 10, 0, 1, '', 1, 0, 1, 1, '1'),
-	(1002, 1, 'E', 'A002', 102, '1202', '300200', 0, 3, 1, 2, '', 0, 0, 1, 2, '1'),
-	(1003, 1, 'E', 'A003', 103, '1203', '300300', 0, 400, 30, 0, '', 0, 1, 1, 3, '60'),
-	(1004, 1, 'E', 'A004', 104, '1204', '300400', 0, 400, 30, 0, '', 0, 1, 1, 4, '60'),
-	(1005, 1, 'E', 'F002', 105, '1103', '310300', 2, 3600, 0.01, 0, '', 0, 2, 1, 5, '10'),
-	(1006, 1, 'E', 'F003', 106, '1105', '310500', 2, 3600, 0.01, 0, '', 0, 2, 1, 6, '10'),
-	(1007, 1, 'E', 'C001', 107, '1401', '340100', 0, 255, 0, 6529, '', 0, 0, 3, 7, '0'),
-	(1008, 1, 'E', 'C002', 108, '1402', '340200', 0, 255, 0, 6529, '', 0, 0, 3, 8, '1'),
-	(1009, 1, 'E', 'C003', 109, '1403', '340300', 0, 255, 0, 6529, '', 0, 0, 3, 9, '2'),
-	(1010, 1, 'E', 'C004', 110, '1404', '340400', 0, 255, 0, 6529, '', 0, 0, 3, 10, '3'),
-	(1011, 1, 'E', 'C005', 111, '1405', '340500', 0, 255, 0, 6529, '', 0, 0, 3, 11, '18'),
-	(1012, 1, 'E', 'C006', 112, '1406', '340600', 0, 255, 0, 6529, '', 0, 0, 3, 12, '255'),
-	(1013, 1, 'E', 'C007', 113, '1407', '340700', 0, 255, 0, 6529, '', 0, 0, 3, 13, '255'),
-	(1014, 1, 'E', 'C021', 114, '1415', '341500', 0, 255, 0, 6508, '', 0, 0, 3, 14, '0'),
-	(1015, 1, 'E', 'C022', 115, '1416', '341600', 0, 255, 0, 6508, '', 0, 0, 3, 15, '1'),
-	(1016, 1, 'E', 'C026', 116, '141A', '341A00', 0, 255, 0, 6508, '', 0, 0, 3, 16, '5'),
-	(1017, 1, 'E', 'b083', 117, '1308', '330800', 1, 15, 2, 0, '', 0, 7, 1, 17, '5');
+	(1001, 1, 'E', 'A001', 101, '1201', '30010000', 0, 10, 0, 1, '', 1, 0, 1, 1, '1'),
+	(1002, 1, 'E', 'A002', 102, '1202', '30020000', 0, 3, 1, 2, '', 0, 0, 1, 2, '1'),
+	(1003, 1, 'E', 'A003', 103, '1203', '30030000', 0, 400, 30, 0, '', 0, 1, 1, 3, '60'),
+	(1004, 1, 'E', 'A004', 104, '1204', '30040000', 0, 400, 30, 0, '', 0, 1, 1, 4, '60'),
+	(1005, 1, 'E', 'F002', 105, '1103', '31030000', 2, 3600, 0.01, 0, '', 0, 2, 1, 5, '10'),
+	(1006, 1, 'E', 'F003', 106, '1105', '31050000', 2, 3600, 0.01, 0, '', 0, 2, 1, 6, '10'),
+	(1007, 1, 'E', 'C001', 107, '1401', '34010000', 0, 255, 0, 6529, '', 0, 0, 3, 7, '0'),
+	(1008, 1, 'E', 'C002', 108, '1402', '34020000', 0, 255, 0, 6529, '', 0, 0, 3, 8, '1'),
+	(1009, 1, 'E', 'C003', 109, '1403', '34030000', 0, 255, 0, 6529, '', 0, 0, 3, 9, '2'),
+	(1010, 1, 'E', 'C004', 110, '1404', '34040000', 0, 255, 0, 6529, '', 0, 0, 3, 10, '3'),
+	(1011, 1, 'E', 'C005', 111, '1405', '34050000', 0, 255, 0, 6529, '', 0, 0, 3, 11, '18'),
+	(1012, 1, 'E', 'C006', 112, '1406', '34060000', 0, 255, 0, 6529, '', 0, 0, 3, 12, '255'),
+	(1013, 1, 'E', 'C007', 113, '1407', '34070000', 0, 255, 0, 6529, '', 0, 0, 3, 13, '255'),
+	(1014, 1, 'E', 'C021', 114, '1415', '34150000', 0, 255, 0, 6508, '', 0, 0, 3, 14, '0'),
+	(1015, 1, 'E', 'C022', 115, '1416', '34160000', 0, 255, 0, 6508, '', 0, 0, 3, 15, '1'),
+	(1016, 1, 'E', 'C026', 116, '141A', '341A0000', 0, 255, 0, 6508, '', 0, 0, 3, 16, '5'),
+	(1017, 1, 'E', 'b083', 117, '1308', '33080000', 1, 15, 2, 0, '', 0, 7, 1, 17, '5');
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
 	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, Format) VALUES
-	(1101, 1, 'M', 'd001', 121, '1001', '200100', 2, 400, 0, 0, 'MONITORINGS', 1, 4, 0),
-	(1102, 1, 'M', 'd002', 122, '1003', '200300', 2, 9999, 0, 0, 'MONITORINGS', 6, 4, 0),
-	(1103, 1, 'M', 'd081', 123, '0012', '201200', 0, 255, 0, 20, 'SERROR1', 0, 5, 0),
-	(1104, 1, 'M', 'd080', 124, '0011', '201100', 0, 65535, 0, 0, 'ALARMHISTORY', 0, 5, 0);
+	(1101, 1, 'M', 'd001', 121, '1001', '20010000', 2, 400, 0, 0, 'MONITORINGS', 1, 4, 0),
+	(1102, 1, 'M', 'd002', 122, '1003', '20030000', 2, 9999, 0, 0, 'MONITORINGS', 6, 4, 0),
+	(1103, 1, 'M', 'd081', 123, '0012', '20120000', 0, 255, 0, 20, 'SERROR1', 0, 5, 0),
+	(1104, 1, 'M', 'd080', 124, '0011', '20110000', 0, 65535, 0, 0, 'ALARMHISTORY', 0, 5, 0);
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
 	ParameterRole, ControlDependence) VALUES
-	(1201, 1, 'C', 'RST', 125, '0003', '200000', 1, 'RESET_ALARMS', 1);
+	(1201, 1, 'C', 'RST', 125, '0003', '20000000', 1, 'RESET_ALARMS', 1);
 
 -- G5 EtherCAT servo (parameter group 2): editor, monitor, alarms and motor setup
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
 	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, DownloadOrder, DefaultCM0, RestartPower) VALUES
-	(2001, 2, 'E', 'Pn000', 201, '0000', '300000', 0, 1, 0, 3, '', 0, 1, 1, '1', 1),
-	(2002, 2, 'E', 'Pn001', 202, '0001', '300100', 0, 6, 0, 4, 'CONTROLMODE', 0, 1, 2, '0', 1),
-	(2003, 2, 'E', 'Pn004', 203, '0004', '300400', 0, 10000, 0, 0, '', 3, 2, 3, '250', 0),
-	(2004, 2, 'E', 'Pn100', 204, '0100', '310000', 1, 3000, 0, 0, '', 4, 2, 4, '48', 0),
-	(2005, 2, 'E', 'Pn101', 205, '0101', '310100', 1, 3276.7, 0.1, 0, '', 1, 2, 5, '27', 0),
-	(2006, 2, 'E', 'Pn008', 206, '0008', '300800', 0, 1048576, 0, 0, 'GEAR_NUM', 0, 1, 6, '1', 0),
-	(2007, 2, 'E', 'Pn010', 207, '0010', '301000', 0, 1073741824, 1, 0, 'GEAR_DEN', 0, 1, 7, '1', 0);
+	(2001, 2, 'E', 'Pn000', 201, '0000', '30000000', 0, 1, 0, 3, '', 0, 1, 1, '1', 1),
+	(2002, 2, 'E', 'Pn001', 202, '0001', '30010000', 0, 6, 0, 4, 'CONTROLMODE', 0, 1, 2, '0', 1),
+	(2003, 2, 'E', 'Pn004', 203, '0004', '30040000', 0, 10000, 0, 0, '', 3, 2, 3, '250', 0),
+	(2004, 2, 'E', 'Pn100', 204, '0100', '31000000', 1, 3000, 0, 0, '', 4, 2, 4, '48', 0),
+	(2005, 2, 'E', 'Pn101', 205, '0101', '31010000', 1, 3276.7, 0.1, 0, '', 1, 2, 5, '27', 0),
+	(2006, 2, 'E', 'Pn008', 206, '0008', '30080000', 0, 1048576, 0, 0, 'GEAR_NUM', 0, 1, 6, '1', 0),
+	(2007, 2, 'E', 'Pn010', 207, '0010', '30100000', 0, 1073741824, 1, 0, 'GEAR_DEN', 0, 1, 7, '1', 0);
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
 	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, Format) VALUES
-	(2101, 2, 'M', 'Mon01', 221, '4000', '606C00', 0, 20000, -20000, 0, '', 5, 4, 0),
-	(2102, 2, 'M', 'Mon02', 222, '4001', '607700', 1, 500, -500, 0, '', 3, 4, 0),
-	(2103, 2, 'M', 'Mon03', 223, '4002', '603F00', 0, 65535, 0, 30, 'SFAULT1', 0, 5, 0);
+	(2101, 2, 'M', 'Mon01', 221, '4000', '606C0000', 0, 20000, -20000, 0, '', 5, 4, 0),
+	(2102, 2, 'M', 'Mon02', 222, '4001', '60770000', 1, 500, -500, 0, '', 3, 4, 0),
+	(2103, 2, 'M', 'Mon03', 223, '4002', '603F0000', 0, 65535, 0, 30, 'SFAULT1', 0, 5, 0);
+-- The commit writes "save" (0x65766173) to object 1010:01. EtherCAT addresses are IIIISS00: index, subindex, flags.
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Mask, RangeUpper,
+	ParameterRole, ControlDependence, "Default") VALUES
+	(2201, 2, 'C', 'SAVE', 226, '1010', '10100100', 'FFFFFFFF', 4294967295, 'DBL_SAVE_TO_EEPROM', 1, '1702257011');
 
 INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES
 	(1, 0, 0, 'Digital operator (volume)'), (1, 1, 1, 'Control terminal'), (1, 2, 2, 'Digital operator (F001)'),
@@ -181,7 +188,7 @@ INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES
 INSERT INTO Help VALUES (1, 'English', 'Selects where the frequency reference comes from.');
 
 INSERT INTO Texts (NameID, Language, Text) VALUES
-	(1, 'English', 'Inverter'), (2, 'English', 'Servo'), (3, 'English', 'Europe'), (10, 'English', 'EtherCAT'),
+	(1, 'English', 'Inverter'), (2, 'English', 'Servo'), (3, 'English', 'Europe'), (10, 'English', 'EtherCAT'), (11, 'English', 'USB'),
 	(101, 'English', 'Frequency reference selection'), (102, 'English', 'RUN command selection'),
 	(103, 'English', 'Base frequency'), (104, 'English', 'Maximum frequency'), (105, 'English', 'Acceleration time 1'),
 	(106, 'English', 'Deceleration time 1'), (107, 'English', 'Multi-function input 1 selection'),
@@ -194,7 +201,7 @@ INSERT INTO Texts (NameID, Language, Text) VALUES
 	(123, 'English', 'Present fault monitor'), (124, 'English', 'Fault frequency monitor'), (125, 'English', 'Reset alarms'),
 	(201, 'English', 'Rotation direction switching'), (202, 'English', 'Control mode selection'),
 	(203, 'English', 'Inertia ratio'), (204, 'English', 'Position loop gain'), (205, 'English', 'Speed loop gain'),
-	(206, 'English', 'Electronic gear ratio numerator'), (207, 'English', 'Electronic gear ratio denominator'),
+	(226, 'English', 'Save to EEPROM'), (206, 'English', 'Electronic gear ratio numerator'), (207, 'English', 'Electronic gear ratio denominator'),
 	(221, 'English', 'Motor speed'), (222, 'English', 'Torque command'), (223, 'English', 'Present alarm'),
 	(500, 'English', 'Basic settings'), (501, 'English', 'Gain'), (502, 'English', 'Inputs and outputs'),
 	(503, 'English', 'Monitor'), (504, 'English', 'Alarms'), (600, 'English', 'Optimum'), (700, 'English', 'Rotary motors');
@@ -232,19 +239,50 @@ CREATE TABLE FunctionBlockArguments (FunctionBlockCommandId INTEGER NOT NULL, Fu
 -- TableName is an ExtTableName; Language a Languages.LanguageFieldID.
 CREATE TABLE ExtTexts (TableName TEXT NOT NULL, TextID INTEGER NOT NULL, Language TEXT NOT NULL, Text TEXT NOT NULL,
 	PRIMARY KEY (TableName, TextID, Language));
--- Type is a BlockType (31 Entry, 22 End, 87 Time), argument Type a BlockArgumentType (7 Constant).
+-- Type is a BlockType (31 Entry, 22 End, 52 Label, 87 Time, 1 Add, 49 Jump); Token is the text editor's word for the
+-- block; Length is in bits. Argument Type is a BlockArgumentType (7 Constant, 17 Input, 3 BlockNew, 21 LabelNumber).
+-- Every block starts with a hidden 8-bit operation code (its Default), as the code generator writes only arguments.
 INSERT INTO FunctionBlockCommands (FunctionBlockCommandId, FunctionBlockGroupId, Code, FuncBlockNameID, HelpNameID, CategoryNameID,
 	OperatorDisplay, Token, Snippet, Autocomplete, Length, Type, Command) VALUES
-	(1, 1, 'entry', 1, 2, 3, 'entry', 'entry', 'entry', 'entry', 1, 31, 1),
-	(2, 1, 'end', 4, 5, 3, 'end', 'end', 'end', 'end', 1, 22, 2),
-	(3, 1, 'wait', 6, 7, 8, 'wait', 'wait', 'wait 0', 'wait', 2, 87, 3);
+	(1, 1, 'entry', 1, 2, 3, 'entry', 'Entry', 'entry', 'entry', 16, 31, 1),
+	(2, 1, 'end', 4, 5, 3, 'end', 'End', 'end', 'end', 16, 22, 2),
+	(3, 1, 'wait', 6, 7, 8, 'wait', 'WaitTime', 'wait 0', 'wait', 32, 87, 3),
+	(4, 1, 'label', 9, 10, 3, ':', 'Label', ':', ':', 16, 52, 4),
+	(5, 1, 'add', 11, 12, 13, '+', '+', 'u(00) := u(00) + 0', '+', 64, 1, 5),
+	(6, 1, 'goto', 14, 15, 3, 'goto', 'GoTo', 'goto', 'goto', 32, 49, 6);
 INSERT INTO FunctionBlockArguments (FunctionBlockCommandId, FunctionBlockGroupId, ArgumentNumber, Code, NameID, CategoryName, UnitID,
-	RangeLower, RangeUpper, BitLength, Type) VALUES (3, 1, 1, 'time', 1, 2, 8, 0, 65535, 16, 7);
+	RangeLower, RangeUpper, BitLength, BitOffset, Visible, Type, "Default", OptionID) VALUES
+	(1, 1, 0, 'code', 3, 4, 0, 0, 255, 8, 0, 0, 7, 1, NULL),
+	(2, 1, 0, 'code', 3, 4, 0, 0, 255, 8, 0, 0, 7, 2, NULL),
+	(3, 1, 0, 'code', 3, 4, 0, 0, 255, 8, 0, 0, 7, 3, NULL),
+	(3, 1, 1, 'time', 1, 2, 8, 0, 65535, 16, 16, 1, 7, 0, NULL),
+	(4, 1, 0, 'code', 3, 4, 0, 0, 255, 8, 0, 0, 7, 4, NULL),
+	(4, 1, 1, 'number', 5, 4, 0, 0, 255, 8, 8, 0, 21, 0, NULL),
+	(5, 1, 0, 'code', 3, 4, 0, 0, 255, 8, 0, 0, 7, 5, NULL),
+	(5, 1, 1, 'target', 6, 7, 0, 0, 65535, 16, 16, 1, 17, 0, 40),
+	(5, 1, 2, 'left', 8, 7, 0, 0, 65535, 16, 32, 1, 17, 0, 40),
+	(5, 1, 3, 'right', 9, 7, 0, 0, 65535, 16, 48, 1, 17, 0, 40),
+	(6, 1, 0, 'code', 3, 4, 0, 0, 255, 8, 0, 0, 7, 6, NULL),
+	(6, 1, 1, 'destination', 10, 4, 0, 0, 65535, 16, 16, 0, 3, 0, NULL);
+-- The program's user variables (arguments with OptionID 40); the name before the colon is the text editor's word.
+INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES
+	(40, 0, 0, 'u(00): User variable 0'), (40, 1, 1, 'u(01): User variable 1'), (40, 2, 2, 'u(02): User variable 2'),
+	(40, 3, 3, 'u(03): User variable 3');
+-- Unit 0 is "no unit".
+INSERT INTO Units (UnitID, Text) VALUES (0, '');
 INSERT INTO ExtTexts VALUES
 	('FunctionBlocks', 1, 'English', 'Program start'), ('FunctionBlocksHelp', 2, 'English', 'Starts the program.'),
 	('FunctionBlocks', 3, 'English', 'Program control'), ('FunctionBlocks', 4, 'English', 'Program end'),
 	('FunctionBlocksHelp', 5, 'English', 'Ends the program.'), ('FunctionBlocks', 6, 'English', 'Wait'),
 	('FunctionBlocksHelp', 7, 'English', 'Waits for the given time.'), ('FunctionBlocks', 8, 'English', 'Timers'),
-	('FunctionBlockCategory', 1, 'English', 'Waiting time'), ('FunctionBlockCategory', 2, 'English', 'Time');
+	('FunctionBlocks', 9, 'English', 'Label'), ('FunctionBlocksHelp', 10, 'English', 'Marks a place to jump to.'),
+	('FunctionBlocks', 11, 'English', 'Addition'), ('FunctionBlocksHelp', 12, 'English', 'Sets the target to the sum of two values.'),
+	('FunctionBlocks', 13, 'English', 'Arithmetic'), ('FunctionBlocks', 14, 'English', 'Go to'),
+	('FunctionBlocksHelp', 15, 'English', 'Jumps to a label.'),
+	('FunctionBlockCategory', 1, 'English', 'Waiting time'), ('FunctionBlockCategory', 2, 'English', 'Time'),
+	('FunctionBlockCategory', 3, 'English', 'Operation code'), ('FunctionBlockCategory', 4, 'English', 'Internal'),
+	('FunctionBlockCategory', 5, 'English', 'Label number'), ('FunctionBlockCategory', 6, 'English', 'Target'),
+	('FunctionBlockCategory', 7, 'English', 'Variables'), ('FunctionBlockCategory', 8, 'English', 'First value'),
+	('FunctionBlockCategory', 9, 'English', 'Second value'), ('FunctionBlockCategory', 10, 'English', 'Destination');
 
 COMMIT;

@@ -31,7 +31,7 @@ namespace Omron.Common.DataModel
         /// Numeric is the name the status monitor uses for Normal.
         /// </summary>
         Numeric = Normal,
-        Bit,
+        Bit = OnOff + 1,
         Color,
         Hex,
         EngineeringHex,
@@ -60,17 +60,19 @@ namespace Omron.Common.DataModel
 
 		/// <summary>
 		/// Kinds named by the device, persistence and editor parts; Integer and NUMERIC are
-		/// spellings of Int and Numeric.
+		/// spellings of Int and Numeric. The catalog reader types a parameter that is neither
+		/// control nor monitor-only as Unknown, and one that is monitor-only as ReadOnly, and the
+		/// managers then take them as Edit and Monitor; Regular is the G series' name for Edit.
 		/// </summary>
-		Regular = 3,
-		ReadOnly = 4,
+		Regular = Edit,
+		ReadOnly = Monitor,
 		Conditional = 5,
-		Unknown = 6,
+		Unknown = Edit,
 		Int = 7,
 		Integer = Int,
 		Numeric = 8,
 		NUMERIC = Numeric,
-		Value = 9,
+		Value = Edit,
 		Input = 10,
 		Output = 11,
 		Protected = 12,

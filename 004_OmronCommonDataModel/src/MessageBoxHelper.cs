@@ -194,7 +194,7 @@ namespace Omron.Common.DataModel
     /// None means the device has no program password.
     /// </summary>
     public enum PasswordFormat { None, ASCII,
-        Undefined = None, Ascii = ASCII, Unknown, Restricted, CharacterAccessCode, StringAndByteFormat };
+        Undefined = None, Ascii = ASCII, Unknown = None, Restricted = ASCII, CharacterAccessCode, StringAndByteFormat = ASCII };
 
     /// <summary>
     /// A result other than Identical tells whether the code or only the data differs.

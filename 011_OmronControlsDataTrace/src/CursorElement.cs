@@ -17,6 +17,13 @@ namespace Omron.Controls.DataTrace
     {
         #region PrivateMembers
 
+        /// <summary>
+        /// Names of the changes this cursor announces through PropertyChanged.
+        /// </summary>
+        public const string PropertySelectedTrace = "SelectedTrace";
+        public const string PropertyXPosition = "XPosition";
+        public const string PropertyYPosition = "YPosition";
+
         private XYCursor cursorObject;
         private XYPlot defaultPlot;
         private bool isaPoint;

@@ -1930,7 +1930,7 @@ namespace Omron.Controls.DataTrace
             // The user is asked only for finished non-capture traces that still need saving.
             // Captures and traces that are running or idle skip the prompt.
             if (this.dataTraceManager.State == Omron.Common.DataModel.StateType.FinishedOk
-                && (this.dataTraceManager.TraceType & Omron.Common.DataModel.ICATraceType.TraceCapture)
+                && (this.dataTraceManager.TraceType & ICATraceType.TraceCapture)
                 == 0
                     && this.Controller.Properties["RequireSave"].Enabled)
             {
@@ -2418,7 +2418,7 @@ namespace Omron.Controls.DataTrace
         private void SetReviewOperationsEnabled(bool enabled)
         {
             // To Ref is never available for captures.
-            this.btnToRef.Enabled = enabled && (this.dataTraceManager.TraceType & Omron.Common.DataModel.ICATraceType.TraceCapture) == 0;
+            this.btnToRef.Enabled = enabled && (this.dataTraceManager.TraceType & ICATraceType.TraceCapture) == 0;
 
             // The reference button needs review enabled, history data, and an enabled reference
             // property. Its checked state follows the property's activation under the same
@@ -2474,7 +2474,7 @@ namespace Omron.Controls.DataTrace
             if (this.dataTraceManager != null) 
             {
                 if (this.dataTraceManager.State == Omron.Common.DataModel.StateType.Running &&
-                    (this.dataTraceManager.TraceType & Omron.Common.DataModel.ICATraceType.TraceOscilloscope) == 0)
+                    (this.dataTraceManager.TraceType & ICATraceType.TraceOscilloscope) == 0)
                 {
                     return false;
                 }

@@ -28,7 +28,8 @@ namespace Omron.Controls.DataTrace
     {
         Round,
         Truncate,
-        ToClosest
+        ToClosest,
+        Ceil
     };
     /// <summary>
     /// Values are implicit, so inserting a member changes the number of every member after it.

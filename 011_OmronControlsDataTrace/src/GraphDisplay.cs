@@ -531,7 +531,7 @@ namespace Omron.Controls.DataTrace
                     {
                         // History traces get a cutoff marker only while the reference view is
                         // active.
-                        if (!graph.Trace.IsHistory || mainViewController.Properties[CADataTraceViewPropertiesType.Reference].Activated)
+                        if (!graph.Trace.IsHistory || mainViewController.Properties[PropertiesConstants.ReferenceTraces].Activated)
                         {
                             graph.Trace.Style.IsSelected = true;
                             graph.Cursor.LineColor = graph.Trace.Style.LineColor;
@@ -709,7 +709,7 @@ namespace Omron.Controls.DataTrace
 
             switch (e.PropertyName)
             {
-                case ICATracePlot.PropertySignalValue:
+                case TracePlotProperty.PropertySignalValue:
                     // Default offsets are recomputed only for traces of the current capture, and
                     // only while it has no data.
                     if (dataTraceManager != null && mainViewController != null && dataTraceManager.CurrentTraceCapture.Traces.Contains(plot))
@@ -720,8 +720,8 @@ namespace Omron.Controls.DataTrace
                         }
                     }
                     break;
-                case ICATracePlot.PropertyIsSelected:
-                case ICATracePlot.PropertyLineColor:
+                case TracePlotProperty.PropertyIsSelected:
+                case TracePlotProperty.PropertyLineColor:
                     UpdateSliderColor(plot.Style);
 
                     // The right side is checked first. A plot marked for both sides only refreshes
@@ -735,13 +735,13 @@ namespace Omron.Controls.DataTrace
                         UpdateSliderLabel(visibleLeft, LeftSlider, LeftSliderLabel);
                     }
                     break;
-                case ICATracePlot.PropertyMinimumTimestampPoint:
+                case TracePlotProperty.PropertyMinimumTimestampPoint:
                     if (axisSettings != null)
                     {
                         axisSettings.AxisMinimum = plot.MinimumTimestampPoint.Timestamp;
                     }
                     break;
-                case ICATracePlot.PropertyMaximumTimestampPoint:
+                case TracePlotProperty.PropertyMaximumTimestampPoint:
                     // When the axis is reset, the maximum is not taken from this plot.
                     if (axisSettings != null && !CheckIfResetXAxis(plot.MaximumTimestampPoint.Timestamp))
                     {
@@ -762,9 +762,9 @@ namespace Omron.Controls.DataTrace
                         }
                     }
                     break;
-                case ICATracePlot.PropertyOffset:
-                case ICATracePlot.PropertyOffsetMinimum:
-                case ICATracePlot.PropertyOffsetMaximum:
+                case TracePlotProperty.PropertyOffset:
+                case TracePlotProperty.PropertyOffsetMinimum:
+                case TracePlotProperty.PropertyOffsetMaximum:
                     // The slider on the plot's side is updated from the bound element, which may
                     // be a different trace.
                     if (plot.Style.IsSelectedLeft)
@@ -807,7 +807,7 @@ namespace Omron.Controls.DataTrace
             // Cutoff markers are refreshed only for logarithmic traces with the cutoff option on.
             // Nothing here hides them.
             if (((dataTraceManager.TraceType & TraceType.Logarithmic) != 0) &&
-                mainViewController.Properties[CADataTraceViewPropertiesType.CutoffPoint].Activated)
+                mainViewController.Properties[PropertiesConstants.CutoffPoint].Activated)
             {
                 ShowCutoffPoint(true);
             }
@@ -1073,8 +1073,8 @@ namespace Omron.Controls.DataTrace
                 if ((((dataTraceManager.TraceType & TraceType.Logarithmic) > 0)))
                 {
                     //Create cutOffPoint here
-                    if ((plot.MonitoredParameter.Roles.Contains(TraceRoles.Fftgain) ||
-                         plot.MonitoredParameter.Roles.Contains(TraceRoles.Fftgainref)))
+                    if ((plot.MonitoredParameter.Roles.Contains(ParameterConstants.GainRole) ||
+                         plot.MonitoredParameter.Roles.Contains(ParameterConstants.GainHistoryRole)))
                     {
                         var nativeCursor = new XYCursor();
 
@@ -1092,7 +1092,7 @@ namespace Omron.Controls.DataTrace
 
                     // In logarithmic mode, history traces are deselected while the reference view
                     // is off, so they start hidden.
-                    if (!mainViewController.Properties[CADataTraceViewPropertiesType.Reference].Activated
+                    if (!mainViewController.Properties[PropertiesConstants.ReferenceTraces].Activated
                         && plot.IsHistory)
                     {
                         plot.Style.IsSelected = false;
@@ -1426,7 +1426,7 @@ namespace Omron.Controls.DataTrace
                 case GraphElement.PropertyIsVisible:
                     // A cutoff marker follows the visibility of its trace, but only while cutoff
                     // display is on. Otherwise the marker stays hidden.
-                    if (element.Cursor != null && element.Cursor.IsaPoint && mainViewController.Properties[CADataTraceViewPropertiesType.CutoffPoint].Activated)
+                    if (element.Cursor != null && element.Cursor.IsaPoint && mainViewController.Properties[PropertiesConstants.CutoffPoint].Activated)
                     {
                         element.Cursor.IsVisible = element.IsVisible;
                     }

@@ -16,6 +16,15 @@ using Omron.Common.Resources;
     {
         #region Constants and Fields
 
+        /// <summary>
+        /// Names of the changes this element announces through PropertyChanged.
+        /// </summary>
+        public const string PropertyIsVisibleLeft = "IsVisibleLeft";
+        public const string PropertyIsVisibleRight = "IsVisibleRight";
+        public const string PropertyIsVisible = "IsVisible";
+        public const string Painted = "Painted";
+        public const string Cleared = "Cleared";
+
         public YAxisProperties YAxisProperties
         {
             get { return yaxisProperties; }
@@ -1077,7 +1086,7 @@ using Omron.Common.Resources;
             // with the default offset.
             if (this.Trace.NumberOfTraceItems > 0)
             {
-                this.DrawTraceGraph(this.Trace.GetPoints());
+                this.DrawTraceGraph(this.Trace.GetPoints().ToList());
                 this.InitializeReviewMode();
             }
             else

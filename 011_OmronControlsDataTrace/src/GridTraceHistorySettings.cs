@@ -883,7 +883,7 @@ namespace Omron.Controls.DataTrace
 
 			#region Check if description-cell needs to be disabled.
 			// The description is read-only whenever the trace type includes the History flag.
-			if ((dataTraceManager.TraceType & DataTraceTypes.History) > 0)
+			if ((dataTraceManager.TraceType & ICATraceType.TraceHistory) > 0)
 			{
 				dataGridRow.Cells[columnDescription.Index].ReadOnly = true;
 			}

@@ -21,7 +21,7 @@ namespace Omron.Controls.DataTrace
             return LineStyleOption.None;
         }
 
-        internal static LineStyleOption GetLineStyleByText(string text)
+        internal static LineStyleOption GetLineStyleByText(this string text)
         {
             LineStyleOption lineStyleOption = LineStyleOption.None;
             try

@@ -632,7 +632,7 @@ namespace Omron.Controls.DataTrace
 
         public static CADialogResult ShowDialog(ICADataTraceManager dataManager, ApplicationType applicationType,
                                                 string message, CAMessageBoxButtons buttons, CAMessageBoxIcon icon,
-                                                bool rightAlign)
+                                                bool rightAlign = false)
         {
             CADialogResult result;
             // The device's own message service is preferred. The WinForms MessageBox is only used

@@ -28,6 +28,20 @@ namespace Omron.Controls.DataTrace
         public const string ScaleOptionsProperty = "ScaleOptions";
 
         /// <summary>
+        /// Names of the properties this axis announces through PropertyChanged.
+        /// </summary>
+        public const string PropertyOffset = OffsetProperty;
+        public const string PropertyOffsetMaximum = OffsetMaximumProperty;
+        public const string PropertyOffsetMinimum = OffsetMinimumProperty;
+        public const string PropertyAxisMinimum = AxisMinimumProperty;
+        public const string PropertyAxisMaximum = AxisMaximumProperty;
+        public const string PropertyScale = ScaleProperty;
+        public const string PropertyScaleMinimum = ScaleMinimumProperty;
+        public const string PropertyScaleMaximum = ScaleMaximumProperty;
+        public const string PropertyDisplayAxisRange = DisplayAxisRangeProperty;
+        public const string PropertyDisplayType = AxisDisplayTypeProperty;
+
+        /// <summary>
         /// Minimum scale value of a relative axis.
         /// </summary>
         private const double MinimumScaleValue = 0.001;

@@ -528,7 +528,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                     // unchanged.
                     switch (newSubroutineOption.Type)
                     {
-                        case DriveProgrammingEditorType.Flowchart:
+                        case DriveProgrammingEditorType.FlowchartEditor:
                             NewSubroutineFlowchart();
                             break;
 
@@ -739,7 +739,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         private void TransformTextToFlowchartButtonClick(object sender, RoutedEventArgs e)
         {
             // Converting a flowchart to a flowchart does nothing, so no prompt is shown.
-            if (currentEditor.Type == DriveProgrammingEditorType.Flowchart)
+            if (currentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
             {
                 return;
             }

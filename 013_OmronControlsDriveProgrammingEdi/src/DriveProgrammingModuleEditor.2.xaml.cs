@@ -18,8 +18,6 @@ using Omron.Drives.FunctionBlocks;
 using Omron.Drives.FunctionBlocks.TextEditor;
 using Omron.Drives.Views;
 using Omron.Common.DataModel;
-using Omron.Common.DataModel.CompilerFileFormat;
-using Omron.Common.DataModel.Vps;
 using Omron.Controls.TextEditor.SnippetsFolding;
 using Omron.Controls.DiagramEditor;
 
@@ -188,7 +186,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                 switch (editor.Type)
                 {
-                    case DriveProgrammingEditorType.Flowchart:
+                    case DriveProgrammingEditorType.FlowchartEditor:
                         FlowchartDocument flowchartDocumment = (FlowchartDocument)editor;
                         FlowchartElement flowchartElement = (FlowchartElement)flowchartDocumment.FlowchartEditor.GetFirstElement();
                         if (flowchartElement != null)
@@ -209,7 +207,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                             }
                         }
                         break;
-                    case DriveProgrammingEditorType.Text:
+                    case DriveProgrammingEditorType.TextEditor:
                         break;
                 }
 
@@ -230,7 +228,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                 RenameProgramUnit(editor, oldProgramUnitName, checkName);
 
-                if (editor.Type == DriveProgrammingEditorType.Flowchart)
+                if (editor.Type == DriveProgrammingEditorType.FlowchartEditor)
                 {
                     ((FlowchartDocument)editor).FlowchartEditor.Title = checkName;
                 }
@@ -371,10 +369,10 @@ namespace Omron.Controls.DriveProgrammingEditor
 
             switch (editor.Type)
             {
-                case DriveProgrammingEditorType.Text:
+                case DriveProgrammingEditorType.TextEditor:
                     newTab = (TextEditorDocument)editor;
                     break;
-                case DriveProgrammingEditorType.Flowchart:
+                case DriveProgrammingEditorType.FlowchartEditor:
                     FlowchartEditor flowchartEditor = ((FlowchartDocument)editor).FlowchartEditor;
                     // New flowcharts copy the current grid, contact, detail and flow settings so
                     // they match the open tabs. The events assigned here are removed again when
@@ -408,7 +406,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 if (string.IsNullOrEmpty(editor.ProgramUnit.Name))
                 {
                     editor.ProgramUnit.Name = GetUniqueProgramUnitName(editor.ProgramUnit.IsSubroutine);
-                    if (editor.Type == DriveProgrammingEditorType.Flowchart)
+                    if (editor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         ((FlowchartDocument)editor).FlowchartEditor.Title = editor.ProgramUnit.Name;
                     }
@@ -599,7 +597,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             {
                 deletingAllTabs = true;
 
-                if (((IDriveProgrammingEditor)realTabPages[0]).Type == DriveProgrammingEditorType.Flowchart)
+                if (((IDriveProgrammingEditor)realTabPages[0]).Type == DriveProgrammingEditorType.FlowchartEditor)
                 {
                     DeassigFlowchartEditorEvents(((FlowchartDocument)realTabPages[0]).FlowchartEditor);
                 }
@@ -656,7 +654,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                         }
                     }
 
-                    if (editor.Type == DriveProgrammingEditorType.Flowchart)
+                    if (editor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         DeassigFlowchartEditorEvents(((FlowchartDocument)editor).FlowchartEditor);
                     }
@@ -725,7 +723,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
             // Any other unit prompts only if it has content: text for text editors, blocks for
             // flowcharts. Empty units are deleted silently.
-            if (!isCancel && (editor.Type == DriveProgrammingEditorType.Text ? ((TextEditorDocument)editor).TextEditor.Text.Length != 0 : editor.ProgramUnit.Blocks.Count != 0))
+            if (!isCancel && (editor.Type == DriveProgrammingEditorType.TextEditor ? ((TextEditorDocument)editor).TextEditor.Text.Length != 0 : editor.ProgramUnit.Blocks.Count != 0))
             {
                 System.Windows.Forms.DialogResult result = CXDriveMessageBoxDialog.Show(new WinFormWpfInteropWindow(this), StringResources.DriveProgrammingEditor_DeleteTabConfirm, StringResources.DriveProgrammingEditor_DeleteCurrentTab, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2, 0);
                 if (result == System.Windows.Forms.DialogResult.Cancel)

@@ -13,7 +13,6 @@ using Omron.Common.DataModel;
 using Omron.Controls.DiagramEditor;
 using Omron.Controls.Flowchart;
 using Omron.Controls.Flowchart.Elements;
-using Omron.Controls.Flowchart.Serializing;
 using Omron.Controls.TextEditor;
 using Omron.Drives.Dialogs;
 using Omron.Drives.FunctionBlocks;
@@ -108,7 +107,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                     foreach (IDriveProgrammingEditor editor in Editors)
                     {
-                        if (editor.Type == DriveProgrammingEditorType.Text)
+                        if (editor.Type == DriveProgrammingEditorType.TextEditor)
                         {
                             var textEditor = editor as TextEditorDocument;
 
@@ -217,7 +216,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                 foreach (IDriveProgrammingEditor editor in Editors)
                 {
-                    if (editor.Type == DriveProgrammingEditorType.Flowchart)
+                    if (editor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         ((FlowchartDocument)editor).FlowchartEditor.DrawContacts = value;
                     }
@@ -241,7 +240,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 // itself is not passed to them.
                 foreach (IDriveProgrammingEditor editor in Editors)
                 {
-                    if (editor.Type == DriveProgrammingEditorType.Flowchart)
+                    if (editor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         editor.ExecuteCommand(System.ComponentModel.Design.StandardCommands.ShowGrid);
                     }
@@ -303,6 +302,11 @@ namespace Omron.Controls.DriveProgrammingEditor
         }
 
         /// <summary>
+        /// The PropertyChanged handlers.
+        /// </summary>
+        private PropertyChangedEventHandler n;
+
+        /// <summary>
         /// Handlers are stored in n.
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged
@@ -336,7 +340,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 // Computes all unit numbers and calls 
                 switch (editor.Type)
                 {
-                    case DriveProgrammingEditorType.Flowchart:
+                    case DriveProgrammingEditorType.FlowchartEditor:
                         FlowchartEditor fe = (editor as FlowchartDocument).FlowchartEditor;
                         int unitNumber = fe.Flowchart.UnitNumber;
                         int parentUnitNumber = fe.Flowchart.ParentUnitNumber;
@@ -424,7 +428,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                         }
                         break;
                     // Same rules as the flowchart case, applied to the text editor's ProgramUnit.
-                    case DriveProgrammingEditorType.Text:
+                    case DriveProgrammingEditorType.TextEditor:
                         TextEditorDocument tfe = editor as TextEditorDocument;
                         unitNumber = tfe.ProgramUnit.UnitNumber;
                         parentUnitNumber = tfe.ProgramUnit.ParentUnitNumber;
@@ -505,7 +509,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 // must be updated        
                 foreach (IDriveProgrammingEditor editor in editors)
                 {
-                    if (editor.Type == DriveProgrammingEditorType.Flowchart)
+                    if (editor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         // bz#2844 #2844	The SFC language call a subroutine and when execute appear  a message of error and not deleted the subroutine in the program and the compiling is not succeed
                         (editor as FlowchartDocument).UpdateBlockUnitNumbers(hash);
@@ -607,8 +611,8 @@ namespace Omron.Controls.DriveProgrammingEditor
             // follow.
             this.ShowContacts = true;
             this.ShowGrid = false;
-            detailLevel = FlowchartDetail.Brief;
-            diagramFlow = FlowchartDirection.Horizontal;
+            detailLevel = FlowchartDetail.IconAndText;
+            diagramFlow = FlowchartDirection.LeftToRight;
 
             minBlockNumber = 0;
             // The upper bound is inclusive, hence MaximumBlocks - 1.
@@ -626,13 +630,13 @@ namespace Omron.Controls.DriveProgrammingEditor
         }
 
         /// <summary>
-        /// Nothing happens when l is null.
+        /// Nothing happens when HelpButtonPressed has no handler.
         /// </summary>
         private void ShowHelp(int code)
         {
-            if (null != l)
+            if (null != HelpButtonPressed)
             {
-                l(new DialogHelpEventArgs { HelpCode = code });
+                HelpButtonPressed(new DialogHelpEventArgs { HelpCode = code });
             }
         }
 
@@ -682,7 +686,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             foreach (IDriveProgrammingEditor editor in Editors)
             {
                 // Text editors are skipped.
-                if (editor.Type != DriveProgrammingEditorType.Text)
+                if (editor.Type != DriveProgrammingEditorType.TextEditor)
                 {
                     foreach (int unitNumber in names.Keys)
                     {
@@ -697,7 +701,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
         private void FindDialogClick(object sender, RoutedEventArgs e)
         {
-            if (this.CurrentEditor.Type == DriveProgrammingEditorType.Text)
+            if (this.CurrentEditor.Type == DriveProgrammingEditorType.TextEditor)
             {
                 (this.CurrentEditor as TextEditorDocument).OnFindInText();
             }
@@ -705,7 +709,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
         private void ReplaceDialogClick(object sender, RoutedEventArgs e)
         {
-            if (this.currentEditor.Type == DriveProgrammingEditorType.Text)
+            if (this.currentEditor.Type == DriveProgrammingEditorType.TextEditor)
             {
                 (this.CurrentEditor as TextEditorDocument).OnReplaceText();
             }
@@ -717,7 +721,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         /// </summary>
         private void IncrementIndentationClick(object sender, RoutedEventArgs e)
         {
-            if (this.currentEditor.Type == DriveProgrammingEditorType.Flowchart)
+            if (this.currentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
             {
                 return;
             }
@@ -727,7 +731,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
         private void AutoFormatIndentationClick(object sender, RoutedEventArgs e)
         {
-            if (this.currentEditor.Type == DriveProgrammingEditorType.Flowchart)
+            if (this.currentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
             {
                 return;
             }
@@ -737,7 +741,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
         private void CommentSelectionClick(object sender, RoutedEventArgs e)
         {
-            if (this.currentEditor.Type == DriveProgrammingEditorType.Flowchart)
+            if (this.currentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
             {
                 return;
             }
@@ -747,7 +751,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
         private void UnCommentSelectionClick(object sender, RoutedEventArgs e)
         {
-            if (this.currentEditor.Type == DriveProgrammingEditorType.Flowchart)
+            if (this.currentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
             {
                 return;
             }
@@ -757,7 +761,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
         private void DecrementIndentationClick(object sender, RoutedEventArgs e)
         {
-            if (this.currentEditor.Type == DriveProgrammingEditorType.Flowchart)
+            if (this.currentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
             {
                 return;
             }
@@ -804,7 +808,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             {
                 if (null != this.MainDocumentPane)
                 {
-                    if (CurrentEditor.Type == DriveProgrammingEditorType.Flowchart)
+                    if (CurrentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         this.DeassigFlowchartEditorEvents(((FlowchartDocument)CurrentEditor).FlowchartEditor);
 
@@ -901,7 +905,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             {
                 if (editor.ProgramUnit.UnitNumber == unitNumber)
                 {
-                    if (editor.Type == DriveProgrammingEditorType.Flowchart)
+                    if (editor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         return ((FlowchartDocument)editor).FlowchartEditor.GetFirstElement();
                     }

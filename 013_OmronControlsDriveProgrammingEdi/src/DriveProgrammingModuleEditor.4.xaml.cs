@@ -1,20 +1,10 @@
 using ICSharpCode.AvalonEdit;
 using Microsoft.Win32;
 using Omron.Common.DataModel;
-using Omron.Common.DataModel.Tasks;
-using Omron.Controls.DriveProgrammingEditor.ModuleEditor;
 using Omron.Controls.Flowchart;
-using Omron.Controls.MarkupDataModel;
 using Omron.Controls.TextEditor;
-using Omron.DataModel;
-using Omron.Drives.FB;
 using Omron.Drives.FunctionBlocks;
-using Omron.Drives.MarkupDataModel;
-using Omron.Drives.MarkupDataModel.DrivesProjects;
-using Omron.Drives.Utilities;
 using Omron.Drives.Views;
-using Omron.Drives.Views.ProjectExplorer;
-using Omron.Drives.Views.ProjectExplorer.DriveProject;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,7 +15,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using System.Xml.Schema;
-using Omron.Controls.FlowchartEditor;
 using System.Windows.Markup;
 
 namespace Omron.Controls.DriveProgrammingEditor

@@ -25,18 +25,13 @@ using ICSharpCode.AvalonEdit.Indentation.CSharp;
 using ICSharpCode.AvalonEdit.Snippets;
 using Omron.Common.CXDrive.Resources;
 using Omron.Common.DataModel;
-using Omron.Controls.Common.Resources.ImagePacks;
-using Omron.Controls.Controls;
 using Omron.Controls.DiagramEditor;
-using Omron.Controls.DriveProgrammingEditor.Bookmarks;
-using Omron.Controls.DriveProgrammingEditor.Forms;
-using Omron.Controls.DriveProgrammingEditor.Utils;
 using Omron.Controls.Flowchart;
 using Omron.Controls.TextEditor;
 using Omron.Controls.TextEditor.SnippetsFolding;
 using Omron.Drives.Dialogs;
 using Omron.Drives.FunctionBlocks;
-using Omron.Drives.FunctionBlocks.Flowchart;
+using Omron.Drives.FunctionBlocks.Flowcharts;
 using Omron.Drives.FunctionBlocks.TextEditor;
 using Omron.Drives.Views;
 
@@ -47,7 +42,6 @@ using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using MessageBoxDefaultButton = System.Windows.Forms.MessageBoxDefaultButton;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 using MessageBoxOptions = System.Windows.Forms.MessageBoxOptions;
-using VirtualKeyCode = Omron.Controls.DriveProgrammingEditor.NativeMethods.VirtualKeyCode;
 
 namespace Omron.Controls.DriveProgrammingEditor
 {
@@ -293,7 +287,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 {
                     switch (editor.Type)
                     {
-                        case DriveProgrammingEditorType.Flowchart:
+                        case DriveProgrammingEditorType.FlowchartEditor:
                             {
                                 var stringBuilder = new StringBuilder();
                     var writerSettings = new XmlWriterSettings() {OmitXmlDeclaration = true};
@@ -805,7 +799,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             RenameProgramUnit(CurrentEditor, oldname, dialog.ItemName);
 
             // change flowchart title
-            if (CurrentEditor.Type == DriveProgrammingEditorType.Flowchart)
+            if (CurrentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
             {
                 ((FlowchartDocument)CurrentEditor).FlowchartEditor.Title = dialog.ItemName;
             }

@@ -30,7 +30,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         private int selectedBlockNumber = -1;
 
         /// <summary>Default direction is vertical</summary>
-        private FlowchartDirection diagramFlow = FlowchartDirection.Vertical;
+        private FlowchartDirection diagramFlow = FlowchartDirection.TopToBottom;
 
         /// <summary>Start block number</summary>
         private int startBlockNumber = -1;
@@ -86,7 +86,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         {
             SetProgramPasswordForm setProgramPasswordForm = new SetProgramPasswordForm();
             setProgramPasswordForm.SetPasswordManager(this.functionManager.PasswordManager);
-            setProgramPasswordForm.HelpButtonPressed += this.l;
+            setProgramPasswordForm.HelpButtonPressed += this.HelpButtonPressed;
             // Wrapping this control as the owner makes the Windows Forms dialog modal to the
             // editor.
             setProgramPasswordForm.ShowDialog(new WinFormWpfInteropWindow(this));
@@ -225,7 +225,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         {
             try
             {
-                this.DetailLevel = FlowchartDetail.ShowIconAndText;
+                this.DetailLevel = FlowchartDetail.IconAndText;
             }
             catch (Exception ex)
             {
@@ -329,7 +329,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         /// <param name="e">      Event information. </param>
         private void VerticalOrientationMenuItemClick(object sender, RoutedEventArgs e)
         {
-            this.DiagramFlow = FlowchartDirection.Vertical;
+            this.DiagramFlow = FlowchartDirection.TopToBottom;
         }
 
         /// <summary> Horizontal orientation menu item click. </summary>
@@ -337,7 +337,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         /// <param name="e">      Event information. </param>
         private void HorizontalOrientationMenuItemClick(object sender, RoutedEventArgs e)
         {
-            this.DiagramFlow = FlowchartDirection.Horizontal;
+            this.DiagramFlow = FlowchartDirection.LeftToRight;
         }
 
         /// <summary> Show contacts button click. </summary>
@@ -363,7 +363,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         {
             try
             {
-                this.DetailLevel = FlowchartDetail.ShowIconOnly;
+                this.DetailLevel = FlowchartDetail.IconOnly;
             }
             catch (Exception ex)
             {
@@ -378,7 +378,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         {
             try
             {
-                this.DetailLevel = FlowchartDetail.ShowNameIconAndArguments;
+                this.DetailLevel = FlowchartDetail.All;
             }
             catch (Exception ex)
             {
@@ -393,7 +393,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         {
             try
             {
-                this.DetailLevel = FlowchartDetail.ShowTextOnly;
+                this.DetailLevel = FlowchartDetail.TextOnly;
             }
             catch (Exception ex)
             {
@@ -493,7 +493,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         {
             SearchScope newScope = e.NewSearchScope;
 
-            if (newScope != SearchScope.AllTaskScope)
+            if (newScope != SearchScope.AllTabs)
             {
                 return;
             }

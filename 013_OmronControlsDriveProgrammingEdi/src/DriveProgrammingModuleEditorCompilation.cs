@@ -99,7 +99,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 {
                     // Never returns null. Text tabs, or no editor at all, give a new empty list;
                     // only flowcharts return their own collection.
-                    if (editor.Type == DriveProgrammingEditorType.Flowchart)
+                    if (editor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         return ((FlowchartDocument)editor).FlowchartEditor.SelectedBlocks;
                     }
@@ -251,7 +251,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 // Only flowchart editors receive the culture. Text editors are not updated here.
                 foreach (IDriveProgrammingEditor e in this.Editors)
                 {
-                    if (e.Type == DriveProgrammingEditorType.Flowchart)
+                    if (e.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         FlowchartDocument editor = (FlowchartDocument)e;
                         ((Omron.Controls.DiagramEditor.DiagramEditorControl)editor.FlowchartEditor).Culture = value;
@@ -279,7 +279,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                 foreach (IDriveProgrammingEditor e in this.Editors)
                 {
-                    if (e.Type == DriveProgrammingEditorType.Flowchart)
+                    if (e.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         FlowchartDocument editor = (FlowchartDocument)e;
                         editor.FlowchartEditor.SelectedBlockNumber = this.selectedBlockNumber;
@@ -304,7 +304,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                 foreach (IDriveProgrammingEditor e in this.Editors)
                 {
-                    if (e.Type == DriveProgrammingEditorType.Flowchart)
+                    if (e.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         FlowchartDocument editor = (FlowchartDocument)e;
                         editor.FlowchartEditor.StartBlockNumber = value;
@@ -363,7 +363,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                     foreach (IDriveProgrammingEditor e in Editors)
                     {
-                        if (e.Type == DriveProgrammingEditorType.Flowchart)
+                        if (e.Type == DriveProgrammingEditorType.FlowchartEditor)
                         {
                             FlowchartDocument editor = (FlowchartDocument)e;
                             editor.FlowchartEditor.DetailLevel = value;
@@ -373,10 +373,10 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                 // The menu checks are refreshed even when the value is unchanged, so repeating a
                 // set keeps them in step.
-                this.showTextOnlyMenuItem.IsChecked = detailLevel == FlowchartDetail.OnlyName;
-                this.showIconOnlyMenuItem.IsChecked = detailLevel == FlowchartDetail.OnlyIcon;
-                this.showIconAndTextMenuItem.IsChecked = detailLevel == FlowchartDetail.IconAndName;
-                this.showNameIconAndArgumentsMenuItem.IsChecked = detailLevel == FlowchartDetail.NameIconAndArguments;
+                this.showTextOnlyMenuItem.IsChecked = detailLevel == FlowchartDetail.TextOnly;
+                this.showIconOnlyMenuItem.IsChecked = detailLevel == FlowchartDetail.IconOnly;
+                this.showIconAndTextMenuItem.IsChecked = detailLevel == FlowchartDetail.IconAndText;
+                this.showNameIconAndArgumentsMenuItem.IsChecked = detailLevel == FlowchartDetail.All;
             }
         }
 
@@ -397,7 +397,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                     this.diagramFlow = value;
                     foreach (IDriveProgrammingEditor e in this.Editors)
                     {
-                        if (e.Type == DriveProgrammingEditorType.Flowchart)
+                        if (e.Type == DriveProgrammingEditorType.FlowchartEditor)
                         {
                             FlowchartDocument editor = (FlowchartDocument)e;
                             editor.FlowchartEditor.DiagramFlow = value;
@@ -412,8 +412,8 @@ namespace Omron.Controls.DriveProgrammingEditor
                     }
                 }
 
-                this.horizontalOrientation.IsChecked = this.diagramFlow == FlowchartDirection.Horizontal;
-                this.verticalOrientation.IsChecked = this.diagramFlow == FlowchartDirection.Vertical;
+                this.horizontalOrientation.IsChecked = this.diagramFlow == FlowchartDirection.LeftToRight;
+                this.verticalOrientation.IsChecked = this.diagramFlow == FlowchartDirection.TopToBottom;
             }
         }
 
@@ -559,7 +559,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 {
                     // The function manager's text support picks the editor kind for every unit,
                     // not this control's IsTextEditorSupported.
-                    DriveProgrammingEditorType defaultEditorType = functionManager.IsTextEditorSupported ? DriveProgrammingEditorType.AlphaNumeric : DriveProgrammingEditorType.Flowchart;
+                    DriveProgrammingEditorType defaultEditorType = functionManager.IsTextEditorSupported ? DriveProgrammingEditorType.TextEditor : DriveProgrammingEditorType.FlowchartEditor;
 
                     this.InitialiseEditors(value.Units.Count == 0);
 
@@ -579,10 +579,10 @@ namespace Omron.Controls.DriveProgrammingEditor
                         {
                             switch (defaultEditorType)
                             {
-                                case DriveProgrammingEditorType.Flowchart:
+                                case DriveProgrammingEditorType.FlowchartEditor:
                                     this.OpenNewFlowchart(unit);
                                     break;
-                                case DriveProgrammingEditorType.AlphaNumeric:
+                                case DriveProgrammingEditorType.TextEditor:
                                     TextCompilationUnit textUnit = unit as TextCompilationUnit;
                                     if (textUnit == null)
                                     {
@@ -707,7 +707,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
                 this.EnableConversionButtons();
 
-                if (this.currentEditor.Type == DriveProgrammingEditorType.Flowchart)
+                if (this.currentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
                 {
                     this.FlowchartVisualizationToolbar.Visibility = Visibility.Visible;
                     this.FlowchartEditionToolbar.Visibility = Visibility.Visible;
@@ -748,9 +748,9 @@ namespace Omron.Controls.DriveProgrammingEditor
         /// <param name="property">Property modified</param>
         private void OnNotifyPropertyChanged(string property)
         {
-            if (PropertyChanged != null)
+            if (n != null)
             {
-                PropertyChanged(this, new PropertyChangedEventArgs(property));
+                n(this, new PropertyChangedEventArgs(property));
             }
         }
 
@@ -881,7 +881,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 {
                     switch (e.Type)
                     {
-                        case DriveProgrammingEditorType.Flowchart:
+                        case DriveProgrammingEditorType.FlowchartEditor:
                             {
                                 FlowchartEditor diagramEditor = ((FlowchartDocument)e).FlowchartEditor;
                                 ICAProgramUnit programUnit = ((FlowchartDocument)e).ProgramUnit;
@@ -923,7 +923,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                             }
 
                             break;
-                        case DriveProgrammingEditorType.AlphaNumeric:
+                        case DriveProgrammingEditorType.TextEditor:
                             // Empty Text Subroutines are not allowed, it's not possible to call them
                             if (((TextEditorDocument)e).TextEditor.Text.Length == 0 && ((TextEditorDocument)e).ProgramUnit.IsSubroutine)
                             {
@@ -1041,7 +1041,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             {
                 // Only text units lose their blocks here, so each compile starts them empty.
                 // Flowchart units keep theirs.
-                if (editor.ProgramUnit.Blocks != null && editor.ProgramUnit.Blocks.Count > 0 && editor.Type == DriveProgrammingEditorType.AlphaNumeric)
+                if (editor.ProgramUnit.Blocks != null && editor.ProgramUnit.Blocks.Count > 0 && editor.Type == DriveProgrammingEditorType.TextEditor)
                 {
                     editor.ProgramUnit.Blocks.Clear();
                 }
@@ -1123,7 +1123,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             #endregion
 
             // CurrentEditor must be set, or this line throws.
-            if (CurrentEditor.Type == DriveProgrammingEditorType.AlphaNumeric)
+            if (CurrentEditor.Type == DriveProgrammingEditorType.TextEditor)
             {
                 // Show errors in the margin
                 ((TextEditorDocument)CurrentEditor).RefreshErrorLineLayer();
@@ -1223,7 +1223,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             // disturb the enumeration.
             foreach (IDriveProgrammingEditor e in Editors)
             {
-                if (e.Type == DriveProgrammingEditorType.Flowchart)
+                if (e.Type == DriveProgrammingEditorType.FlowchartEditor)
                 {
                     this.ConvertEditorToText((FlowchartDocument)e);
                 }
@@ -1249,7 +1249,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         {
             foreach (IDriveProgrammingEditor e in Editors)
             {
-                if (e.Type == DriveProgrammingEditorType.AlphaNumeric)
+                if (e.Type == DriveProgrammingEditorType.TextEditor)
                 {
                     this.ConvertEditorToFlowchart((TextEditorDocument)e);
                 }

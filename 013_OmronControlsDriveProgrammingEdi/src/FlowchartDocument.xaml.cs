@@ -103,7 +103,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
     public DriveProgrammingEditorType Type
     {
-      get { return DriveProgrammingEditorType.Flowchart; }
+      get { return DriveProgrammingEditorType.FlowchartEditor; }
     }
 
     public ICAFunctionManager FunctionManager
@@ -169,8 +169,8 @@ namespace Omron.Controls.DriveProgrammingEditor
       // highest number of 99.
       this.flowchartEditor.MaxBlockNumber = this.functionManager.MaximumBlocks - 1;
       this.flowchartEditor.Culture = null;
-      this.flowchartEditor.DetailLevel = Omron.Controls.Flowchart.FlowchartDetail.Line;
-      this.flowchartEditor.DiagramFlow = Omron.Controls.Flowchart.FlowchartDirection.Left2Right;
+      this.flowchartEditor.DetailLevel = Omron.Controls.Flowchart.FlowchartDetail.IconAndText;
+      this.flowchartEditor.DiagramFlow = Omron.Controls.Flowchart.FlowchartDirection.LeftToRight;
       this.flowchartEditor.Dock = System.Windows.Forms.DockStyle.Fill;
       this.flowchartEditor.DrawContacts = true;
       this.flowchartEditor.AutoSize = true;
@@ -228,10 +228,10 @@ namespace Omron.Controls.DriveProgrammingEditor
       // Set the editor properties
       editor.Culture = CultureInfo.CurrentCulture;
       editor.Properties.ShowGrid = false;
-      editor.DetailLevel = FlowchartDetail.Line;
+      editor.DetailLevel = FlowchartDetail.IconAndText;
       // Overrides the Left2Right flow set in InitializeFlowchart, so an editor passed through here
       // draws top to bottom.
-      editor.DiagramFlow = FlowchartDirection.Top2Bottom;
+      editor.DiagramFlow = FlowchartDirection.TopToBottom;
       editor.SelectedBlockNumber = -1;
       editor.StartBlockNumber = -1;
 

@@ -16,7 +16,7 @@ namespace Omron.Controls.DriveProgrammingEditor
     /// </summary>
     public NewSubroutineOption(DriveProgrammingEditorType type)
       : base(-1, string.Format(StringResources.Culture, "<{0}>",
-        type == DriveProgrammingEditorType.STText ? StringResources.DriveProgrammingEditor_NewSubroutineText : StringResources.DriveProgrammingEditor_NewSubroutineFlowchart))
+        type == DriveProgrammingEditorType.TextEditor ? StringResources.DriveProgrammingEditor_NewSubroutineText : StringResources.DriveProgrammingEditor_NewSubroutineFlowchart))
     {
       this.Type = type;
     }

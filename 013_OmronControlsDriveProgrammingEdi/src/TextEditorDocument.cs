@@ -30,7 +30,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
     using Common.CXDrive.Resources;
     
-    using Omron.Controls.FlowchartEditor;
+    using Omron.Controls.Flowchart;
     using Omron.Controls.TextEditor;
     using Omron.Controls.TextEditor.AutoComplete;
     using Omron.Controls.TextEditor.CodeCompletion;
@@ -251,7 +251,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             case CodeCompletionType.Parameter:
                 textEditor.Document.Insert(textEditor.CaretOffset, selectedKeyword);
                 break;
-            case CodeCompletionType.NewTextSubroutine:
+            case CodeCompletionType.NewSubroutineText:
                 if (this.ModuleEditor != null)
                 {
                     // The module editor creates the subroutine and returns the text to insert for
@@ -260,7 +260,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                     textEditor.Document.Insert(textEditor.CaretOffset, newSub);
                 }
                 break;
-            case CodeCompletionType.NewFlowchartSubroutine:
+            case CodeCompletionType.NewSubroutineFlowchart:
                 if (this.ModuleEditor != null)
                 {
                     string newSub = this.ModuleEditor.NewSubroutineFlowchart();
@@ -268,7 +268,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                 }
 
                 break;
-            case CodeCompletionType.Sub:
+            case CodeCompletionType.Subroutine:
                 textEditor.Document.Insert(textEditor.CaretOffset, this.selectedKeyword);
                 break;
             case CodeCompletionType.Alias:

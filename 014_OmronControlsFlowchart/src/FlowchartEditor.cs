@@ -19,6 +19,7 @@ namespace Omron.Controls.Flowchart
     using Omron.Controls.Flowchart.Elements;
     using Omron.Drives.Dialogs;
     using Omron.Drives.FunctionBlocks;
+    using EditorParserUtilities = Omron.Drives.FunctionBlocks.Flowcharts.ParserUtilities;
 
     public class FlowchartEditor : DiagramEditorControl
     {
@@ -819,7 +820,7 @@ namespace Omron.Controls.Flowchart
                     // repeated on every block.
                     CompilationUnitChecker checker = mappedUnitNumbers.Find(editorInfo => editorInfo.ErrorDetectedNotSolved && editorInfo.NewUnitNumber == flowchart.UnitNumber
                         && editorInfo.NewParentUnitNumber == flowchart.ParentUnitNumber);
-                    if (checker != null)
+                    if (checker.ErrorDetectedNotSolved)
                     {
                         badProgramLayoutError = true;
                         fce.ErrorMessage = StringResources.FlowChartEditor_BadProgramLayoutWarning;

@@ -55,6 +55,16 @@ namespace Omron.Controls.ParameterSetup
         /// <summary>
         /// 出力
         /// </summary>
-        Out
+        Out,
+
+        /// <summary>
+        /// The name ViewModelUtility uses for In.
+        /// </summary>
+        Input = In,
+
+        /// <summary>
+        /// The name ViewModelUtility uses for Out.
+        /// </summary>
+        Output = Out
     }
 }

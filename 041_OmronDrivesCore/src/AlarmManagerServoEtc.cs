@@ -233,8 +233,8 @@ namespace Omron.Drives.Core
                 throw new InvalidOperationException("Parameter with role " + parameterRole + " not found");
             }
 
-            var addr = p.Address as Omron.Common.DataModel.Address;
-            // The address is expected to be an Omron.Common.DataModel.Address. Any other type
+            var addr = p.Address as Omron.Drives.Core.Address;
+            // The address is expected to be an Omron.Drives.Core.Address. Any other type
             // makes the cast null and the next access throw.
             return (int)addr.Value;
         }
@@ -302,7 +302,7 @@ namespace Omron.Drives.Core
         /// <param name="currentIndex">The current index.</param>
         /// <returns>A parameter value.</returns>
         /// <exception cref="System.ArgumentException">byteArray too short</exception>
-        private static int GetParameterValueFromByteArray(byte[] byteArray, int parameterByteSize, Omron.Common.DataModel.Parameter parameter, ref int currentIndex)
+        private static int GetParameterValueFromByteArray(byte[] byteArray, int parameterByteSize, Omron.Drives.Core.Parameter parameter, ref int currentIndex)
         {
             int tempValue = 0;
             // Values are little-endian, with size 2 or 4, and they advance currentIndex by that
@@ -349,9 +349,9 @@ namespace Omron.Drives.Core
                         // A parameter that also has the HIGH role spans 4 bytes, otherwise 2.
                         // Missing LOW roles take no bytes, so the remaining fields shift up.
                         int size = par.Roles.Contains("HIGH_LIFE_INFO_" + (i + 1).ToString()) ? 4 : 2;
-                        int value = GetParameterValueFromByteArray(bytes, size, (Omron.Common.DataModel.Parameter)par, ref index);
+                        int value = GetParameterValueFromByteArray(bytes, size, (Omron.Drives.Core.Parameter)par, ref index);
 
-                        this.AddAlarmInfoParameter((Omron.Common.DataModel.Parameter)par, value, this.AlarmLifeInfo);
+                        this.AddAlarmInfoParameter((Omron.Drives.Core.Parameter)par, value, this.AlarmLifeInfo);
                     }
                 }
             }
@@ -386,7 +386,7 @@ namespace Omron.Drives.Core
                     if (par != null)
                     {
                         int size = par.Roles.Contains("HIGH_INCIDENTAL_ERROR_" + (i + 1).ToString()) ? 4 : 2;
-                        int value = GetParameterValueFromByteArray(bytes, size, (Omron.Common.DataModel.Parameter)par, ref index);
+                        int value = GetParameterValueFromByteArray(bytes, size, (Omron.Drives.Core.Parameter)par, ref index);
 
                         AlarmIncidentalType type = AlarmIncidentalType.Normal;
 
@@ -407,7 +407,7 @@ namespace Omron.Drives.Core
 
                         if (type == AlarmIncidentalType.Normal)
                         {
-                            this.AddAlarmInfoParameter((Omron.Common.DataModel.Parameter)par, value, this.AlarmTrace);
+                            this.AddAlarmInfoParameter((Omron.Drives.Core.Parameter)par, value, this.AlarmTrace);
                         }
                         else
                         {
@@ -490,8 +490,8 @@ namespace Omron.Drives.Core
 
                     if (par != null)
                     {
-                        int onlyTheWarnFlag = value & int.Parse((par as Omron.Common.DataModel.Parameter).ParameterDataManager.Mask, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture);
-                        this.AddAlarmInfoParameter((Omron.Common.DataModel.Parameter)par, onlyTheWarnFlag, this.AlarmTrace);
+                        int onlyTheWarnFlag = value & int.Parse((par as Omron.Drives.Core.Parameter).ParameterDataManager.Mask, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture);
+                        this.AddAlarmInfoParameter((Omron.Drives.Core.Parameter)par, onlyTheWarnFlag, this.AlarmTrace);
                     }
                 }
             }
@@ -506,7 +506,7 @@ namespace Omron.Drives.Core
 
                 for (int i = 0; i < parameters.Count; i++)
                 {
-                    Omron.Common.DataModel.Parameter parameterSelected = (Omron.Common.DataModel.Parameter)parameters[i];
+                    Omron.Drives.Core.Parameter parameterSelected = (Omron.Drives.Core.Parameter)parameters[i];
 
                     int mask = int.Parse(parameterSelected.ParameterDataManager.Mask, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture);
 
@@ -553,7 +553,7 @@ namespace Omron.Drives.Core
 
             try
             {
-                this.CoreDevice.CommManager.WriteParameter((Omron.Common.DataModel.Parameter)par);
+                this.CoreDevice.CommManager.WriteParameter((Omron.Drives.Core.Parameter)par);
             }
             catch (Exception e)
             {

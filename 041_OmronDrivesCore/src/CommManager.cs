@@ -1498,17 +1498,16 @@ namespace Omron.Drives.Core
                 CompatibilityDetail IsOld = ((DeviceFactory.Instance as DeviceFactory).ApplySpecialFirmwareCompatibility) ? CompatibilityDetail.Subset : CompatibilityDetail.Exact;
                 FirmwareCompatibility drivesCompatibility = mi.CompareFirmwares(createdDevice, connectedDeviceDetails, IsOld);
 
-                // Only Equals and LowerMinorVersion pass. Compatible, Incompatible and any other
-                // result all fail.
+                // Only SameFirmware passes. Compatibles, NoCompatibles and any other result all
+                // fail.
                 switch (drivesCompatibility)
                 {
-                    case FirmwareCompatibility.Incompatible:
-                    case FirmwareCompatibility.Compatible:
+                    case FirmwareCompatibility.NoCompatibles:
+                    case FirmwareCompatibility.Compatibles:
                         retval = false;
                         break;
 
-                    case FirmwareCompatibility.Equals:
-                    case FirmwareCompatibility.LowerMinorVersion:
+                    case FirmwareCompatibility.SameFirmware:
                         retval = true;
                         break;
 

@@ -32,7 +32,7 @@ namespace Omron.Drives.Core
         /// <summary>
         /// Reads the parameter from drive.
         /// The drive replies with a block of 16 bytes for each parameter. For each parameter
-        /// we are interested only in the 4 bytes of data following the first 2 bytes, that we store into the <see cref="Omron.Common.DataModel.Parameter.DriveValue"/>
+        /// we are interested only in the 4 bytes of data following the first 2 bytes, that we store into the <see cref="Omron.Drives.Core.Parameter.DriveValue"/>
         /// </summary>
         /// <param name="parameters">The parameters collection to be updated with drive parameter value.</param>
         public void ReadParameters(List<Parameter> parameters)

@@ -195,7 +195,7 @@ using Omron.Common.Resources.I18N;
                 throw new ArgumentNullException("connection", "connection cannot be null.");
             }
 
-            var encondedFileName = OutputDirectory + DeviceCacheManager.EncodeFileName(connection);
+            var encondedFileName = OutputDirectory + this.EncodeFileName(connection);
 
             return File.Exists(encondedFileName);
         }

@@ -1,6 +1,7 @@
 using Omron.Common.DataModel;
 using Omron.Common.Resources;
 using Omron.Drives.Catalog;
+using Omron.Drives.Db;
 using Omron.Drives.Scripting;
 using System;
 using System.Collections.Generic;

@@ -775,7 +775,7 @@ namespace Omron.Drives.Core
             if (this.Device.Messages != null)
             {
                 this.Device.Messages
-                    .Show(DeviceFactory.Instance.CurrentApplication.ToString(), text.ToString());
+                    .Show(DeviceFactory.Instance.CurrentApplication.ToString(), text.ToString(), CAMessageBoxButtons.OK, CAMessageBoxIcon.Information);
             }
         }
 

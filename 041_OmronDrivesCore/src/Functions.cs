@@ -92,6 +92,14 @@ namespace Omron.Drives.Core
             }
 
         }
+
+        /// <summary>
+        /// Same as <see cref="GetFunctionState(int)"/> for a function given as an enum value.
+        /// </summary>
+        internal bool GetFunctionState(Enum funcID)
+        {
+            return this.GetFunctionState(Convert.ToInt32(funcID));
+        }
     }
     
 }

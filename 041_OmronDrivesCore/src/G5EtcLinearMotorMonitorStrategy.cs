@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Omron.Common.DataModel;
+using Omron.Drives.BaseClasses;
 
 namespace Omron.Drives.Core
 {

@@ -1,4 +1,5 @@
 using Omron.Common.DataModel;
+using Omron.Drives.BaseClasses;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

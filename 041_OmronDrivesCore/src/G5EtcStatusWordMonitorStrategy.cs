@@ -6,6 +6,7 @@ namespace Omron.Drives.Core
   using System.Linq;
 
   using Omron.Common.DataModel;
+  using Omron.Drives.BaseClasses;
 
   /// <summary>
   /// G5EtcStatusWordMonitorStrategy an on - off monitor strategy for the 00B1 dec parameter.

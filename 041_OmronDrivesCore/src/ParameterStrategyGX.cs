@@ -138,7 +138,7 @@ namespace Omron.Drives.Core
 
         private double GetDeviceParameterValue(string parameterRole)
         {
-            IParameter parameter = ParameterHelper.FindParameterByRole<ICAParameter>(parameterRole, this.device.Parameters.Values);
+            Parameter parameter = ParameterHelper.FindParameterByRole<ICAParameter>(parameterRole, this.device.Parameters.Values);
             try
             {
                 if (parameter != null)

@@ -4,7 +4,6 @@ using Omron.Drives.BaseClasses;
 using Omron.Drives.Db;
 using Omron.Drives.Comm;
 using Omron.Common.Resources;
-using Omron.Drives.Core.Properties;
 
 namespace Omron.Drives.Core
 {

@@ -4,6 +4,7 @@ namespace Omron.Drives.Core
   using Omron.Common.DataModel;
   using Omron.Common.Resources;
   using Omron.Drives.Catalog;
+  using Omron.Drives.Db;
   using System.Data.Common;
 
 

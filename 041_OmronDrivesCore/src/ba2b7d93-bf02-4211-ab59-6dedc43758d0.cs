@@ -1051,7 +1051,7 @@ namespace Omron.Drives.Core
             // language argument is ignored on later calls.
             if ((!this.helpIsLoaded))
             {
-                OmronDrives.Db.Core.DbCore db = ((Device)device).Provider;
+                OmronDrives.Core.DbCore db = ((Device)device).Provider;
 
                 // Zone and language must be set before the help query, or text comes from the
                 // provider's previous settings.
@@ -1483,7 +1483,7 @@ namespace Omron.Drives.Core
             String units = String.Empty;
 
             //Access the Provider to get this
-            OmronDrives.Db.Core.DbCore db = ((Device)this.device).Provider;
+            OmronDrives.Core.DbCore db = ((Device)this.device).Provider;
 
             //No Device, no model, no UNITS...
             if (device != null)

@@ -19,10 +19,11 @@ namespace Omron.Drives.Dialogs
         public CXDrivePrintPreviewDialog() : base()
         {
             Type printPreviewDialogType = typeof(PrintPreviewDialog);
-            // The field names are private to PrintPreviewDialog; if a framework build renames
-            // them, GetField returns null and the constructor throws.
+            // The field names are private to PrintPreviewDialog; a framework build that renames
+            // them (Mono) keeps its own toolbar and print button.
             FieldInfo fi = printPreviewDialogType.GetField("toolStrip1", BindingFlags.NonPublic | BindingFlags.Instance);
             FieldInfo fi2 = printPreviewDialogType.GetField("printToolStripButton", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (fi == null || fi2 == null) return;
 
             ToolStrip toolStrip = (ToolStrip)fi.GetValue(this);
             ToolStripButton button = (ToolStripButton)fi2.GetValue(this);

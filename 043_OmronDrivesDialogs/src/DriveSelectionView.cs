@@ -110,10 +110,9 @@ namespace Omron.Drives.Dialogs
 
     private void DriveSelectionView_Load(object sender, EventArgs e)
     {
-      // The counter text is only a placeholder. Once a catalogue is set, LoadConnections replaces
-      // it with the model and firmware captions.
+      // The counter names the new drive; DeviceName reads it back from the name box.
       driveCount++;
-      m_driveNameLbl.Text = "Drive" + driveCount;
+      m_driveNameTextBox.Text = "Drive" + driveCount;
       // CatalogManager must be set before the control first loads. Without it the lists stay empty
       // and DeviceModel and DeviceFirmware stay null.
       if (CatalogManager != null)

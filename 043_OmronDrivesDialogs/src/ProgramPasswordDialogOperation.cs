@@ -46,5 +46,25 @@ namespace Omron.Drives.Dialogs
         /// Indicates that the Restricted Drive Setting specified Protection has been enabled for operation(s).
         /// </summary>
         Restricted,
+
+        /// <summary>
+        /// Asks for the program password kept in the document.
+        /// </summary>
+        ConfirmPasswordInDocument,
+
+        /// <summary>
+        /// Asks for the program password kept in the drive.
+        /// </summary>
+        ConfirmPasswordInDevice,
+
+        /// <summary>
+        /// Asks for the drive's access code.
+        /// </summary>
+        ConfirmAccessCode,
+
+        /// <summary>
+        /// Asks for the drive's program password so that it can be cleared.
+        /// </summary>
+        ClearDevice,
     }
 }

@@ -7,9 +7,18 @@ namespace NationalInstruments.UI
 	using System.Drawing;
 
 	/// <summary>
+	/// The range of a scale.
+	/// </summary>
+	public abstract class Scale
+	{
+		/// <summary>Gets or sets the shown range.</summary>
+		public abstract Range Range { get; set; }
+	}
+
+	/// <summary>
 	/// A graph scale.
 	/// </summary>
-	public abstract class Axis
+	public abstract class Axis : Scale
 	{
 		private bool autoSpacing = true;
 		private string caption = string.Empty;
@@ -60,7 +69,7 @@ namespace NationalInstruments.UI
 		public ScaleDivisions MinorDivisions { get; }
 
 		/// <summary>Gets or sets the shown range.</summary>
-		public Range Range
+		public override Range Range
 		{
 			get { return this.range; }
 			set { this.Set(ref this.range, value ?? throw new ArgumentNullException("value")); }

@@ -1,12 +1,25 @@
 // Stand-in for the WPF split button library: the types its namespaces Wpf.Controls and Wpf.SplitButtonControl
-// are named by (using directive and aliases only; nothing of them is called).
+// are named by (aliases only), and the split button the drive-programming editor's XAML places.
 namespace Wpf.Controls
 {
+	using System.Windows.Controls.Primitives;
+
 	/// <summary>
-	/// A button with a drop-down menu.
+	/// A button with a drop-down menu: clicking it opens its context menu below it.
 	/// </summary>
-	public class SplitButton
+	public class SplitButton : System.Windows.Controls.Button
 	{
+		/// <summary>Opens the context menu.</summary>
+		protected override void OnClick()
+		{
+			base.OnClick();
+			if (this.ContextMenu != null)
+			{
+				this.ContextMenu.PlacementTarget = this;
+				this.ContextMenu.Placement = PlacementMode.Bottom;
+				this.ContextMenu.IsOpen = true;
+			}
+		}
 	}
 }
 

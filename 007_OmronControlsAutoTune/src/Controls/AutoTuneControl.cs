@@ -7,7 +7,6 @@ namespace Omron.Controls.AutoTune.Controls
     using System.Globalization;
     using Omron.Common.DataModel;
     using Omron.Common.Resources;
-	using Omron.Controls.AutoTune.Emit;
 
     /// <summary>
     /// Wrapper control onto the underlying AutoTune mechanisms. All idioms, e.g. write, read,

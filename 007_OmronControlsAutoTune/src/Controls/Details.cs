@@ -4,6 +4,7 @@ namespace Omron.Controls.AutoTune.Controls
     using System.Collections.Generic;
     using System.Globalization;
     using DevExpress.XtraEditors.Controls;
+    using DevExpress.XtraEditors;
 
     public class Details : System.Windows.Forms.UserControl
     {

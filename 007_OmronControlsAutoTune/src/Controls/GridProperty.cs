@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using Omron.Controls.PE4NET;
 
 namespace Omron.Controls.AutoTune.Controls
 {

@@ -8,6 +8,8 @@ using System.Text;
 using System.Windows.Forms;
 using Omron.Common.DataModel;
 using Omron.Common.Resources;
+using Omron.Controls.PE4NET;
+using Omron.Controls.Jog;
 
 #endregion
 

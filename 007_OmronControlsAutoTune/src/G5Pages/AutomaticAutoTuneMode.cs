@@ -9,6 +9,7 @@ namespace Omron.Controls.AutoTune.G5Pages
    using System.Globalization;
    using DevExpress.XtraLayout.Utils;
    using Omron.Controls.Jog;
+   using Omron.Controls.PE4NET;
 
    /// <summary>
    /// The AutomaticAutoTuneMode page of the adjustment wizard.

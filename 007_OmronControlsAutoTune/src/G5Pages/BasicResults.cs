@@ -7,6 +7,7 @@ namespace Omron.Controls.AutoTune.G5Pages
     using Omron.Common.DataModel;
     using Omron.Common.Resources;
     using Omron.Controls.AutoTune.Controls;
+    using Omron.Controls.PE4NET;
 
     /// <summary>
     /// Wizard step that shows the basic auto-tune results in three parameter grids, stores each

@@ -1,3 +1,4 @@
+using Omron.Controls.PE4NET;
 namespace Omron.Controls.AutoTune.G5Pages
 {
     partial class FinishSimple

@@ -28,8 +28,8 @@ namespace Omron.Controls.AutoTune.G5Pages
         /// </summary>
         private void InitializeComponent()
         {
-            Omron.Common.DataModel.PELogger pELogger1 = new Omron.Common.DataModel.PELogger();
-            Omron.Controls.AutoTune.Controls.DefaultProgressMonitor defaultProgressMonitor1 = new Omron.Controls.AutoTune.Controls.DefaultProgressMonitor();
+            Omron.Controls.PE4NET.PELogger pELogger1 = new Omron.Controls.PE4NET.PELogger();
+            Omron.Controls.PE4NET.DefaultProgressMonitor defaultProgressMonitor1 = new Omron.Controls.PE4NET.DefaultProgressMonitor();
             this.parameterGroup = new DevExpress.XtraEditors.GroupControl();
             this.gridParams = new PE4NET.PEControl();
             this.buttonGroup = new DevExpress.XtraEditors.GroupControl();

@@ -41,7 +41,7 @@ namespace Omron.Controls.AutoTune.G5Pages
             this.jogConfiguration = new Omron.Controls.Jog.JogConfiguration();
             this.btnDataTrace = new DevExpress.XtraEditors.SimpleButton();
             this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
-            this.checkAcceptInertia = new Omron.Controls.AutoTune.Controls.UnfocussableCheckBox();
+            this.checkAcceptInertia = new Omron.Controls.UnfocussableCheckBox();
             this.spinInertia = new DevExpress.XtraEditors.SpinEdit();
             this.lblInertiaName = new System.Windows.Forms.LinkLabel();
             this.btnCopyInertia = new DevExpress.XtraEditors.SimpleButton();

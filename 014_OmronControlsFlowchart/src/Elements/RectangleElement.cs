@@ -333,7 +333,7 @@ namespace Omron.Controls.Flowchart.Elements
             // Draw each visible argument.
             foreach (ICABlockArgument arg in Block.Arguments)
             {
-                ICAArgumentDescriptor descriptor = arg.Descriptor;
+                ICABlockArgumentDescriptor descriptor = arg.Descriptor;
                 if (descriptor != null && descriptor.Visible)
                 {
                     // Determine the string arg + value.

@@ -13,6 +13,7 @@ namespace Omron.Controls.TextEditor.CodeCompletion
 	using Omron.Common.DataModel;
 	using Omron.Controls.TextEditor.AutoComplete;
 	using Omron.Drives.FunctionBlocks.TextEditor;
+	using EzSQDomain = Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain;
 
 	/// <summary>
 	/// The Description of EzSQ language variants.

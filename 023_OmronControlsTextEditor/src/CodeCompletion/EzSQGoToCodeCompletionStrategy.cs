@@ -8,7 +8,6 @@ using Omron.Common.CXDrive.Resources;
 using Omron.Common.DataModel;
 using Omron.Controls.TextEditor.AutoComplete;
 using Omron.Drives.FunctionBlocks.TextEditor;
-using Omron.Common.DataModel.Commands;
 
 namespace Omron.Controls.TextEditor.CodeCompletion
 {

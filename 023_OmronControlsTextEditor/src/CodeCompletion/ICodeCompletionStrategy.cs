@@ -28,7 +28,13 @@ namespace Omron.Controls.TextEditor.CodeCompletion
         Alias,
         Parameter,
         AliasReplacement,
-        AliasReplacementLocal
+        AliasReplacementLocal,
+        // The states the text editor document (013) keeps for what it inserts itself.
+        Undefined,
+        SubFunction,
+        Device,
+        Command,
+        AliasName
     }    
 
     /// <summary>

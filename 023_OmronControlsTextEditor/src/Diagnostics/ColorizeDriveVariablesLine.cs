@@ -7,6 +7,7 @@ using ICSharpCode.AvalonEdit.Rendering;
 using Omron.Common.DataModel;
 using Omron.Drives.FunctionBlocks;
 using Omron.Drives.FunctionBlocks.TextEditor;
+using EzSQDomain = Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain;
 
 namespace Omron.Controls.TextEditor.Diagnostics
 {
@@ -58,7 +59,7 @@ namespace Omron.Controls.TextEditor.Diagnostics
           // the line.
           filteredAlias = listOfAlias.Where(
                   listOfAlias => listOfAlias.Unit == programUnit.ParentUnitNumber || 
-                                 listOfAlias.Scope == EzSQDomain.AliasScope.LD_GLOBAL)
+                                 listOfAlias.Scope == EzSQDomain.AliasScope.Global)
                           .Select(listOfAlias => listOfAlias.Replacement.ToUpperInvariant())
                           .ToList();
         }
@@ -66,7 +67,7 @@ namespace Omron.Controls.TextEditor.Diagnostics
         {
           filteredAlias = listOfAlias.Where(
                   listOfAlias => listOfAlias.Unit == programUnit.UnitNumber || 
-                                 listOfAlias.Scope == EzSQDomain.AliasScope.LD_GLOBAL)
+                                 listOfAlias.Scope == EzSQDomain.AliasScope.Global)
                             .Select(listOfAlias => listOfAlias.Replacement.ToUpperInvariant())
                             .ToList();
         }

@@ -14,5 +14,10 @@ namespace Omron.Controls.ParameterSetup.G5ParameterSetup.ViewModels
         /// Custom value.
         /// </summary>
         NotDefault = 1,
+
+        /// <summary>
+        /// The name DriveModelBase uses for Default.
+        /// </summary>
+        CurrentDefault = Default,
     }
 }

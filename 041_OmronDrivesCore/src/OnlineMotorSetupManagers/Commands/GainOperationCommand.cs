@@ -67,7 +67,7 @@ namespace Omron.Drives.Core.OnlineMotorSetupManagers.Commands
         {
             // Puts the drive back into the Initialize mode, but only when it is online and the
             // command itself was not already Initialize.
-            if (this.mode != Omron.Drives.Core.GainOperationHelper.GainSettingMode.Initialize && this.device.IsOnline)
+            if (this.mode != GainOperationHelper.GainSettingMode.Initialize && this.device.IsOnline)
             {
                 this.PerformGainOperation(GainOperationHelper.GainSettingMode.Initialize);
             }

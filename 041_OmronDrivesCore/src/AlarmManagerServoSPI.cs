@@ -1,0 +1,18 @@
+namespace Omron.Drives.Core
+{
+    /// <summary>
+    /// The AlarmManagerServo for the drives and connections that AlarmManagerFactory gives this manager;
+    /// they read and clear alarms the same way.
+    /// </summary>
+    public class AlarmManagerServoSPI : AlarmManagerServo
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AlarmManagerServoSPI"/> class.
+        /// </summary>
+        /// <param name="device">The device.</param>
+        public AlarmManagerServoSPI(ICoreDevice device)
+            : base(device)
+        {
+        }
+    }
+}

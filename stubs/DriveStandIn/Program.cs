@@ -1,0 +1,268 @@
+// Stand-in for a drive: answers the program's FINS-over-UDP frames (FINS extended commands carrying
+// EtherCAT CoE SDO reads and writes, as TJ2SocketCommProvider sends them) on a loopback address,
+// keeping written values in memory. It is no drive: it runs no motor and keeps no alarms of its own.
+namespace DriveStandIn
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Globalization;
+	using System.Net;
+	using System.Net.Sockets;
+	using System.Text;
+	using System.Threading;
+	using Mono.Data.Sqlite;
+
+	public static class Program
+	{
+		/// <summary>
+		/// Usage: DriveStandIn catalog.db model [port] [firmware]
+		/// Answers on 127.0.0.1 (port 9600 by default) as the catalog's drive of that model until it is killed.
+		/// </summary>
+		public static int Main(string[] args)
+		{
+			if (args.Length < 2)
+			{
+				Console.Error.WriteLine("usage: DriveStandIn catalog.db model [port] [firmware]");
+				return 2;
+			}
+
+			var drive = Drive.FromCatalog(args[0], args[1], args.Length > 3 ? args[3] : null);
+			int port = args.Length > 2 ? int.Parse(args[2], CultureInfo.InvariantCulture) : 9600;
+			using (var server = new Server(drive, port))
+			{
+				Console.WriteLine("Drive stand-in {0} (firmware {1}) on 127.0.0.1:{2}", drive.Model, drive.Firmware, server.Port);
+				Thread.Sleep(Timeout.Infinite);
+			}
+
+			return 0;
+		}
+	}
+
+	/// <summary>
+	/// Answers one drive's frames on a loopback UDP port, on a thread of its own.
+	/// </summary>
+	public sealed class Server : IDisposable
+	{
+		private readonly UdpClient socket;
+		private readonly Thread thread;
+
+		/// <param name="port">The port to listen at; 0 takes a free one.</param>
+		public Server(Drive drive, int port)
+		{
+			this.Drive = drive;
+			this.socket = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+			this.Port = ((IPEndPoint)this.socket.Client.LocalEndPoint).Port;
+			this.thread = new Thread(this.Run) { IsBackground = true, Name = "DriveStandIn" };
+			this.thread.Start();
+		}
+
+		public Drive Drive { get; private set; }
+
+		public int Port { get; private set; }
+
+		public void Dispose()
+		{
+			this.socket.Close();
+		}
+
+		private void Run()
+		{
+			try
+			{
+				while (true)
+				{
+					var from = new IPEndPoint(IPAddress.Any, 0);
+					byte[] request = this.socket.Receive(ref from);
+					byte[] reply;
+					lock (this.Drive)
+					{
+						reply = this.Drive.Answer(request);
+					}
+
+					if (reply != null)
+					{
+						this.socket.Send(reply, reply.Length, from);
+					}
+				}
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+			catch (SocketException)
+			{
+			}
+		}
+	}
+
+	/// <summary>
+	/// The frames and the object dictionary of the stand-in drive.
+	/// </summary>
+	public class Drive
+	{
+		public const int FinsCodeOffset = 10;
+		public const int EcatOffset = 15;
+		public const int DataOffset = 31;
+		public const int ModelFieldLength = 24;
+
+		// FINS command codes, as 037 FinsCommand.2.cs gives them.
+		public const ushort DeviceModelRead = 0x3405;
+		public const ushort ExplicitMessage = 0x2830;
+		public const ushort ClearError = 0x2110;
+		public const ushort DeviceStateRead = 0x0601;
+
+		private readonly Dictionary<int, byte[]> objects = new Dictionary<int, byte[]>();
+		private readonly string[] identity;
+
+		public Drive(string model, string firmware, string motorName, string motorNumber)
+		{
+			this.Model = model;
+			this.Firmware = firmware;
+			this.identity = new[] { model, firmware, motorName, motorNumber };
+			this.objects[Key(0x1008, 0)] = Encoding.ASCII.GetBytes(model);
+			this.objects[Key(0x100A, 0)] = Encoding.ASCII.GetBytes(firmware);
+		}
+
+		public string Model { get; private set; }
+
+		public string Firmware { get; private set; }
+
+		/// <summary>
+		/// The drive of the catalog with this model name, its objects holding the parameters' defaults. The
+		/// firmware it reports is the catalog's first one for the model (its number), unless one is given.
+		/// </summary>
+		public static Drive FromCatalog(string databasePath, string model, string firmware)
+		{
+			using (var connection = new SqliteConnection("Data Source=" + databasePath + ";Read Only=True"))
+			{
+				connection.Open();
+				var command = connection.CreateCommand();
+				command.CommandText = "SELECT f.FirmwareNumber FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID WHERE m.ModelName = @model ORDER BY f.FirmwareNumber";
+				command.Parameters.AddWithValue("@model", model);
+				object number = command.ExecuteScalar();
+				if (number == null)
+				{
+					throw new ArgumentException("The catalog has no drive " + model, "model");
+				}
+
+				var drive = new Drive(model, firmware ?? Convert.ToInt64(number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture), string.Empty, string.Empty);
+				command.CommandText = "SELECT p.DVNetAddress, p.DefaultCM0, p.Precision FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID JOIN DeviceVariations v ON v.VariationGroupID = f.VariationGroupID AND v.FirmwareNumber = f.FirmwareNumber JOIN Parameters p ON p.ParameterGroupID = v.ParameterGroupID WHERE m.ModelName = @model AND f.FirmwareNumber = @firmware";
+				command.Parameters.AddWithValue("@firmware", number);
+				using (var reader = command.ExecuteReader())
+				{
+					while (reader.Read())
+					{
+						string address = reader.GetString(0);
+						double value;
+						if (address.Length != 8 || !double.TryParse(reader.GetString(1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+						{
+							continue;
+						}
+
+						// IIIISSxx: index, subindex and the program's flags.
+						int key = (int)(long.Parse(address, NumberStyles.HexNumber, CultureInfo.InvariantCulture) >> 8);
+						drive.objects[key] = BitConverter.GetBytes((int)Math.Round(value * Math.Pow(10, Convert.ToInt32(reader.GetValue(2), CultureInfo.InvariantCulture))));
+					}
+				}
+
+				return drive;
+			}
+		}
+
+		/// <summary>
+		/// Values the program wrote or reads, by index and subindex.
+		/// </summary>
+		public IDictionary<int, byte[]> Objects
+		{
+			get { return this.objects; }
+		}
+
+		public static int Key(int index, int subIndex)
+		{
+			return (index << 8) | subIndex;
+		}
+
+		/// <summary>
+		/// Builds the reply to one request frame, or null for a frame that is no FINS command.
+		/// </summary>
+		public byte[] Answer(byte[] request)
+		{
+			if (request.Length < 12)
+			{
+				return null;
+			}
+
+			var reply = new List<byte>(request.Length);
+			// Response header: ICF C0, destination and source swapped, the same SID and code.
+			reply.AddRange(new byte[] { 0xC0, 0x00, 0x02, request[6], request[7], request[8], request[3], request[4], request[5], request[9] });
+			reply.Add(request[FinsCodeOffset]);
+			reply.Add(request[FinsCodeOffset + 1]);
+			reply.AddRange(new byte[] { 0x00, 0x00 });
+
+			ushort code = (ushort)((request[FinsCodeOffset] << 8) | request[FinsCodeOffset + 1]);
+			if (request.Length > DataOffset && request[EcatOffset] == 0x56 && request[EcatOffset + 1] == 0x78)
+			{
+				this.AnswerSdo(request, reply);
+			}
+			else if (code == DeviceModelRead)
+			{
+				Pad(reply, 17);
+				foreach (string field in this.identity)
+				{
+					reply.AddRange(Encoding.ASCII.GetBytes(field.PadRight(ModelFieldLength).Substring(0, ModelFieldLength)));
+				}
+			}
+			else if (code == DeviceStateRead)
+			{
+				reply.Add(0x00);
+			}
+			else if (code == ClearError)
+			{
+				this.objects[Key(0x4001, 0)] = new byte[2];
+			}
+
+			return reply.ToArray();
+		}
+
+		private void AnswerSdo(byte[] request, List<byte> reply)
+		{
+			byte control = request[EcatOffset + 12];
+			int key = Key(request[EcatOffset + 13] | (request[EcatOffset + 14] << 8), request[EcatOffset + 15]);
+			bool read = control == 0x40 || control == 0x50 || control == 0x5B;
+			Pad(reply, DataOffset);
+			if (read)
+			{
+				byte[] value;
+				reply.AddRange(this.objects.TryGetValue(key, out value) ? value : new byte[4]);
+				return;
+			}
+
+			// Writes: 1, 2 or 4 bytes after the control byte, or a 4-byte size and the data for
+			// complete access.
+			int length;
+			int start = DataOffset;
+			switch (control)
+			{
+				case 0x2F: length = 1; break;
+				case 0x2B: length = 2; break;
+				case 0x23: length = 4; break;
+				default:
+					length = BitConverter.ToInt32(request, DataOffset);
+					start += 4;
+					break;
+			}
+
+			length = Math.Min(length, request.Length - start);
+			var data = new byte[length];
+			Array.Copy(request, start, data, 0, length);
+			this.objects[key] = data;
+		}
+
+		private static void Pad(List<byte> reply, int length)
+		{
+			while (reply.Count < length)
+			{
+				reply.Add(0x00);
+			}
+		}
+	}
+}

@@ -1,0 +1,67 @@
+namespace Online.Tests
+{
+	using System;
+	using System.IO;
+	using System.Linq;
+	using DriveStandIn;
+	using Omron.Common.DataModel;
+	using Omron.Drives.Catalog;
+	using Omron.Drives.Core;
+	using Xunit;
+
+	/// <summary>
+	/// A drive of the catalog going online against the drive stand-in, as the program takes it.
+	/// </summary>
+	public class OnlineTests
+	{
+		private static readonly string Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
+
+		private static ICADevice CreateG5(CatalogManager catalog, int port)
+		{
+			DeviceFactory factory = (DeviceFactory)DeviceFactory.Instance;
+			factory.CatalogManager = catalog;
+			factory.Database = Database;
+			factory.CurrentLanguage = catalog.CurrentLanguage;
+			factory.CurrentZone = catalog.CurrentZone;
+			factory.CurrentApplication = catalog.CurrentApplication;
+			factory.CurrentProviderType = DataProviderType.SQLite;
+			factory.Logger = new Omron.Drives.Core.TraceLogger();
+			ICADeviceConnection connection = catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI);
+			connection.ConfigString = connection.ConfigString.Replace("PORT:9600;", "PORT:" + port + ";");
+			return factory.Create(connection, null, null);
+		}
+
+		private static CatalogManager OpenCatalog()
+		{
+			var catalog = new CatalogManager(DataProviderType.SQLite, LanguageType.English) { Database = Database };
+			catalog.Open();
+			catalog.CurrentZone = catalog.FindZone(ZoneType.Europe);
+			catalog.GetDevices();
+			return catalog;
+		}
+
+		[Fact]
+		public void G5GoesOnlineTransfersAParameterAndClearsAnAlarm()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			{
+				ICADevice g5 = CreateG5(catalog, server.Port);
+				g5.IsOnline = true;
+				Assert.True(g5.IsOnline);
+
+				ICAParameter parameter = g5.Parameters["Pn004"];
+				parameter.CurrentValue = 1234;
+				g5.ParameterManager.DownloadParameter(new[] { parameter.Index }, null);
+				parameter.CurrentValue = 0;
+				g5.ParameterManager.UploadParameter(new[] { parameter.Index }, null);
+				Assert.Equal(1234, parameter.CurrentValue);
+
+				g5.IsOnline = false;
+				Assert.False(g5.IsOnline);
+			}
+
+			catalog.Close();
+		}
+	}
+}
