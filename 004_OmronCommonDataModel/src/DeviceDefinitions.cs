@@ -62,15 +62,16 @@ namespace Omron.Common.DataModel
 		/// Kinds named by the device, persistence and editor parts; Integer and NUMERIC are
 		/// spellings of Int and Numeric. The catalog reader types a parameter that is neither
 		/// control nor monitor-only as Unknown, and one that is monitor-only as ReadOnly, and the
-		/// managers then take them as Edit and Monitor; Regular is the G series' name for Edit.
+		/// managers then take them as Edit and Monitor; Regular, Int, Numeric and Value are other parts'
+		/// names for an Edit (numeric) parameter.
 		/// </summary>
 		Regular = Edit,
 		ReadOnly = Monitor,
 		Conditional = 5,
 		Unknown = Edit,
-		Int = 7,
+		Int = Edit,
 		Integer = Int,
-		Numeric = 8,
+		Numeric = Edit,
 		NUMERIC = Numeric,
 		Value = Edit,
 		Input = 10,

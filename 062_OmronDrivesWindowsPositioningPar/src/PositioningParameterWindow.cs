@@ -5,14 +5,16 @@ namespace Omron.Drives.Windows.PositioningParameterWindow
     using Omron.Controls;
     using Omron.Common.DataModel;
     using Omron.Drives.Views;
-    using Omron.Controls.PropertyEditor;
     using System.Collections.Generic;
     using Omron.Common.CXDrive.Resources;
 
-    public partial class PositioningParameterWindow : UserControl
+    public partial class PositioningParameterWindow : UserControl, IWindow, IViewChangedListener, IParameterListener
     {
         private System.ComponentModel.IContainer components;
         private bool windowVisible;
+        private IContext context;
+        private IParameterListener listener;
+        private ICAParameterManager currentManager;
 
         #region Dispose
 

@@ -231,7 +231,7 @@ namespace Omron.Drives.Windows.ToolboxWindow
             this.flowChartToolbox.TabSelectedTextColor = System.Drawing.SystemColors.ControlText;
             this.flowChartToolbox.TabSpacing = 1;
             this.flowChartToolbox.UseItemColorInRename = false;
-            this.flowChartToolbox.View = Omron.Controls.Toolbox.ViewMode.SmallIcon;
+            this.flowChartToolbox.View = Omron.Controls.Toolbox.ViewMode.SmallIcons;
             //
             // Control
             //
