@@ -17,7 +17,7 @@ namespace Omron.Drives.Views.AutoTune
     /// Hosts the step-by-step tuning wizard. It passes host notifications to the wizard and maps
     /// the wizard's requests onto host actions.
     /// </summary>
-    public class AutoTuneView : System.Windows.Forms.UserControl, IView
+    public class AutoTuneView : System.Windows.Forms.UserControl, IView, IActionListener, IDeviceListener, IParameterListener, IParameterMonitorListener, ISettingsChangedListener, ISettingsSerializable
     {
         /// <summary>
         /// Stays null until Initialize receives a context, which is why the callbacks check it

@@ -208,8 +208,12 @@ namespace Omron.Drives.Views.CopySets
             // fails the cast.
             this.context = context;
 
-            // Get copy sets manager.
+            // Get copy sets manager; the factory gives none for a series without copy sets.
             this.manager = GetCopyManager();
+            if (this.manager == null)
+            {
+                throw new NotSupportedException("CopySetsView::Initialize -- copy sets are not supported by this device");
+            }
 
             // Select language
             Language = (int)context.Properties["Language"];

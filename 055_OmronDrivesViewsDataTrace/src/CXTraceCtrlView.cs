@@ -192,15 +192,15 @@ namespace Omron.Drives.Views.DataTrace
                     // Checks go in priority order: logging, sampling, threshold and triggered
                     // traces first, then Trace or Monitor, then Fft. With no flag set, the review
                     // topic is shown.
-                    if ((this.DataTraceManager.TraceType & (((DataTraceType.RapidLogging | DataTraceType.Sampling) | DataTraceType.Threshold) | DataTraceType.Triggered)) != DataTraceType.None)
+                    if (((DataTraceType)this.DataTraceManager.TraceType & (((DataTraceType.RapidLogging | DataTraceType.Sampling) | DataTraceType.Threshold) | DataTraceType.Triggered)) != DataTraceType.None)
                     {
                         helpCode = IdhHelpReview;                        
                     }
-                    else if (((this.DataTraceManager.TraceType & (DataTraceType.Trace | DataTraceType.Monitor)) != DataTraceType.None))
+                    else if ((((DataTraceType)this.DataTraceManager.TraceType & (DataTraceType.Trace | DataTraceType.Monitor)) != DataTraceType.None))
                     {
                         helpCode = 0x202;
                     }
-                    else if ((this.DataTraceManager.TraceType & DataTraceType.Fft) != DataTraceType.None)
+                    else if (((DataTraceType)this.DataTraceManager.TraceType & DataTraceType.Fft) != DataTraceType.None)
                     {
                         helpCode = 0x216;
                     }

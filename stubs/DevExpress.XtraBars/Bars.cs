@@ -123,6 +123,9 @@ namespace DevExpress.XtraBars
 				ToolStripProgressBar bar = ToolStripItem as ToolStripProgressBar;
 				if (bar != null)
 				{
+					RepositoryItemProgressBar range = (RepositoryItemProgressBar)Edit;
+					bar.Minimum = range.Minimum;
+					bar.Maximum = range.Maximum;
 					bar.Value = Math.Max(bar.Minimum, Math.Min(bar.Maximum, Convert.ToInt32(value ?? 0)));
 				}
 				else if (ToolStripItem != null)

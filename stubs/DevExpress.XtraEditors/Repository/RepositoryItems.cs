@@ -205,7 +205,18 @@ namespace DevExpress.XtraEditors.Repository
 	/// <summary>Settings of a progress bar (0 to 100).</summary>
 	public class RepositoryItemProgressBar : RepositoryItem
 	{
+		public RepositoryItemProgressBar()
+		{
+			Maximum = 100;
+		}
+
 		public Color EndColor { get; set; }
+
+		/// <summary>The value of an empty bar.</summary>
+		public int Minimum { get; set; }
+
+		/// <summary>The value of a full bar.</summary>
+		public int Maximum { get; set; }
 	}
 
 	/// <summary>The in-place editors a grid or bar manager holds.</summary>
