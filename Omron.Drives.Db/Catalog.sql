@@ -1,4 +1,4 @@
--- The drive catalog: schema and minimal rows (one MX2 inverter, one G5 EtherCAT servo).
+-- The drive catalog: schema and minimal rows (one MX2 inverter, one G5 EtherCAT servo, one G5 linear EtherCAT servo).
 -- The build makes Catalog.db from this file with the sqlite3 tool (Omron.Drives.Db.csproj).
 -- Masks: bit N-1 stands for zone or application N; 65535 is every zone or application.
 -- CodeID is the number of the connection's ProtocolType (71 = EtherCat_Tcp_MPI).
@@ -34,6 +34,7 @@ CREATE TABLE Models (DeviceModelID INTEGER PRIMARY KEY, ConfigName TEXT NOT NULL
 	ApplicationMask INTEGER NOT NULL DEFAULT 65535, ZoneMask INTEGER NOT NULL DEFAULT 65535, CodeID INTEGER NOT NULL);
 -- Voltages.Caption is the text of Models.Voltage (the discovery gives MX2 voltages 2 and B as '2/B').
 -- MX2 firmware numbers are the catalog's eight-digit ones (a drive reporting 4192 has 41934192).
+-- Servo firmware numbers are hexadecimal versions: 4112 (0x1010) is the linear servo's firmware 1.1x.
 CREATE TABLE Voltages (FamilyCode TEXT NOT NULL, DisplayType INTEGER NOT NULL, Code TEXT NOT NULL, Caption TEXT NOT NULL,
 	Description TEXT NOT NULL);
 CREATE TABLE Capacities (FamilyCode TEXT NOT NULL, DisplayType INTEGER NOT NULL, Voltage TEXT NOT NULL,
@@ -51,32 +52,39 @@ CREATE TABLE Connections (ConnectionID INTEGER PRIMARY KEY, DeviceModelID INTEGE
 INSERT INTO DeviceTypes (DeviceTypeID, NameID, CodeID) VALUES (0, 1, 71), (1, 2, 71);
 INSERT INTO Families (ConfigName, DeviceTypeID, FamilyCode, FamilySeries, DisplayName, CodeID) VALUES
 	('3G3MX2', 0, '3G3MX2', 'MX2', '3G3MX2', 71),
-	('R88D-KN', 1, 'R88D-KN', 'G5', 'R88D-KN', 71);
+	('R88D-KN', 1, 'R88D-KN', 'G5', 'R88D-KN', 71),
+	('R88D-KN-L', 1, 'R88D-KN-L', 'G5', 'R88D-KN-L', 71);
 INSERT INTO Models (DeviceModelID, ConfigName, ModelName, TypeOption, Voltage, MotorCapacity, ZoneID, Specifications, CodeID) VALUES
 	(100, '3G3MX2', '3G3MX2-AB001', 'A', '2/B', 1, 1, '', 71),
-	(200, 'R88D-KN', 'R88D-KN01H-ECT', '', 'H', 1, 1, 'ECT', 71);
-INSERT INTO Voltages VALUES ('3G3MX2', 0, 'B', '2/B', '200 V single or three phase'), ('R88D-KN', 0, 'H', 'H', '200 V');
-INSERT INTO Capacities VALUES ('3G3MX2', 0, '2/B', 1, '001', '001', '0.1 kW'), ('R88D-KN', 0, 'H', 1, '01', '01', '100 W');
-INSERT INTO Firmwares (DeviceModelID, VariationGroupID, FirmwareNumber, CodeID) VALUES (100, 10, 41934192, 71), (200, 20, 4096, 71);
+	(200, 'R88D-KN', 'R88D-KN01H-ECT', '', 'H', 1, 1, 'ECT', 71),
+	(300, 'R88D-KN-L', 'R88D-KN01H-ECT-L', '', 'H', 1, 1, 'ECT-L', 71);
+INSERT INTO Voltages VALUES ('3G3MX2', 0, 'B', '2/B', '200 V single or three phase'), ('R88D-KN', 0, 'H', 'H', '200 V'),
+	('R88D-KN-L', 0, 'H', 'H', '200 V');
+INSERT INTO Capacities VALUES ('3G3MX2', 0, '2/B', 1, '001', '001', '0.1 kW'), ('R88D-KN', 0, 'H', 1, '01', '01', '100 W'),
+	('R88D-KN-L', 0, 'H', 1, '01', '01', '100 W');
+INSERT INTO Firmwares (DeviceModelID, VariationGroupID, FirmwareNumber, CodeID) VALUES (100, 10, 41934192, 71), (200, 20, 4096, 71),
+	(300, 30, 4112, 71);
 INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, NameID, ConfigString, FuncGroupID,
 	DeviceCommsName, DeviceCommsProperties) VALUES
 	(1, 100, 10, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
 	(2, 200, 20, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 2, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200'),
 	-- The MX2's own USB port (CodeID 156 = USB): drive programs (EzSQ) are transferred only over the drive's serial
 	-- ports and EtherNet/IP, not over EtherCAT.
-	(3, 100, 10, 156, 11, '', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100');
+	(3, 100, 10, 156, 11, '', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
+	(4, 300, 30, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 3, 'R88D-KN01H-ECT-L', '[CXDBL]ProductCode:300');
 
 -- Device: functions (Mode 0 = OperationMode.Parameter), variations
 CREATE TABLE DeviceFunctions (FuncGroupID INTEGER NOT NULL, Mode INTEGER NOT NULL DEFAULT 0, FuncID INTEGER NOT NULL,
 	ApplicationMask INTEGER NOT NULL DEFAULT 65535);
--- FuncID: 1 parameters, 4 status, 5 alarms, 6 monitor/real-time trace, 7 trace, 21 FFT, 25 motor setup
-INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (1, 1), (1, 4), (1, 5), (1, 6), (2, 1), (2, 4), (2, 5), (2, 7), (2, 21), (2, 25);
+-- FuncID: 1 parameters, 4 status, 5 alarms, 6 monitor/real-time trace, 7 trace, 8 motor, 21 FFT, 25 motor setup
+INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (1, 1), (1, 4), (1, 5), (1, 6), (2, 1), (2, 4), (2, 5), (2, 7), (2, 21), (2, 25),
+	(3, 1), (3, 4), (3, 5), (3, 8), (3, 25);
 CREATE TABLE DeviceVariations (VariationID INTEGER PRIMARY KEY, VariationGroupID INTEGER NOT NULL, FirmwareNumber INTEGER NOT NULL,
 	CaseNumber INTEGER NOT NULL DEFAULT 0, CaseVersion INTEGER NOT NULL DEFAULT 0, VariationPreviousID INTEGER NOT NULL DEFAULT 0,
 	ParameterGroupID INTEGER NOT NULL, GraphGroupID INTEGER NOT NULL DEFAULT 0, StatusGroupID INTEGER NOT NULL DEFAULT 0,
 	FunctionBlockGroupId INTEGER NOT NULL DEFAULT -1);
 INSERT INTO DeviceVariations (VariationID, VariationGroupID, FirmwareNumber, ParameterGroupID, GraphGroupID, StatusGroupID, FunctionBlockGroupId) VALUES
-	(1000, 10, 41934192, 1, 1, 1, 1), (2000, 20, 4096, 2, 2, 2, -1);
+	(1000, 10, 41934192, 1, 1, 1, 1), (2000, 20, 4096, 2, 2, 2, -1), (3000, 30, 4112, 3, 3, 3, -1);
 CREATE TABLE OptionBoardVariations (VariationID INTEGER PRIMARY KEY, OptionBoardGroupID INTEGER NOT NULL, FirmwareNumber INTEGER NOT NULL,
 	BaseParameterGroupID INTEGER NOT NULL, VariationPreviousID INTEGER NOT NULL DEFAULT 0, ParameterGroupID INTEGER NOT NULL,
 	GraphGroupID INTEGER NOT NULL DEFAULT 0, StatusGroupID INTEGER NOT NULL DEFAULT 0);
@@ -171,6 +179,37 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	ParameterRole, ControlDependence, "Default") VALUES
 	(2201, 2, 'C', 'SAVE', 226, '1010', '10100100', 'FFFFFFFF', 4294967295, 'DBL_SAVE_TO_EEPROM', 1, '1702257011');
 
+-- G5 linear servo (parameter group 3): the motor setup parameters (role MOTORSETUP, which the motor setup manager
+-- keeps and reverts), the online tuning gains, the present alarm and the commit
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
+	RangeUpper, RangeLower, ParameterRole, CategoryID, DownloadOrder, DefaultCM0, RestartPower) VALUES
+	(3001, 3, 'E', 'Pn900', 301, '0900', '39000000', 0, 65535, 0, 'MOTORSETUP', 1, 1, '0', 1),
+	(3002, 3, 'E', 'Pn901', 302, '0901', '39010000', 3, 1000, 0.001, 'MOTORSETUP', 1, 2, '1', 1),
+	(3003, 3, 'E', 'Pn902', 303, '0902', '39020000', 2, 1000, 0, 'MOTORSETUP', 1, 3, '0', 1),
+	(3004, 3, 'E', 'Pn903', 304, '0903', '39030000', 0, 100, 0, 'MOTORSETUP', 1, 4, '0', 1),
+	(3005, 3, 'E', 'Pn904', 305, '0904', '39040000', 2, 1000, 0, 'MOTORSETUP', 1, 5, '0', 1),
+	(3006, 3, 'E', 'Pn905', 306, '0905', '39050000', 1, 10000, 0, 'MOTORSETUP', 1, 6, '0', 1),
+	(3007, 3, 'E', 'Pn906', 307, '0906', '39060000', 1, 1000, 0, 'MOTORSETUP', 1, 7, '0', 1),
+	(3008, 3, 'E', 'Pn907', 308, '0907', '39070000', 1, 1000, 0, 'MOTORSETUP', 1, 8, '0', 1),
+	(3009, 3, 'E', 'Pn908', 309, '0908', '39080000', 2, 1000, 0, 'MOTORSETUP', 1, 9, '0', 1),
+	(3010, 3, 'E', 'Pn909', 310, '0909', '39090000', 2, 1000, 0, 'MOTORSETUP', 1, 10, '0', 1),
+	(3011, 3, 'E', 'Pn910', 311, '0910', '39100000', 0, 20000, 0, 'MOTORSETUP', 1, 11, '0', 1),
+	(3012, 3, 'E', 'Pn911', 312, '0911', '39110000', 1, 100, 0, 'MOTORSETUP', 1, 12, '0', 1),
+	(3013, 3, 'E', 'Pn912', 313, '0912', '39120000', 0, 1, 0, 'MOTORSETUP_ONLINETUNING', 2, 13, '1', 0),
+	(3014, 3, 'E', 'Pn913', 314, '0913', '39130000', 0, 32767, 0, 'MOTORSETUP,MOTORSETUP_ONLINETUNING', 2, 14, '100', 0),
+	(3015, 3, 'E', 'Pn914', 315, '0914', '39140000', 0, 32767, 0, 'MOTORSETUP,MOTORSETUP_ONLINETUNING', 2, 15, '100', 0),
+	(3016, 3, 'E', 'Pn920', 316, '0920', '39200000', 0, 3, 0, 'MOTORSETUP', 1, 16, '0', 1),
+	(3017, 3, 'E', 'Pn921', 317, '0921', '39210000', 0, 360, 0, 'MOTORSETUP', 1, 17, '0', 1),
+	(3018, 3, 'E', 'Pn929', 318, '0929', '39290000', 0, 500, 0, 'MOTORSETUP', 1, 18, '0', 1),
+	(3019, 3, 'E', 'Pn323', 319, '0323', '33230000', 0, 2, 0, 'MOTORSETUP', 1, 19, '0', 1),
+	(3020, 3, 'E', 'Pn326', 320, '0326', '33260000', 0, 1, 0, 'MOTORSETUP', 1, 20, '0', 1);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	OptionID, ParameterRole, CategoryID) VALUES
+	(3101, 3, 'M', 'Mon03', 223, '4002', '603F0000', 65535, 30, 'SFAULT1', 5);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Mask, RangeUpper,
+	ParameterRole, ControlDependence, "Default") VALUES
+	(3201, 3, 'C', 'SAVE', 226, '1010', '10100100', 'FFFFFFFF', 4294967295, 'DBL_SAVE_TO_EEPROM', 1, '1702257011');
+
 INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES
 	(1, 0, 0, 'Digital operator (volume)'), (1, 1, 1, 'Control terminal'), (1, 2, 2, 'Digital operator (F001)'),
 	(1, 3, 3, 'Communication'), (1, 10, 4, 'Operation function result'),
@@ -204,7 +243,15 @@ INSERT INTO Texts (NameID, Language, Text) VALUES
 	(226, 'English', 'Save to EEPROM'), (206, 'English', 'Electronic gear ratio numerator'), (207, 'English', 'Electronic gear ratio denominator'),
 	(221, 'English', 'Motor speed'), (222, 'English', 'Torque command'), (223, 'English', 'Present alarm'),
 	(500, 'English', 'Basic settings'), (501, 'English', 'Gain'), (502, 'English', 'Inputs and outputs'),
-	(503, 'English', 'Monitor'), (504, 'English', 'Alarms'), (600, 'English', 'Optimum'), (700, 'English', 'Rotary motors');
+	(503, 'English', 'Monitor'), (504, 'English', 'Alarms'), (600, 'English', 'Optimum'), (700, 'English', 'Rotary motors'),
+	(301, 'English', 'Motor selection'), (302, 'English', 'Linear scale resolution'), (303, 'English', 'Pole pitch'),
+	(304, 'English', 'Pole pairs'), (305, 'English', 'Moving part mass'), (306, 'English', 'Rated force'),
+	(307, 'English', 'Rated RMS current'), (308, 'English', 'Peak current'), (309, 'English', 'Inductance'),
+	(310, 'English', 'Resistance'), (311, 'English', 'Overspeed level'), (312, 'English', 'Drive current'),
+	(313, 'English', 'Automatic gain adjustment'), (314, 'English', 'Current loop proportional gain'),
+	(315, 'English', 'Current loop integral gain'), (316, 'English', 'Magnetic pole detection method'),
+	(317, 'English', 'CS phase setting'), (318, 'English', 'Overload characteristic'), (319, 'English', 'External scale type'),
+	(320, 'English', 'External scale direction'), (701, 'English', 'Linear motor 48 N');
 
 -- Motors (G5): the drive's currents and the motors each current drives
 CREATE TABLE DeviceCurrents (DeviceCurrentID INTEGER PRIMARY KEY, DeviceModelID INTEGER NOT NULL, Code DOUBLE NOT NULL,
@@ -219,11 +266,15 @@ CREATE TABLE DeviceMotors (DeviceCurrentID INTEGER NOT NULL, MotorSpecificationI
 	NameID INTEGER NOT NULL);
 CREATE TABLE MotorData (DataType INTEGER NOT NULL, SeriesName TEXT NOT NULL, Code TEXT NOT NULL DEFAULT '', NameID INTEGER NOT NULL DEFAULT 0,
 	Description TEXT NOT NULL DEFAULT '', TemplateName TEXT NOT NULL DEFAULT '', AbsoluteEncoder BOOLEAN NOT NULL DEFAULT 0);
-INSERT INTO DeviceCurrents VALUES (1, 200, 1.0, 1.0, 1.1, 3.3, 6);
+INSERT INTO DeviceCurrents VALUES (1, 200, 1.0, 1.0, 1.1, 3.3, 6), (2, 300, 1.0, 1.0, 1.1, 3.3, 6);
 INSERT INTO MotorSpecifications (MotorSpecificationID, MotorName, MotorType, INominal, IPeak, PolePairs, Mass, RMSCurrent,
 	PeakAbsoluteCurrent, Inductance, Resistance, OverloadCurve, OvervelocityLevel) VALUES
 	(1, 'Rotary motor 100 W 3000 r/min', 0, 1.1, 3.3, 5, 0.5, 1.1, 4.7, 0.0066, 2.3, 115, 6000);
-INSERT INTO DeviceMotors VALUES (1, 1, 2, 600);
+-- MotorType 1 is linear (FNominal in N, PolePitch in mm).
+INSERT INTO MotorSpecifications (MotorSpecificationID, MotorName, MotorType, INominal, IPeak, FNominal, FPeak, PolePitch, PolePairs,
+	Mass, RMSCurrent, PeakAbsoluteCurrent, Inductance, Resistance, OverloadCurve, OvervelocityLevel) VALUES
+	(2, 'Linear motor 48 N', 1, 1.1, 3.3, 48, 144, 24, 1, 0.3, 1.1, 3.3, 4.5, 5.2, 115, 3000);
+INSERT INTO DeviceMotors VALUES (1, 1, 2, 600), (2, 2, 2, 701);
 INSERT INTO MotorData (DataType, SeriesName, NameID, TemplateName) VALUES (0, 'Rotary', 700, ''), (1, 'Rotary', 700, 'Rotary');
 
 -- Drive programming (MX2, function block group 1) and the extension texts

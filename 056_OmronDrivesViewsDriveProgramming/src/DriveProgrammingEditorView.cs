@@ -104,7 +104,7 @@ namespace Omron.Drives.Views.DriveProgrammingEditor
             moduleEditor.ComponentName = StringResources.ViewsDriveProgrammingEditor_ProgramEditor;
             moduleEditor.Context = context;
             moduleEditor.Device = context.Device;
-            moduleEditor.Logger = this.context.Logger;
+            moduleEditor.Logger = (ICACompilationLogger)this.context.Logger;
             moduleEditor.FunctionManager = context.Device.FunctionManager;
             moduleEditor.IsOnline = this.online;
         }

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Threading;
-using Omron.Drives.DataModel;
 using Omron.Controls.Status;
 #endregion
 
@@ -13,7 +12,7 @@ namespace Omron.Drives.Views.StatusMonitor
   /// This is the UI control which is not modeless.
   /// It implements IView interface, so can be the document.
   /// </summary>
-  public partial class AbsoluteWEncoderView : UserControl, IView
+  public partial class AbsoluteWEncoderView : UserControl, IView, IDeviceListener
   {
     private IContext context;
     

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Threading;
-using Omron.Drives.DataModel;
 
 namespace Omron.Drives.Views.StatusMonitor
 {
@@ -10,7 +9,7 @@ namespace Omron.Drives.Views.StatusMonitor
   /// A user control implements IView interface, it means that a control can be a document
   /// </summary>
 
-  public partial class StatusWMonitorView : UserControl, IView
+  public partial class StatusWMonitorView : UserControl, IView, IDeviceListener
   {
     private IContext context;
     private string statusName;

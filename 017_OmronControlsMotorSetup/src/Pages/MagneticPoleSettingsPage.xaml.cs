@@ -224,7 +224,7 @@ namespace Omron.Controls.MotorSetup.Pages
                 if (this.Model.MotorSetupManager.CheckParametersCompatibility() == false)
                 {
                     ICAParameter pnScaleType;
-                    ICAParameter pnMagneticMethod;
+                    ICAParameter pnMagneticMethod = null;
                     bool exist = this.Model.Device.Parameters.TryGetValue(MagneticPoleSettingsControl.ParameterScaleType, out pnScaleType) &&
                                  this.Model.Device.Parameters.TryGetValue(MagneticPoleSettingsControl.ParameterMagneticPoleSensingMethod, out pnMagneticMethod);
                     if (exist)

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Omron.Controls.MotorSetup.Common;
 using Omron.Controls.MotorSetup.Controls;
 using Omron.Drives.WizardEngine;
 
