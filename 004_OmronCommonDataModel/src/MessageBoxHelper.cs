@@ -379,9 +379,11 @@ namespace Omron.Common.DataModel
         Review = 8,
         RealTime = 16,
         RT = RealTime,
-        Trace = 32,
-        Vector = 64,
-        ADVANCED = 128,
+        // Other parts' names for a data trace (the G5's advanced one) and an FFT: the review files
+        // are read by these names.
+        Trace = DataTrace,
+        Vector = FFT,
+        ADVANCED = DataTrace,
         AllowStopTrace = 256,
         Bode = 512,
         FireAndForget = 1024,

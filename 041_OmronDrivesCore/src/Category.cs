@@ -7,7 +7,7 @@ namespace Omron.Drives.Core
     /// A parameter category or subcategory read from the catalog.
     /// </summary>
     [System.Serializable]
-    public class Category : ICACategory
+    public class Category : Omron.Drives.ICategory
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="Category"/> class.
@@ -49,6 +49,11 @@ namespace Omron.Drives.Core
         public ICollection<ICAParameter> Parameters { get; private set; }
 
         /// <summary>
+        /// Gets or sets the kind of the category; catalog categories are general ones.
+        /// </summary>
+        public Omron.Drives.CategoryType Type { get; set; }
+
+        /// <summary>
         /// Copies the category with its own lists of children and parameters.
         /// </summary>
         /// <returns>The copy.</returns>
@@ -57,6 +62,7 @@ namespace Omron.Drives.Core
             Category copy = new Category();
             copy.SetCategoryValues(this.Id, this.Parent, new List<ICACategory>(this.Children), new List<ICAParameter>(this.Parameters), this.Caption);
             copy.CategoryCode = this.CategoryCode;
+            copy.Type = this.Type;
             return copy;
         }
 

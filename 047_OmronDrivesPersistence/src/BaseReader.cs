@@ -88,6 +88,15 @@ namespace Omron.Drives.Persistence
     }
 
     /// <summary>
+    /// Tells whether the reader stands on a start tag of that name. Unlike XmlReader's, it does not move to the
+    /// next content node, so the readers' node-by-node loops see every element.
+    /// </summary>
+    public new bool IsStartElement(string name)
+    {
+      return this.NodeType == XmlNodeType.Element && this.Name == name;
+    }
+
+    /// <summary>
     /// Reads the content of the element the reader stands on, if it is that element, and moves past it.
     /// </summary>
     protected void ReadElement(string element, ref string value)

@@ -1,0 +1,9 @@
+using System.Reflection;
+
+// The view settings (049 RegistrySettingsSerializer) are kept under the entry assembly's title and version.
+[assembly: AssemblyTitle("Drive Configuration")]
+[assembly: AssemblyProduct("Drive Configuration")]
+[assembly: AssemblyCompany("Omron")]
+[assembly: AssemblyVersion("1.0.0.0")]
+[assembly: AssemblyFileVersion("1.0.0.0")]
+[assembly: AssemblyInformationalVersion("1.0")]

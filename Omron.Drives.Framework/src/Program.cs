@@ -1,0 +1,23 @@
+namespace Omron.Drives.Framework
+{
+	#region using
+
+	using System;
+	using System.Windows.Forms;
+
+	#endregion
+
+	public static class Program
+	{
+		/// <summary>
+		/// Starts the main window with the settings of the program's configuration file.
+		/// </summary>
+		[STAThread]
+		public static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			Application.Run(new MainForm(ShellSettings.FromConfiguration()));
+		}
+	}
+}

@@ -1,0 +1,69 @@
+namespace Shell.Tests
+{
+	using System;
+	using System.IO;
+	using System.Linq;
+	using System.Windows.Forms;
+	using DriveStandIn;
+	using Omron.Common.DataModel;
+	using Omron.Drives.Framework;
+	using Omron.Drives.Views.ParameterEditor;
+	using Xunit;
+
+	/// <summary>
+	/// The program's main window, driven as a user does: a new drive, its parameter view, online and offline
+	/// against the drive stand-in, saved and opened again.
+	/// </summary>
+	public class MainFormTests
+	{
+		private static readonly string Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).Single();
+		}
+
+		private static void Click(MainForm form, string menu, string item)
+		{
+			var top = (ToolStripMenuItem)form.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text.Replace("&", string.Empty) == menu);
+			top.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text.Replace("&", string.Empty) == item).PerformClick();
+		}
+
+		[Fact]
+		public void NewG5DriveOpensItsParametersGoesOnlineAndIsSavedAndOpenedAgain()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "shell-test.drive");
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			using (var form = new MainForm(new ShellSettings { CatalogDatabase = Database, DriveAddress = "127.0.0.1", DrivePort = server.Port }))
+			{
+				form.Show();
+				using (var dialog = new DriveSelectionDialog(form.Catalog))
+				{
+					dialog.Show();
+					ComboBox types = Find<ComboBox>(dialog.Selection, "m_typeComboBox");
+					types.SelectedItem = types.Items.Cast<ICADeviceType>().Single(t => t.Caption == "Servo");
+					Find<ComboBox>(dialog.Selection, "m_connectionComboBox").SelectedIndex = 0;
+					form.NewDrive(dialog.Connection, dialog.DriveName);
+				}
+
+				Assert.Equal("R88D-KN01H-ECT", form.Device.Connection.Firmware.Model.Caption);
+				Assert.Contains(server.Port.ToString(), form.Device.Connection.ConfigString);
+
+				Click(form, "View", "Parameter Editor");
+				Assert.IsType<ParameterEditorView>(form.ActiveView);
+
+				Click(form, "Drive", "Online");
+				Assert.True(form.Device.IsOnline);
+				Click(form, "Drive", "Online");
+				Assert.False(form.Device.IsOnline);
+
+				form.Device.Parameters["Pn004"].CurrentValue = 321;
+				form.SaveDrive(file);
+				form.Device.Parameters["Pn004"].CurrentValue = 0;
+				form.OpenDrive(file);
+				Assert.Equal(321, form.Device.Parameters["Pn004"].CurrentValue);
+				Assert.Empty(form.Views);
+			}
+		}
+	}
+}
