@@ -1,4 +1,5 @@
--- The drive catalog: schema and minimal rows (one MX2 inverter, one G5 EtherCAT servo, one G5 linear EtherCAT servo).
+-- The drive catalog: schema and minimal rows (one MX2 inverter, one G5 EtherCAT servo, one G5 linear EtherCAT servo,
+-- one SX inverter with copy sets).
 -- The build makes Catalog.db from this file with the sqlite3 tool (Omron.Drives.Db.csproj).
 -- Masks: bit N-1 stands for zone or application N; 65535 is every zone or application.
 -- CodeID is the number of the connection's ProtocolType (71 = EtherCat_Tcp_MPI).
@@ -53,17 +54,19 @@ INSERT INTO DeviceTypes (DeviceTypeID, NameID, CodeID) VALUES (0, 1, 71), (1, 2,
 INSERT INTO Families (ConfigName, DeviceTypeID, FamilyCode, FamilySeries, DisplayName, CodeID) VALUES
 	('3G3MX2', 0, '3G3MX2', 'MX2', '3G3MX2', 71),
 	('R88D-KN', 1, 'R88D-KN', 'G5', 'R88D-KN', 71),
-	('R88D-KN-L', 1, 'R88D-KN-L', 'G5', 'R88D-KN-L', 71);
+	('R88D-KN-L', 1, 'R88D-KN-L', 'G5', 'R88D-KN-L', 71),
+	('SX-D', 0, 'SX', 'SX', 'SX-D', 71);
 INSERT INTO Models (DeviceModelID, ConfigName, ModelName, TypeOption, Voltage, MotorCapacity, ZoneID, Specifications, CodeID) VALUES
 	(100, '3G3MX2', '3G3MX2-AB001', 'A', '2/B', 1, 1, '', 71),
 	(200, 'R88D-KN', 'R88D-KN01H-ECT', '', 'H', 1, 1, 'ECT', 71),
-	(300, 'R88D-KN-L', 'R88D-KN01H-ECT-L', '', 'H', 1, 1, 'ECT-L', 71);
+	(300, 'R88D-KN-L', 'R88D-KN01H-ECT-L', '', 'H', 1, 1, 'ECT-L', 71),
+	(400, 'SX-D', 'SX-D40P7-EF', '', '4', 1, 1, '', 71);
 INSERT INTO Voltages VALUES ('3G3MX2', 0, 'B', '2/B', '200 V single or three phase'), ('R88D-KN', 0, 'H', 'H', '200 V'),
-	('R88D-KN-L', 0, 'H', 'H', '200 V');
+	('R88D-KN-L', 0, 'H', 'H', '200 V'), ('SX', 0, '4', '4', '400 V three phase');
 INSERT INTO Capacities VALUES ('3G3MX2', 0, '2/B', 1, '001', '001', '0.1 kW'), ('R88D-KN', 0, 'H', 1, '01', '01', '100 W'),
-	('R88D-KN-L', 0, 'H', 1, '01', '01', '100 W');
+	('R88D-KN-L', 0, 'H', 1, '01', '01', '100 W'), ('SX', 0, '4', 1, '0P7', '0P7', '0.75 kW');
 INSERT INTO Firmwares (DeviceModelID, VariationGroupID, FirmwareNumber, CodeID) VALUES (100, 10, 41934192, 71), (200, 20, 4096, 71),
-	(300, 30, 4112, 71);
+	(300, 30, 4112, 71), (400, 40, 4096, 71);
 INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, NameID, ConfigString, FuncGroupID,
 	DeviceCommsName, DeviceCommsProperties) VALUES
 	(1, 100, 10, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
@@ -71,20 +74,21 @@ INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, 
 	-- The MX2's own USB port (CodeID 156 = USB): drive programs (EzSQ) are transferred only over the drive's serial
 	-- ports and EtherNet/IP, not over EtherCAT.
 	(3, 100, 10, 156, 11, '', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
-	(4, 300, 30, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 3, 'R88D-KN01H-ECT-L', '[CXDBL]ProductCode:300');
+	(4, 300, 30, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 3, 'R88D-KN01H-ECT-L', '[CXDBL]ProductCode:300'),
+	(5, 400, 40, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 4, 'SX-D40P7-EF', '[CXDBL]ProductCode:400');
 
 -- Device: functions (Mode 0 = OperationMode.Parameter), variations
 CREATE TABLE DeviceFunctions (FuncGroupID INTEGER NOT NULL, Mode INTEGER NOT NULL DEFAULT 0, FuncID INTEGER NOT NULL,
 	ApplicationMask INTEGER NOT NULL DEFAULT 65535);
--- FuncID: 1 parameters, 4 status, 5 alarms, 6 monitor/real-time trace, 7 trace, 8 motor, 21 FFT, 25 motor setup
-INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (1, 1), (1, 4), (1, 5), (1, 6), (2, 1), (2, 4), (2, 5), (2, 7), (2, 21), (2, 25),
-	(3, 1), (3, 4), (3, 5), (3, 8), (3, 25);
+-- FuncID: 1 parameters, 4 status, 5 alarms, 6 monitor/real-time trace, 7 trace, 8 motor, 9 auto-tune, 21 FFT, 25 motor setup
+INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (1, 1), (1, 4), (1, 5), (1, 6), (2, 1), (2, 4), (2, 5), (2, 7), (2, 9), (2, 21),
+	(2, 25), (3, 1), (3, 4), (3, 5), (3, 8), (3, 25), (4, 1);
 CREATE TABLE DeviceVariations (VariationID INTEGER PRIMARY KEY, VariationGroupID INTEGER NOT NULL, FirmwareNumber INTEGER NOT NULL,
 	CaseNumber INTEGER NOT NULL DEFAULT 0, CaseVersion INTEGER NOT NULL DEFAULT 0, VariationPreviousID INTEGER NOT NULL DEFAULT 0,
 	ParameterGroupID INTEGER NOT NULL, GraphGroupID INTEGER NOT NULL DEFAULT 0, StatusGroupID INTEGER NOT NULL DEFAULT 0,
 	FunctionBlockGroupId INTEGER NOT NULL DEFAULT -1);
 INSERT INTO DeviceVariations (VariationID, VariationGroupID, FirmwareNumber, ParameterGroupID, GraphGroupID, StatusGroupID, FunctionBlockGroupId) VALUES
-	(1000, 10, 41934192, 1, 1, 1, 1), (2000, 20, 4096, 2, 2, 2, -1), (3000, 30, 4112, 3, 3, 3, -1);
+	(1000, 10, 41934192, 1, 1, 1, 1), (2000, 20, 4096, 2, 2, 2, -1), (3000, 30, 4112, 3, 3, 3, -1), (4000, 40, 4096, 4, 4, 4, -1);
 CREATE TABLE OptionBoardVariations (VariationID INTEGER PRIMARY KEY, OptionBoardGroupID INTEGER NOT NULL, FirmwareNumber INTEGER NOT NULL,
 	BaseParameterGroupID INTEGER NOT NULL, VariationPreviousID INTEGER NOT NULL DEFAULT 0, ParameterGroupID INTEGER NOT NULL,
 	GraphGroupID INTEGER NOT NULL DEFAULT 0, StatusGroupID INTEGER NOT NULL DEFAULT 0);
@@ -159,7 +163,8 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	ParameterRole, ControlDependence) VALUES
 	(1201, 1, 'C', 'RST', 125, '0003', '20000000', 1, 'RESET_ALARMS', 1);
 
--- G5 EtherCAT servo (parameter group 2): editor, monitor, alarms and motor setup
+-- G5 EtherCAT servo (parameter group 2): editor, monitor, alarms, motor setup and damping (the filter selection and
+-- frequencies Pn213-Pn220, and the auto-tune monitors of the vibration frequency and of those parameters)
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
 	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, DownloadOrder, DefaultCM0, RestartPower) VALUES
 	(2001, 2, 'E', 'Pn000', 201, '0000', '30000000', 0, 1, 0, 3, '', 0, 1, 1, '1', 1),
@@ -168,12 +173,30 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	(2004, 2, 'E', 'Pn100', 204, '0100', '31000000', 1, 3000, 0, 0, '', 4, 2, 4, '48', 0),
 	(2005, 2, 'E', 'Pn101', 205, '0101', '31010000', 1, 3276.7, 0.1, 0, '', 1, 2, 5, '27', 0),
 	(2006, 2, 'E', 'Pn008', 206, '0008', '30080000', 0, 1048576, 0, 0, 'GEAR_NUM', 0, 1, 6, '1', 0),
-	(2007, 2, 'E', 'Pn010', 207, '0010', '30100000', 0, 1073741824, 1, 0, 'GEAR_DEN', 0, 1, 7, '1', 0);
+	(2007, 2, 'E', 'Pn010', 207, '0010', '30100000', 0, 1073741824, 1, 0, 'GEAR_DEN', 0, 1, 7, '1', 0),
+	(2008, 2, 'E', 'Pn213', 208, '0213', '32130000', 0, 3, 0, 9041, '', 0, 2, 8, '0', 0),
+	(2009, 2, 'E', 'Pn214', 209, '0214', '32140000', 1, 2000, 0, 0, '', 1, 2, 9, '0', 0),
+	(2010, 2, 'E', 'Pn216', 210, '0216', '32160000', 1, 2000, 0, 0, '', 1, 2, 10, '0', 0),
+	(2011, 2, 'E', 'Pn218', 211, '0218', '32180000', 1, 2000, 0, 0, '', 1, 2, 11, '0', 0),
+	(2012, 2, 'E', 'Pn220', 212, '0220', '32200000', 1, 2000, 0, 0, '', 1, 2, 12, '0', 0);
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
 	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, Format) VALUES
 	(2101, 2, 'M', 'Mon01', 221, '4000', '606C0000', 0, 20000, -20000, 0, '', 5, 4, 0),
 	(2102, 2, 'M', 'Mon02', 222, '4001', '60770000', 1, 500, -500, 0, '', 3, 4, 0),
-	(2103, 2, 'M', 'Mon03', 223, '4002', '603F0000', 0, 65535, 0, 30, 'SFAULT1', 0, 5, 0);
+	(2103, 2, 'M', 'Mon03', 223, '4002', '603F0000', 0, 65535, 0, 30, 'SFAULT1', 0, 5, 0),
+	(2104, 2, 'M', 'Tun21', 213, '4021', '45010000', 1, 2000, 0, 0, 'AUTOTUNESTATUS21', 1, 4, 0),
+	(2105, 2, 'M', 'Tun29', 208, '4029', '45090000', 0, 3, 0, 9041, 'AUTOTUNESTATUS29', 0, 4, 0),
+	(2106, 2, 'M', 'Tun30', 209, '4030', '45100000', 1, 2000, 0, 0, 'AUTOTUNESTATUS30', 1, 4, 0),
+	(2107, 2, 'M', 'Tun31', 210, '4031', '45110000', 1, 2000, 0, 0, 'AUTOTUNESTATUS31', 1, 4, 0),
+	(2108, 2, 'M', 'Tun32', 211, '4032', '45120000', 1, 2000, 0, 0, 'AUTOTUNESTATUS32', 1, 4, 0),
+	(2109, 2, 'M', 'Tun33', 212, '4033', '45130000', 1, 2000, 0, 0, 'AUTOTUNESTATUS33', 1, 4, 0);
+-- The one drive rule (text the script engine compiles): the speed loop gain is kept at or above the position loop gain.
+UPDATE Parameters SET ValidationRule = 'SUB RULE
+SET Pn101.MIN := VAL Pn100.VALUE
+IF VAL Pn101.VALUE < VAL Pn101.MIN THEN
+SET Pn101.VALUE := VAL Pn101.MIN
+ENDIF
+ENDSUB' WHERE ParameterID = 2004;
 -- The commit writes "save" (0x65766173) to object 1010:01. EtherCAT addresses are IIIISS00: index, subindex, flags.
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Mask, RangeUpper,
 	ParameterRole, ControlDependence, "Default") VALUES
@@ -209,6 +232,32 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Mask, RangeUpper,
 	ParameterRole, ControlDependence, "Default") VALUES
 	(3201, 3, 'C', 'SAVE', 226, '1010', '10100100', 'FFFFFFFF', 4294967295, 'DBL_SAVE_TO_EEPROM', 1, '1702257011');
+-- G5 linear servo jog (test run): the jog settings the jog controls and the motor manager read by code and role (jog type
+-- 0 continuous, 1 step, 2 Z phase; loop; step distance; speed; acceleration), the jog monitors (position, speed, error)
+-- and the motor speed
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
+	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, DefaultCM0, Hidden) VALUES
+	(3301, 3, 'E', '0001', 330, '4301', '43000100', 0, 2, 0, 0, 'JOGTYPE', 0, 1, '0', 1),
+	(3302, 3, 'E', '0002', 331, '4302', '43000200', 0, 1, 0, 0, '', 0, 1, '0', 1),
+	(3303, 3, 'E', '0003', 332, '4303', '43000300', 0, 1073741823, 0, 0, 'STEPJOGDIST', 0, 1, '10000', 1),
+	(3304, 3, 'E', 'STEP_JOG_SPEED', 333, '4304', '43000400', 0, 6000, 0, 0, 'STEPJOGSPEED', 5, 1, '500', 1),
+	(3305, 3, 'E', 'STEP_JOG_ACCEL', 334, '4305', '43000500', 0, 10000, 0, 0, 'STEPJOGACCEL', 8, 1, '100', 1),
+	(3306, 3, 'M', '0004', 335, '4306', '43000600', 0, 2147483647, -2147483648, 0, '', 0, 4, '', 1),
+	(3307, 3, 'M', '0005', 336, '4307', '43000700', 0, 6000, -6000, 0, '', 5, 4, '', 1),
+	(3308, 3, 'M', '0006', 337, '4308', '43000800', 0, 65535, 0, 0, '', 0, 4, '', 1),
+	(3309, 3, 'M', 'Mon01', 221, '4000', '606C0000', 0, 20000, -20000, 0, 'SPD_DATA', 5, 4, '', 0);
+INSERT INTO Texts (NameID, Language, Text) VALUES
+	(330, 'English', 'Jog type'), (331, 'English', 'Jog loop'), (332, 'English', 'Jog step distance'),
+	(333, 'English', 'Jog speed'), (334, 'English', 'Jog acceleration'), (335, 'English', 'Jog position'),
+	(336, 'English', 'Jog present speed'), (337, 'English', 'Jog error');
+
+-- SX inverter (parameter group 4): a parameter in sets A and B, and the copy-sets parameter, whose option number is
+-- the copy chosen (0 = A to B)
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	OptionID, ParameterRole, UnitID, CategoryID, DownloadOrder, DefaultCM0) VALUES
+	(4001, 4, 'E', 'A020-A', 401, '1501', '35010000', 400, 0, '', 1, 1, 1, '10'),
+	(4002, 4, 'E', 'A020-B', 401, '1502', '35020000', 400, 0, '', 1, 1, 2, '20'),
+	(4003, 4, 'E', 'CPSET', 402, '1503', '35030000', 11, 9040, 'COPYSETS_PARAM', 0, 1, 3, '0');
 
 INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES
 	(1, 0, 0, 'Digital operator (volume)'), (1, 1, 1, 'Control terminal'), (1, 2, 2, 'Digital operator (F001)'),
@@ -223,7 +272,9 @@ INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES
 	(20, 0, 0, 'No alarm'), (20, 1, 1, 'E01: Overcurrent'), (20, 5, 2, 'E05: Overload'), (20, 7, 3, 'E07: Overvoltage'),
 	(20, 9, 4, 'E09: Undervoltage'),
 	(30, 0, 0, 'No alarm'), (30, 11, 1, 'A11: Power supply undervoltage'), (30, 12, 2, 'A12: Overvoltage'),
-	(30, 16, 3, 'A16: Overload'), (30, 18, 4, 'A18: Regeneration overload');
+	(30, 16, 3, 'A16: Overload'), (30, 18, 4, 'A18: Regeneration overload'),
+	(9040, 0, 0, 'A to B'), (9040, 1, 1, 'A to C'), (9040, 2, 2, 'A to D'), (9040, 3, 3, 'B to A'),
+	(9041, 0, 0, 'Single filter'), (9041, 1, 1, 'Two filters'), (9041, 2, 2, 'Four filters'), (9041, 3, 3, 'By direction');
 INSERT INTO Help VALUES (1, 'English', 'Selects where the frequency reference comes from.');
 
 INSERT INTO Texts (NameID, Language, Text) VALUES
@@ -241,6 +292,9 @@ INSERT INTO Texts (NameID, Language, Text) VALUES
 	(201, 'English', 'Rotation direction switching'), (202, 'English', 'Control mode selection'),
 	(203, 'English', 'Inertia ratio'), (204, 'English', 'Position loop gain'), (205, 'English', 'Speed loop gain'),
 	(226, 'English', 'Save to EEPROM'), (206, 'English', 'Electronic gear ratio numerator'), (207, 'English', 'Electronic gear ratio denominator'),
+	(208, 'English', 'Damping filter selection'), (209, 'English', 'Damping frequency 1'), (210, 'English', 'Damping frequency 2'),
+	(211, 'English', 'Damping frequency 3'), (212, 'English', 'Damping frequency 4'), (213, 'English', 'Vibration frequency'),
+	(401, 'English', 'Multi-step speed reference 0'), (402, 'English', 'Copy parameter sets'),
 	(221, 'English', 'Motor speed'), (222, 'English', 'Torque command'), (223, 'English', 'Present alarm'),
 	(500, 'English', 'Basic settings'), (501, 'English', 'Gain'), (502, 'English', 'Inputs and outputs'),
 	(503, 'English', 'Monitor'), (504, 'English', 'Alarms'), (600, 'English', 'Optimum'), (700, 'English', 'Rotary motors'),
@@ -335,5 +389,59 @@ INSERT INTO ExtTexts VALUES
 	('FunctionBlockCategory', 5, 'English', 'Label number'), ('FunctionBlockCategory', 6, 'English', 'Target'),
 	('FunctionBlockCategory', 7, 'English', 'Variables'), ('FunctionBlockCategory', 8, 'English', 'First value'),
 	('FunctionBlockCategory', 9, 'English', 'Second value'), ('FunctionBlockCategory', 10, 'English', 'Destination');
+
+-- G5 data trace (parameter group 2): the four channels (monitors, role DTRACET) show the signal their DTRACETVAL
+-- setting selects (SignalRole = that setting's channel role); the settings travel to the drive in the trace objects
+-- (complete access), not as parameters. Signals: 0 motor speed, 4 torque command. The sampling period is DTRACEG_SAMPLING
+-- times the default of CYCLEC in microseconds.
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, RangeUpper, OptionID,
+	ParameterRole, ControlDependence, "Default") VALUES
+	(2301, 2, 'C', 'DTRACETVAL1', 241, '', 4, 50, 'DTRACETVAL,DTRACEG_CH0DATASEL', 1, '0'),
+	(2302, 2, 'C', 'DTRACETVAL2', 242, '', 4, 50, 'DTRACETVAL,DTRACEG_CH1DATASEL', 1, '4'),
+	(2303, 2, 'C', 'DTRACETVAL3', 243, '', 4, 50, 'DTRACETVAL,DTRACEG_CH2DATASEL', 1, '0'),
+	(2304, 2, 'C', 'DTRACETVAL4', 244, '', 4, 50, 'DTRACETVAL,DTRACEG_CH3DATASEL', 1, '4'),
+	(2305, 2, 'C', 'DTRACEG_SAMPLING', 245, '', 1000, 0, 'DTRACEG_SAMPLING', 1, '1'),
+	(2306, 2, 'C', 'CYCLEC', 246, '', 1000, 0, 'CYCLEC', 1, '125'),
+	(2307, 2, 'C', 'DTRACEG_TRGPOS', 247, '', 100, 0, 'DTRACEG_TRGPOS', 1, '0'),
+	(2308, 2, 'C', 'DTRACEG_TRGMULTI', 248, '', 1, 0, 'DTRACEG_TRGMULTI', 1, '0'),
+	(2309, 2, 'C', 'DTRACEG_TRGSET', 249, '', 255, 0, 'DTRACEG_TRGSET', 1, '0'),
+	(2310, 2, 'C', 'DTRACEG_TRGFILTER', 250, '', 255, 0, 'DTRACEG_TRGFILTER', 1, '0'),
+	(2311, 2, 'C', 'DTRACEG_TRGLEVEL', 251, '', 20000, 0, 'DTRACEG_TRGLEVEL', 1, '0'),
+	(2312, 2, 'C', 'DTRACEG_TRGLEVELIO', 252, '', 1, 0, 'DTRACEG_TRGLEVELIO', 1, '0'),
+	(2313, 2, 'C', 'DTRACEG_TRGSLOPE', 253, '', 1, 0, 'DTRACEG_TRGSLOPE', 1, '0'),
+	(2314, 2, 'C', 'DTRACEG_TRGSET2', 249, '', 255, 0, 'DTRACEG_TRGSET2', 1, '0'),
+	(2315, 2, 'C', 'DTRACEG_TRGFILTER2', 250, '', 255, 0, 'DTRACEG_TRGFILTER2', 1, '0'),
+	(2316, 2, 'C', 'DTRACEG_TRGLEVEL2', 251, '', 20000, 0, 'DTRACEG_TRGLEVEL2', 1, '0'),
+	(2317, 2, 'C', 'DTRACEG_TRGLEVELIO2', 252, '', 1, 0, 'DTRACEG_TRGLEVELIO2', 1, '0'),
+	(2318, 2, 'C', 'DTRACEG_TRGSLOPE2', 253, '', 1, 0, 'DTRACEG_TRGSLOPE2', 1, '0');
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, ParameterRole, SignalRole) VALUES
+	(2321, 2, 'M', 'DTRACET0', 241, '', 'DTRACET', 'DTRACEG_CH0DATASEL'),
+	(2322, 2, 'M', 'DTRACET1', 242, '', 'DTRACET', 'DTRACEG_CH1DATASEL'),
+	(2323, 2, 'M', 'DTRACET2', 243, '', 'DTRACET', 'DTRACEG_CH2DATASEL'),
+	(2324, 2, 'M', 'DTRACET3', 244, '', 'DTRACET', 'DTRACEG_CH3DATASEL');
+INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES (50, 0, 0, 'Motor speed'), (50, 4, 1, 'Torque command');
+INSERT INTO Texts (NameID, Language, Text) VALUES
+	(241, 'English', 'Channel 1'), (242, 'English', 'Channel 2'), (243, 'English', 'Channel 3'), (244, 'English', 'Channel 4'),
+	(245, 'English', 'Sampling'), (246, 'English', 'Sampling cycle'), (247, 'English', 'Trigger position'),
+	(248, 'English', 'Trigger conditions'), (249, 'English', 'Trigger signal'), (250, 'English', 'Trigger filter'),
+	(251, 'English', 'Trigger level'), (252, 'English', 'Trigger I/O level'), (253, 'English', 'Trigger slope');
+
+-- Drive programming of the MX2 (parameter group 1): the user parameters P100-P131 (16 bits) and the internal user
+-- variables UL00-UL07 (32 bits) are the program's variables (FBVAR) and initial values in its header (FBPARAM, 96
+-- bytes from 0x60).
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, RangeUpper, RangeLower, Mask,
+	ParameterRole, CategoryID, DefaultCM0)
+	WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 31)
+	SELECT 5000 + i, 1, 'E', printf('P%d', 100 + i), 0, printf('%04X', 0x1666 + i), 65535, 0, 'FFFF', 'FBPARAM,FBVAR', 1, '0' FROM n
+	UNION ALL SELECT 5100 + i, 1, 'E', printf('UL%02d', i), 0, printf('%04X', 0x1700 + 2 * i), 2147483647, -2147483648, 'FFFFFFFF',
+		'FBPARAM,FBVAR', 1, '0' FROM n WHERE i < 8;
+-- The code parser (decompile) finds a block by its operation code (argument type 29 StringOperationCode), ends a task
+-- at EndProgram (25) and resolves a goto from its byte offset (Address, role FB_H_ADDRESS1) to the hidden destination
+-- block (role FB_H_DESTBLOCK1, no bits of its own).
+UPDATE FunctionBlockArguments SET Type = 29 WHERE FunctionBlockGroupId = 1 AND Code = 'code';
+UPDATE FunctionBlockCommands SET Type = 25 WHERE FunctionBlockGroupId = 1 AND Code = 'end';
+UPDATE FunctionBlockArguments SET Role = 'FB_H_DESTBLOCK1', BitLength = 0 WHERE FunctionBlockGroupId = 1 AND Code = 'destination';
+INSERT INTO FunctionBlockArguments (FunctionBlockCommandId, FunctionBlockGroupId, ArgumentNumber, Code, NameID, CategoryName,
+	RangeLower, RangeUpper, BitLength, BitOffset, Visible, Type, Role) VALUES (6, 1, 2, 'address', 10, 4, 0, 65535, 16, 16, 0, 1, 'FB_H_ADDRESS1');
 
 COMMIT;

@@ -108,8 +108,9 @@ namespace Omron.Common.DataModel
         RunReverse = 2,
         ServoOff = 3,
         /// <summary>
-        /// Forward/Reverse and their spellings name RunForward/RunReverse, Stop and ServoOn the
-        /// stopped state with the servo on, Off the servo off.
+        /// Forward/Reverse and their spellings name RunForward/RunReverse; Stop, ServoOn and Off
+        /// (the motor off, as the jog toolbar reads it) the stopped state with the servo on;
+        /// BusyWaiting the servo off.
         /// </summary>
         Forward = RunForward,
         ForwardRun = RunForward,
@@ -118,8 +119,8 @@ namespace Omron.Common.DataModel
         ReverseRun = RunReverse,
         Stop = StoppedAndServoOn,
         ServoOn = StoppedAndServoOn,
-        Off = ServoOff,
-        BusyWaiting = 4,
+        Off = StoppedAndServoOn,
+        BusyWaiting = ServoOff,
         NotReady = 5,
         READY = 6,
         ACTIVE = 7,

@@ -30,7 +30,7 @@ namespace Omron.Controls.DataTrace
         public bool Enabled
         {
             get { return this.enabled; }
-            set { this.enabled = value; this.OnPropertyChanged("Enabled"); }
+            set { if (this.enabled != value) { this.enabled = value; this.OnPropertyChanged("Enabled"); } }
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Omron.Controls.DataTrace
         public bool Activated
         {
             get { return this.activated; }
-            set { this.activated = value; this.OnPropertyChanged("Activated"); }
+            set { if (this.activated != value) { this.activated = value; this.OnPropertyChanged("Activated"); } }
         }
 
         private void OnPropertyChanged(string name)

@@ -358,7 +358,8 @@ namespace Omron.Controls.DataTrace
                 var col = new WinForms.DataGridViewButtonCell
                               {
                                   Style = {BackColor = color},
-                                  FlatStyle = WinForms.FlatStyle.Popup
+                                  // Mono refuses Popup on a grid button cell; Flat is its nearest look there.
+                                  FlatStyle = Type.GetType("Mono.Runtime") == null ? WinForms.FlatStyle.Popup : WinForms.FlatStyle.Flat
                               };
                 dataGridRow.Cells.Add(col);
             }

@@ -56,7 +56,7 @@ namespace Omron.Drives.Comm.BaseCommProviders
                 // request into it, while ClearAlarm and ReadAlarmHistory build their own commands
                 // instead.
                 FinsCommand commandToSend = this.CreateFinsCommand(FinsCommandCode.ETN);
-                // Commands outside these four cases send nothing and return null, as do Reset and
+                // Commands outside these cases send nothing and return null, as do Reset and
                 // ClearAlarm.
                 switch (command)
                 {
@@ -76,6 +76,13 @@ namespace Omron.Drives.Comm.BaseCommProviders
                         break;
                     case CommProviderCommand.ReadAlarmHistory:
                         returnedValue = this.ReadAlarmHistory();
+                        break;
+                    // Complete access: the four address bytes (big-endian) with bit 0 set, then the value.
+                    case CommProviderCommand.ReadCompleteAccess:
+                        returnedValue = this.ReadParameter(args[0] << 24 | args[1] << 16 | args[2] << 8 | 1, 0);
+                        break;
+                    case CommProviderCommand.WriteCompleteAccess:
+                        this.WriteParameter(args[0] << 24 | args[1] << 16 | args[2] << 8 | 1, new List<byte>(args).GetRange(4, args.Length - 4).ToArray());
                         break;
                 }
 
@@ -278,6 +285,8 @@ namespace Omron.Drives.Comm.BaseCommProviders
             this.AddSupportedCommand(CommProviderCommand.ReadAlarm);
             this.AddSupportedCommand(CommProviderCommand.ReadAlarmHistory);
             this.AddSupportedCommand(CommProviderCommand.ClearAlarm);
+            this.AddSupportedCommand(CommProviderCommand.ReadCompleteAccess);
+            this.AddSupportedCommand(CommProviderCommand.WriteCompleteAccess);
         }
 
         /// <summary>

@@ -226,7 +226,7 @@ namespace Omron.Drives.Core
 
         public ICAParameterManager ParameterManager { get; internal set; }
 
-        public ICAFunctionManager FunctionManager { get; internal set; }
+        public ICAFunctionManager FunctionManager { get; set; }
 
 
         internal Functions Functions { get; set; }

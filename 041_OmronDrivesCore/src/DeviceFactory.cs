@@ -843,6 +843,8 @@ namespace Omron.Drives.Core
 
             // DeviceManager
             device.DeviceManager = DeviceManagerFactory.Instance.Create(device);
+            device.FunctionCommunicationManager = new FunctionCommunicationManager(device);
+            device.FunctionManager = FunctionBlocksManagerFactory.Instance.Create(device);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ namespace Omron.Drives.Core
 #region Using Directives
 
 using System;
+using System.Reflection;
 using Omron.Common.DataModel;
 
 #endregion Using Directives
@@ -47,7 +48,8 @@ using Omron.Common.DataModel;
         /// Returns the <see cref="ICAFunctionManager"/> related to the <see cref="IDevice"/>.
         /// </summary>
         /// <param name="device">The device to create the FunctionManager.</param>
-        /// <returns>Always <c>null</c>; no function manager is provided.</returns>
+        /// <returns>The initialized function manager of the function blocks part, found by name as that part builds on
+        /// this one; <c>null</c> when the part is absent or the device has no function blocks on this connection.</returns>
         public ICAFunctionManager Create(IDevice device)
         {
             if (device == null)
@@ -56,6 +58,24 @@ using Omron.Common.DataModel;
             }
 
             ICAFunctionManager functionManager = null;
+            Type type = Type.GetType("Omron.Drives.FunctionBlocks.CAFunctionManager, Omron.Drives.FunctionBlocks");
+            if (type != null && device is BaseDevice)
+            {
+                // Initialize reads the function blocks back through device.FunctionManager, so it is set first.
+                ((BaseDevice)device).FunctionManager = functionManager = (ICAFunctionManager)Activator.CreateInstance(type, device, DeviceFactory.Instance.CurrentLanguage);
+                try
+                {
+                    type.GetMethod("Initialize").Invoke(functionManager, new object[] { DeviceFactory.Instance.Database });
+                }
+                catch (TargetInvocationException ex) when (ex.InnerException is CAException)
+                {
+                    // A connection that cannot carry drive programs (EtherCAT) has no function manager.
+                    functionManager = null;
+                }
+
+                functionManager = functionManager != null && functionManager.SupportedFunctions.Count > 0 ? functionManager : null;
+            }
+
             return functionManager;
         }
     }

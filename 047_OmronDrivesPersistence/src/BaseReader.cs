@@ -169,6 +169,10 @@ namespace Omron.Drives.Persistence
 
     public override int ReadValueChunk(char[] buffer, int index, int count) { return this.reader.ReadValueChunk(buffer, index, count); }
 
+    public override bool CanReadBinaryContent { get { return this.reader.CanReadBinaryContent; } }
+
+    public override int ReadContentAsBinHex(byte[] buffer, int index, int count) { return this.reader.ReadContentAsBinHex(buffer, index, count); }
+
     public override void ResolveEntity() { this.reader.ResolveEntity(); }
 
     public override void Close() { this.reader.Close(); }

@@ -338,7 +338,7 @@ namespace Omron.Drives.Scripting
             {
                 ScriptCompilerError error = errorProcessor.ProcessCompilerError(results.Errors[0]);
                 again = errorProcessor.RemoveErrorMethod(error, ref scriptStr);
-                // The parameter is null when the error could not be mapped to a parameter.
+                // An error mapped to no rule comes with the GLOBAL placeholder, whose lists are null.
                 RemoveParameterDependencies(error.Parameter);
                 results = compiler.CompileAssemblyFromSource(param, scriptStr);
 
@@ -360,7 +360,7 @@ namespace Omron.Drives.Scripting
         /// <param name="parameter">Parameter with the error.</param>
         private void RemoveParameterDependencies(IScriptParameter parameter)
         {
-            if (parameter != null)
+            if (parameter != null && parameter.CalledParameters != null)
             {
                 parameter.CalledParameters.Clear();
                 parameter.DependentParameters.Clear();

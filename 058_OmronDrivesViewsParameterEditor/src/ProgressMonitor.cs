@@ -229,8 +229,9 @@ namespace Omron.Drives.Views.ParameterEditor
                         //ボタンのフォーカスが残っていると終了時に Exception が出るため、クリアする。
                         MethodInfo methodInfo = typeof(ToolStrip).GetMethod("ClearAllSelections", BindingFlags.NonPublic | BindingFlags.Instance);
                         // Calls a non-public ToolStrip method by reflection. An exception thrown
-                        // inside it reaches this code wrapped in a TargetInvocationException.
-                        methodInfo.Invoke(this.view.m_toolBar, null);
+                        // inside it reaches this code wrapped in a TargetInvocationException; a
+                        // framework without the method (Mono) has no selection to clear.
+                        if (methodInfo != null) methodInfo.Invoke(this.view.m_toolBar, null);
                     }
                     catch(TargetInvocationException)
                     {

@@ -1,7 +1,8 @@
 using System.Reflection;
 
-// The view settings (049 RegistrySettingsSerializer) are kept under the entry assembly's title and version.
-[assembly: AssemblyTitle("Drive Configuration")]
+// The view settings (049 RegistrySettingsSerializer) are kept under the entry assembly's title and version, and a
+// compiled drive program carries them in 12 characters each (045 EzSQCodeParser).
+[assembly: AssemblyTitle("Drive Config")]
 [assembly: AssemblyProduct("Drive Configuration")]
 [assembly: AssemblyCompany("Omron")]
 [assembly: AssemblyVersion("1.0.0.0")]

@@ -217,6 +217,7 @@ namespace Omron.Drives.Framework
 			{
 				this.device.ParameterManager.ParameterChanged += (s, e) => this.Dispatch<IParameterListener>(v => v.OnParameterChanged(e.Parameters));
 				this.device.ParameterManager.ParameterMonitorChanged += (s, e) => this.Dispatch<IParameterMonitorListener>(v => v.OnParameterMonitorChanged(e.Parameters));
+				this.device.ParameterManager.ParameterCommandError += (s, e) => this.Logger.LogError("Framework", e.Message);
 			}
 
 			this.Text = "Drive Configuration - " + this.properties[SettingsConstants.DriveNameSetting];
@@ -290,7 +291,17 @@ namespace Omron.Drives.Framework
 
 			this.tabs.TabPages.Add(page);
 			this.views.Add(view);
-			view.Initialize(this);
+			try
+			{
+				view.Initialize(this);
+			}
+			catch
+			{
+				this.tabs.TabPages.Remove(page);
+				this.views.Remove(view);
+				throw;
+			}
+
 			var serializable = view as ISettingsSerializable;
 			if (serializable != null)
 			{
@@ -425,9 +436,10 @@ namespace Omron.Drives.Framework
 		public void PerformAction(string actionId)
 		{
 			var listener = this.ActiveView as IActionListener;
-			if (listener != null)
+			IAction action = this.actionManager.Actions[actionId];
+			if (listener != null && action.Enabled)
 			{
-				listener.OnActionPerformed(this.actionManager.Actions[actionId]);
+				listener.OnActionPerformed(action);
 			}
 		}
 

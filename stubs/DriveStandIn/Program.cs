@@ -1,6 +1,7 @@
 // Stand-in for a drive: answers the program's FINS-over-UDP frames (FINS extended commands carrying
 // EtherCAT CoE SDO reads and writes, as TJ2SocketCommProvider sends them) on a loopback address,
-// keeping written values in memory. It is no drive: it runs no motor and keeps no alarms of its own.
+// keeping written values in memory and recording data traces from them. It is no drive: it runs no motor and keeps
+// no alarms of its own.
 namespace DriveStandIn
 {
 	using System;
@@ -110,7 +111,20 @@ namespace DriveStandIn
 		public const ushort ClearError = 0x2110;
 		public const ushort DeviceStateRead = 0x0601;
 
+		// Trace objects (complete access): the signals of the four channels (4306:01), the start (4305:01),
+		// the choice of block to read (430A:01) and that block (420B:01).
+		public const int TraceSignals = 0x430601;
+		public const int TraceStart = 0x430501;
+		public const int TraceBlockChoice = 0x430A01;
+		public const int TraceBlock = 0x420B01;
+		public const int TracePoints = 1024;
+		public const int TraceBlockPoints = 64;
+
+		// The object each trace signal samples: 0 the motor speed, 4 the torque command.
+		private static readonly Dictionary<byte, int> TraceSources = new Dictionary<byte, int> { { 0, 0x606C00 }, { 4, 0x607700 } };
+
 		private readonly Dictionary<int, byte[]> objects = new Dictionary<int, byte[]>();
+		private readonly byte[][] trace = { new byte[2 * TracePoints], new byte[2 * TracePoints], new byte[2 * TracePoints], new byte[2 * TracePoints] };
 		private readonly string[] identity;
 
 		public Drive(string model, string firmware, string motorName, string motorNumber)
@@ -232,7 +246,15 @@ namespace DriveStandIn
 			if (read)
 			{
 				byte[] value;
-				reply.AddRange(this.objects.TryGetValue(key, out value) ? value : new byte[4]);
+				bool held = this.objects.TryGetValue(key, out value);
+				if (control == 0x5B)
+				{
+					// Complete access: the size of the whole object, then the object.
+					value = held ? value : new byte[0];
+					reply.AddRange(BitConverter.GetBytes(value.Length));
+				}
+
+				reply.AddRange(held || control == 0x5B ? value : new byte[4]);
 				return;
 			}
 
@@ -255,6 +277,43 @@ namespace DriveStandIn
 			var data = new byte[length];
 			Array.Copy(request, start, data, 0, length);
 			this.objects[key] = data;
+			if (key == TraceStart)
+			{
+				this.Record();
+			}
+			else if (key == TraceBlockChoice && data.Length == 2 && data[0] < TracePoints / TraceBlockPoints && data[1] < this.trace.Length)
+			{
+				// The block (first byte) of the channel (second byte): the choice, the samples and a status byte 0 (ready).
+				var block = new List<byte>(data);
+				block.AddRange(new ArraySegment<byte>(this.trace[data[1]], data[0] * 2 * TraceBlockPoints, 2 * TraceBlockPoints));
+				block.Add(0x00);
+				this.objects[TraceBlock] = block.ToArray();
+			}
+		}
+
+		/// <summary>
+		/// Fills each channel of the trace with the value the object of its signal holds (low word first), as a drive at
+		/// rest samples it. The signals are the middle bytes of 4306:01; a signal without an object samples 0.
+		/// </summary>
+		private void Record()
+		{
+			byte[] signals;
+			this.objects.TryGetValue(TraceSignals, out signals);
+			for (int channel = 0; channel < this.trace.Length; channel++)
+			{
+				int source;
+				byte[] value;
+				var word = new byte[2];
+				if (signals != null && signals.Length > channel + 1 && TraceSources.TryGetValue(signals[channel + 1], out source) && this.objects.TryGetValue(source, out value))
+				{
+					Array.Copy(value, word, Math.Min(2, value.Length));
+				}
+
+				for (int point = 0; point < TracePoints; point++)
+				{
+					Array.Copy(word, 0, this.trace[channel], 2 * point, 2);
+				}
+			}
 		}
 
 		private static void Pad(List<byte> reply, int length)

@@ -36,6 +36,7 @@ namespace Catalog.Tests
 							   select new { Type = type.Caption, Model = model.Caption, Firmware = firmware.Caption, Connection = connection }).ToList();
 			Assert.Contains(connections, c => c.Type == "Inverter" && c.Model == "3G3MX2-A2/B001" && c.Firmware == "41934192");
 			Assert.Contains(connections, c => c.Type == "Servo" && c.Model == "R88D-KN01H-ECT" && c.Firmware == "1.0x");
+			Assert.Contains(connections, c => c.Type == "Servo" && c.Model == "R88D-KN01H-ECT-L" && c.Firmware == "1.1x");
 			Assert.Equal("EtherCAT", connections[0].Connection.Caption);
 
 			Assert.Equal("R88D-KN", catalog.FindFamily("R88D-KN").Code);

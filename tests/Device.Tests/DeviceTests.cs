@@ -3,6 +3,7 @@ using System.IO;
 using Omron.Common.DataModel;
 using Omron.Drives.Catalog;
 using Omron.Drives.Core;
+using Omron.Drives.Scripting;
 using Xunit;
 
 namespace Device.Tests
@@ -22,7 +23,7 @@ namespace Device.Tests
 			return catalog;
 		}
 
-		private static ICADeviceFactory Factory(CatalogManager catalog)
+		private static DeviceFactory Factory(CatalogManager catalog)
 		{
 			DeviceFactory factory = (DeviceFactory)DeviceFactory.Instance;
 			factory.CatalogManager = catalog;
@@ -32,26 +33,94 @@ namespace Device.Tests
 			factory.CurrentApplication = catalog.CurrentApplication;
 			factory.CurrentProviderType = DataProviderType.SQLite;
 			factory.Logger = new Omron.Drives.Core.TraceLogger();
-			factory.InitializeDriveRules = false;
 			return factory;
 		}
 
+		private static ICADeviceConnection G5(CatalogManager catalog)
+		{
+			return catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI);
+		}
+
 		[Fact]
-		public void CatalogDrivesAreCreatedWithTheirManagers()
+		public void CatalogDrivesAreCreatedWithTheirManagersAndDriveRules()
 		{
 			CatalogManager catalog = OpenCatalog();
-			ICADeviceFactory factory = Factory(catalog);
+			DeviceFactory factory = Factory(catalog);
 
-			ICADevice g5 = factory.Create(catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI), null, null);
+			ICADevice g5 = factory.Create(G5(catalog), null, null);
 			Assert.NotNull(g5.ParameterManager);
 			Assert.NotNull(g5.AlarmManager);
+			Assert.NotNull(((ICoreDevice)g5).Rules);
 			Assert.True(g5.Parameters.ContainsKey("Pn100"));
+
+			ICADevice linear = factory.Create(catalog.FindConnectionByPlateName("R88D-KN01H-ECT-L", 4112, ProtocolType.EtherCat_Tcp_MPI), null, null);
+			Assert.NotNull(((ICoreDevice)linear).Rules);
+			Assert.True(linear.Parameters.ContainsKey("Pn900"));
 
 			ICADevice mx2 = factory.Create(catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.EtherCat_Tcp_MPI), null, null);
 			Assert.NotNull(mx2.ParameterManager);
 			Assert.NotNull(mx2.RealTimeTraceManager);
+			Assert.NotNull(((ICoreDevice)mx2).Rules);
 			Assert.True(mx2.Parameters.ContainsKey("A001"));
 			catalog.Close();
+		}
+
+		[Fact]
+		public void AParameterChangeIsRangeCheckedAndRunsTheDriveRule()
+		{
+			CatalogManager catalog = OpenCatalog();
+			ICADevice g5 = Factory(catalog).Create(G5(catalog), null, null);
+			ICAParameter positionGain = g5.Parameters["Pn100"];
+			ICAParameter speedGain = g5.Parameters["Pn101"];
+
+			Assert.Throws<CAException>(() => speedGain.CurrentValue = 3276.8);
+
+			// The catalog's rule on Pn100 keeps Pn101 at or above it: the minimum follows, the value is raised.
+			positionGain.CurrentValue = 100;
+			Assert.Equal(100, speedGain.Minimum);
+			Assert.Equal(100, speedGain.CurrentValue);
+			Assert.Throws<CAException>(() => speedGain.CurrentValue = 50);
+			catalog.Close();
+		}
+
+		[Fact]
+		public void CloneAndChangeCarryTheChangedValues()
+		{
+			CatalogManager catalog = OpenCatalog();
+			DeviceFactory factory = Factory(catalog);
+			ICADevice g5 = factory.Create(G5(catalog), null, null);
+			g5.Parameters["Pn100"].CurrentValue = 100;
+
+			ICADevice clone = factory.Clone(g5);
+			Assert.NotSame(g5, clone);
+			Assert.Equal(100, clone.Parameters["Pn100"].CurrentValue);
+			Assert.Equal(100, clone.Parameters["Pn101"].Minimum);
+
+			// A drive of another family is refused.
+			ICADeviceConnection linear = catalog.FindConnectionByPlateName("R88D-KN01H-ECT-L", 4112, ProtocolType.EtherCat_Tcp_MPI);
+			Assert.Throws<ArgumentException>(() => factory.Change(linear, g5));
+
+			ICADevice mx2 = factory.Create(catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.EtherCat_Tcp_MPI), null, null);
+			mx2.Parameters["A003"].CurrentValue = 50;
+			ICADevice usb = factory.Change(catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.USB), mx2);
+			Assert.Equal(ProtocolType.USB, usb.Connection.Type);
+			Assert.Equal(50, usb.Parameters["A003"].CurrentValue);
+			catalog.Close();
+		}
+
+		[Fact]
+		public void ACompileErrorOutsideEveryRuleFailsWithItsErrors()
+		{
+			// "A-B" and "AB" give the same rule name, so the error lies in the shared part of the rule set.
+			using (ScriptEngine engine = new ScriptEngine())
+			{
+				engine.Parameters.Add(new LocalScriptParameter("A-B"));
+				engine.Parameters.Add(new LocalScriptParameter("AB"));
+				ScriptCompilerResults results = engine.Compile();
+
+				Assert.False(results.Success);
+				Assert.All(results.Errors, error => Assert.Equal("GLOBAL", error.Parameter.Index));
+			}
 		}
 	}
 }

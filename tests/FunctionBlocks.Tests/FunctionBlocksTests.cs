@@ -19,7 +19,7 @@ namespace FunctionBlocks.Tests
 	/// </summary>
 	public class FunctionBlocksTests
 	{
-		private const string Program =
+		internal const string Program =
 			"entry\n" +
 			":again\n" +
 			"wait 10\n" +
@@ -105,8 +105,8 @@ namespace FunctionBlocks.Tests
 	}
 
 	/// <summary>
-	/// The function manager's catalog part (its supported functions, read by DatabaseManager). CAFunctionManager.Initialize
-	/// cannot run under the test host: EzSQCodeParser's type initializer reads the entry assembly, which the host lacks.
+	/// The function manager's catalog part (its supported functions, read by DatabaseManager), for the text compile without
+	/// a core device; DriveProgramTests use the function manager DeviceFactory gives a drive.
 	/// </summary>
 	internal class CatalogFunctions : RealProxy
 	{

@@ -1,25 +1,29 @@
-using Omron.Common.DataModel;
+using Omron.Drives.Framework;
+using Omron.Drives.Views;
 using Omron.Drives.Views.DataTrace;
 using Xunit;
 
 namespace FunctionViews.Tests
 {
-	/// <summary>Job 5: the trace views open on the drive whose trace manager they serve (055 on 011).</summary>
+	/// <summary>Job 5: the trace views open in the main window on the drive whose trace manager they serve (055 on 011).</summary>
 	public class DataTraceViewTests
 	{
-		[Fact(Skip = "011 under Mono: UtilityFunctions.PopulateRowButtonColor sets FlatStyle.Popup on a DataGridViewButtonCell, which Mono refuses")]
+		[Fact]
 		public void TraceViewsOpenOnTheirManagers()
 		{
-			ICADevice g5 = Drives.Create(Drives.Database, Drives.G5, 0);
-			ICADevice mx2 = Drives.Create(Drives.Database, Drives.Mx2, 0);
-			foreach (var pair in new[] { new { View = (CXTraceCtrlView)new DataTraceView(), Drive = g5 }, new { View = (CXTraceCtrlView)new FFTView(), Drive = g5 }, new { View = (CXTraceCtrlView)new RealTimeTraceView(), Drive = mx2 } })
+			using (MainForm g5 = Shell.Open(Shell.G5, 9600))
+			using (MainForm mx2 = Shell.Open(Shell.Mx2, 9600))
 			{
-				var context = new TestContext(pair.Drive);
-				pair.View.Initialize(context);
-				((Omron.Drives.Views.IView)pair.View).Open();
-				Assert.True(context.Actions["File.Print"].Enabled);
-				Assert.True(pair.View.Close());
-				pair.View.Dispose();
+				g5.ActionManager.Execute(g5.ActionManager.Actions[ActionConstants.FunctionDataTrace]);
+				Assert.IsType<DataTraceView>(g5.ActiveView);
+				g5.ActionManager.Execute(g5.ActionManager.Actions[ActionConstants.FunctionFFT]);
+				Assert.IsType<FFTView>(g5.ActiveView);
+				mx2.OpenView(new RealTimeTraceView());
+				foreach (MainForm form in new[] { g5, mx2 })
+				{
+					Assert.True(form.ActionManager.Actions["File.Print"].Enabled);
+					Assert.True(form.CloseView(form.ActiveView));
+				}
 			}
 		}
 	}

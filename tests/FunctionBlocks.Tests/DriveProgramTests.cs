@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Omron.Common.DataModel;
+using Omron.Drives;
+using Omron.Drives.Catalog;
+using Omron.Drives.Core;
+using Omron.Drives.FunctionBlocks;
+using Omron.Drives.FunctionBlocks.TextEditor;
+using Omron.Drives.Persistence;
+using Xunit;
+
+namespace FunctionBlocks.Tests
+{
+	/// <summary>
+	/// Drive programs of the catalog's MX2 made by DeviceFactory (which gives a drive its function manager): code generation
+	/// and decompile, program files, drive documents and trace reviews.
+	/// </summary>
+	public class DriveProgramTests : IDisposable
+	{
+		private readonly CatalogManager catalog;
+
+		public DriveProgramTests()
+		{
+			// Programs carry the entry assembly's title and version; the test domain has none until an assembly runs in it.
+			if (System.Reflection.Assembly.GetEntryAssembly() == null)
+			{
+				AppDomain.CurrentDomain.ExecuteAssembly(typeof(DriveProgramTests).Assembly.Location);
+			}
+
+			this.catalog = new CatalogManager(DataProviderType.SQLite, LanguageType.English);
+			this.catalog.Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
+			this.catalog.Open();
+			this.catalog.CurrentZone = this.catalog.FindZone(ZoneType.Europe);
+			this.catalog.GetDevices();
+			DeviceFactory factory = (DeviceFactory)DeviceFactory.Instance;
+			factory.CatalogManager = this.catalog;
+			factory.Database = this.catalog.Database;
+			factory.CurrentLanguage = this.catalog.CurrentLanguage;
+			factory.CurrentZone = this.catalog.CurrentZone;
+			factory.CurrentApplication = this.catalog.CurrentApplication;
+			factory.CurrentProviderType = DataProviderType.SQLite;
+			factory.Logger = new Omron.Drives.Core.TraceLogger();
+			factory.InitializeDriveRules = false;
+		}
+
+		private static void Main()
+		{
+		}
+
+		public void Dispose()
+		{
+			this.catalog.Close();
+		}
+
+		private ICADevice Create(string model, string firmware, ProtocolType protocol)
+		{
+			return DeviceFactory.Instance.Create(this.catalog.FindConnection(model, firmware, protocol), null, null);
+		}
+
+		/// <summary>
+		/// The MX2 on its USB port with the program compiled from text, and its user parameter P100 at 7.
+		/// </summary>
+		private CAFunctionManager CompiledMX2()
+		{
+			ICADevice mx2 = this.Create("3G3MX2-AB001", "10611060", ProtocolType.USB);
+			mx2.Parameters["P100"].CurrentValue = 7;
+			CAFunctionManager manager = Assert.IsType<CAFunctionManager>(mx2.FunctionManager);
+			EzSQCompilerManager compiler = (EzSQCompilerManager)manager.CompilationManager;
+			TextCompilationUnit unit = new TextCompilationUnit(1, 1, FunctionBlocksTests.Program) { Name = "Task 1" };
+			Module module = new Module();
+			module.Units.Add(unit);
+			int current;
+			List<ICACompilationResult> results = compiler.PreProcess(module).Concat(compiler.Compile(unit, module, 1, out current)).ToList();
+			results.AddRange(manager.Compile(module));
+			Assert.DoesNotContain(results, r => r.Severity == SeverityType.Error);
+			return manager;
+		}
+
+		[Fact]
+		public void CompiledProgramDecompilesIntoItsBlocks()
+		{
+			CAFunctionManager manager = this.CompiledMX2();
+
+			Assert.Equal(0, manager.Code.Length % 32);
+			ICAAtomicBlock[] blocks = manager.Decompile().Units.Cast<ICAProgramUnit>().Single().Blocks.Cast<ICAAtomicBlock>().ToArray();
+			Assert.Equal(new[] { "entry", "label", "wait", "add", "goto", "end" }, blocks.Select(b => b.Descriptor.Name));
+			Assert.Equal(new[] { 5.0, 0, 1, 1 }, blocks[3].Arguments.Select(a => a.CurrentValue));
+			Assert.Equal(blocks[1].BlockNumber, blocks[4].Arguments.Single(a => a.Descriptor.Type == BlockArgumentType.BlockNew).CurrentValue);
+		}
+
+		[Fact]
+		public void OnlyDrivesThatCarryProgramsGetAFunctionManager()
+		{
+			Assert.Null(this.Create("3G3MX2-AB001", "10611060", ProtocolType.EtherCat_Tcp_MPI).FunctionManager);
+			Assert.Null(this.Create("R88D-KN01H-ECT", "4096", ProtocolType.EtherCat_Tcp_MPI).FunctionManager);
+		}
+
+		[Fact]
+		public void ProgramFileBringsBackCodeAndVariables()
+		{
+			CAFunctionManager manager = this.CompiledMX2();
+
+			CAFunctionManager other = (CAFunctionManager)this.Create("3G3MX2-AB001", "10611060", ProtocolType.USB).FunctionManager;
+			Assert.True(other.Deserialize(manager.Serialize()));
+			Assert.Equal(manager.Code, other.Code);
+			Assert.Equal(7, other.Device.Parameters["P100"].CurrentValue);
+		}
+
+		[Fact]
+		public void DamagedProgramFilesAreRefused()
+		{
+			CAFunctionManager manager = this.CompiledMX2();
+			XmlDocument file = new XmlDocument();
+			file.LoadXml(manager.Serialize());
+			XmlNamespaceManager names = new XmlNamespaceManager(file.NameTable);
+			names.AddNamespace("p", file.DocumentElement.NamespaceURI);
+
+			XmlNode rawData = file.SelectSingleNode("//p:RawData", names);
+			byte[] code = Convert.FromBase64String(rawData.InnerText);
+			code[0x100] ^= 0xFF;
+			rawData.InnerText = Convert.ToBase64String(code);
+			Assert.Throws<CAException>(() => manager.Deserialize(file.OuterXml));
+
+			file.DocumentElement.RemoveChild(file.SelectSingleNode("//p:Header", names));
+			Assert.Throws<CAException>(() => manager.Deserialize(file.OuterXml));
+		}
+
+		[Fact]
+		public void DriveDocumentKeepsTheProgram()
+		{
+			CAFunctionManager manager = this.CompiledMX2();
+			StringWriter text = new StringWriter();
+			using (XmlWriter xml = XmlWriter.Create(text))
+			{
+				new DeviceWriter(xml).WriteDevice(manager.Device);
+			}
+
+			ICADevice opened;
+			using (XmlReader xml = XmlReader.Create(new StringReader(text.ToString()), new XmlReaderSettings { IgnoreWhitespace = true }))
+			{
+				opened = new DeviceReader(xml) { DeviceFactory = DeviceFactory.Instance, CatalogManager = this.catalog }.ReadDevice();
+			}
+
+			Assert.Equal(ProtocolType.USB, opened.Connection.Type);
+			Assert.Equal(manager.Code, opened.FunctionManager.Code);
+			Assert.Equal(7, opened.Parameters["P100"].CurrentValue);
+		}
+
+		[Fact]
+		public void TraceReviewBringsBackThePlottedPoints()
+		{
+			ICADevice saved = this.Create("R88D-KN01H-ECT", "4096", ProtocolType.EtherCat_Tcp_MPI);
+			ICADevice opened = this.Create("R88D-KN01H-ECT", "4096", ProtocolType.EtherCat_Tcp_MPI);
+			ICATracePlot plot = saved.DataTraceManager.CurrentTraceCapture.Traces.First();
+			plot.AddPoint(0, 1.5);
+			plot.AddPoint(0.5, -2);
+			StringWriter text = new StringWriter();
+			using (XmlWriter xml = XmlWriter.Create(text, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+			{
+				new ReviewWriter(xml).WriteDevice(saved);
+			}
+
+			using (XmlReader xml = XmlReader.Create(new StringReader(text.ToString()), new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+			{
+				// As the drive document's reader, with the device's parameters open to the values of the file.
+				((IParameterManager)opened.ParameterManager).SerializeMode = true;
+				ReviewReader reader = new ReviewReader(xml);
+				reader.Read();
+				reader.ReadDevice(opened);
+			}
+
+			ICATracePlot read = opened.DataTraceManager.CurrentTraceCapture.Traces.First();
+			Assert.Equal(plot.MonitoredParameter.Index, read.MonitoredParameter.Index);
+			Assert.Equal(new[] { 0, 0.5 }, read.Select(p => p.Timestamp));
+			Assert.Equal(new[] { 1.5, -2 }, read.Select(p => p.Value));
+		}
+	}
+}
