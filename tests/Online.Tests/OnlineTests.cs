@@ -60,6 +60,13 @@ namespace Online.Tests
 				g5.ParameterManager.UploadParameter(new[] { parameter.Index }, null);
 				Assert.Equal(1234, parameter.CurrentValue);
 
+				// An alarm (A11) the drive holds in its alarm status object is read, and the clear empties it.
+				server.Drive.Objects[Drive.Key(0x4001, 0)] = new byte[] { 0x11, 0 };
+				Assert.Equal(11, g5.AlarmManager.CurrentAlarm.Value);
+				g5.Messages = new YesMessages();
+				g5.AlarmManager.ClearAlarm();
+				Assert.Equal(0, g5.AlarmManager.CurrentAlarm.Value);
+
 				g5.IsOnline = false;
 				Assert.False(g5.IsOnline);
 			}
@@ -111,6 +118,20 @@ namespace Online.Tests
 			}
 
 			catalog.Close();
+		}
+	}
+
+	/// <summary>The user's answer to the clear-alarm question: yes.</summary>
+	internal sealed class YesMessages : ICAMessageBox
+	{
+		public CADialogResult Show(string title, string text, CAMessageBoxButtons buttons, CAMessageBoxIcon icon)
+		{
+			return CADialogResult.Yes;
+		}
+
+		public CADialogResult Show(string title, string text, CAMessageBoxButtons buttons, CAMessageBoxIcon icon, CADialogResult? defaultResult)
+		{
+			return CADialogResult.Yes;
 		}
 	}
 }
