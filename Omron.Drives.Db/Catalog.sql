@@ -83,6 +83,8 @@ CREATE TABLE DeviceFunctions (FuncGroupID INTEGER NOT NULL, Mode INTEGER NOT NUL
 -- FuncID: 1 parameters, 4 status, 5 alarms, 6 monitor/real-time trace, 7 trace, 8 motor, 9 auto-tune, 21 FFT, 25 motor setup
 INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (1, 1), (1, 4), (1, 5), (1, 6), (2, 1), (2, 4), (2, 5), (2, 7), (2, 9), (2, 21),
 	(2, 25), (3, 1), (3, 4), (3, 5), (3, 8), (3, 25), (4, 1);
+-- The G5 runs its motor (test run) for the auto-tuning wizard's jog
+INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (2, 8);
 CREATE TABLE DeviceVariations (VariationID INTEGER PRIMARY KEY, VariationGroupID INTEGER NOT NULL, FirmwareNumber INTEGER NOT NULL,
 	CaseNumber INTEGER NOT NULL DEFAULT 0, CaseVersion INTEGER NOT NULL DEFAULT 0, VariationPreviousID INTEGER NOT NULL DEFAULT 0,
 	ParameterGroupID INTEGER NOT NULL, GraphGroupID INTEGER NOT NULL DEFAULT 0, StatusGroupID INTEGER NOT NULL DEFAULT 0,
@@ -443,5 +445,12 @@ UPDATE FunctionBlockCommands SET Type = 25 WHERE FunctionBlockGroupId = 1 AND Co
 UPDATE FunctionBlockArguments SET Role = 'FB_H_DESTBLOCK1', BitLength = 0 WHERE FunctionBlockGroupId = 1 AND Code = 'destination';
 INSERT INTO FunctionBlockArguments (FunctionBlockCommandId, FunctionBlockGroupId, ArgumentNumber, Code, NameID, CategoryName,
 	RangeLower, RangeUpper, BitLength, BitOffset, Visible, Type, Role) VALUES (6, 1, 2, 'address', 10, 4, 0, 65535, 16, 16, 0, 1, 'FB_H_ADDRESS1');
+
+-- G5 auto-tuning wizard: the tuning start option the jog profile lists, the basic gains it tunes
+INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES (61, 0, 0, 'Start option 0'), (61, 1, 1, 'Start option 1');
+INSERT INTO Texts (NameID, Language, Text) VALUES (341, 'English', 'Tuning start option');
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper, OptionID,
+	CategoryID, "Default") VALUES (2401, 2, 'E', 'TUNE01', 341, '4F01', '4F010000', 1, 61, 1, '0');
+UPDATE Parameters SET ParameterRole = 'TUNE_BASIC_GAIN' WHERE ParameterGroupID = 2 AND ParameterCode IN ('Pn100', 'Pn101');
 
 COMMIT;

@@ -541,7 +541,7 @@ namespace Omron.Controls.AutoTune.G5Pages
                 {
                     // This column never receives values. It keeps trial columns starting at index
                     // 1, which is why the clearing loop stops at 1.
-                    indexColumn.Width = 0;
+                    indexColumn.Width = indexColumn.MinimumWidth;
                     indexColumn.Visible = false;
                 }
             }
