@@ -53,22 +53,19 @@ namespace Flowchart.Tests
         }
 
         /// <summary>
-        /// A start label, a statement, a condition with a statement on each branch, the join of
-        /// the branches and the end: Start, Wait, If, Wait, Else, Wait, EndIf, End.
+        /// A start, a statement, a condition with a statement on each branch, the join of the
+        /// branches and the end: start, statement, If, statement, Else, statement, EndIf, end.
         /// </summary>
-        internal static Editor BuildProgram()
+        internal static Editor BuildProgram(Editor editor, ICABlockDescriptor begin, ICABlockDescriptor statement, ICABlockDescriptor finish)
         {
-            Editor editor = new Editor();
-            FlowchartElement start = editor.Add(Blocks.Start);
-            FlowchartElement wait = editor.Add(Blocks.Wait);
+            FlowchartElement start = editor.Add(begin);
+            FlowchartElement wait = editor.Add(statement);
             FlowchartElement test = editor.Add(Blocks.If);
-            FlowchartElement whenTrue = editor.Add(Blocks.Wait);
+            FlowchartElement whenTrue = editor.Add(statement);
             FlowchartElement otherwise = editor.Add(Blocks.Else);
-            FlowchartElement whenFalse = editor.Add(Blocks.Wait);
+            FlowchartElement whenFalse = editor.Add(statement);
             FlowchartElement join = editor.Add(Blocks.EndIf);
-            FlowchartElement end = editor.Add(Blocks.End);
-            start.Label = "Start";
-            wait.Block.Arguments.First().CurrentValue = 250;
+            FlowchartElement end = editor.Add(finish);
             editor.Connect(start.ContinueContact, wait.InputContact);
             editor.Connect(wait.ContinueContact, test.InputContact);
             editor.Connect(test.BranchContact, whenTrue.InputContact);
@@ -88,8 +85,11 @@ namespace Flowchart.Tests
         [Fact]
         public void BuildConnectArrangeUndoAndXmlRoundTrip()
         {
-            using (Editor editor = BuildProgram())
+            using (Editor editor = BuildProgram(new Editor(), Blocks.Start, Blocks.Wait, Blocks.End))
             {
+                FlowchartElement[] e = editor.Elements.OfType<FlowchartElement>().ToArray();
+                e[0].Label = "Start";
+                e[1].Block.Arguments.First().CurrentValue = 250;
                 Assert.Equal(8, editor.Elements.OfType<FlowchartElement>().Count());
                 Assert.Equal(8, editor.Elements.OfType<IDiagramConnector>().Count());
                 Assert.True(editor.Invariant(), "invariant");
@@ -101,7 +101,6 @@ namespace Flowchart.Tests
 
                 // Top to bottom: each block of the main line sits below the one before it, and the
                 // true branch goes to the right of the condition.
-                FlowchartElement[] e = editor.Elements.OfType<FlowchartElement>().ToArray();
                 Assert.True(e[1].Location.Y > e[0].Location.Y);
                 Assert.True(e[2].Location.Y > e[1].Location.Y);
                 Assert.True(e[4].Location.Y > e[2].Location.Y);

@@ -50,6 +50,10 @@ namespace Omron.Drives.FunctionBlocks.Flowcharts
                     case BlockType.Subtract:
                     case BlockType.Label:            // program
                     case BlockType.Time:
+                    case BlockType.Entry:            // entry
+                    case BlockType.SubroutineEntry:
+                    case BlockType.ProgramBegin:
+                    case BlockType.SubroutineBegin:
 
                         // A block becomes a candidate only when nothing feeds it continuously;
                         // inputs of other kinds are still allowed at this point.
