@@ -311,7 +311,11 @@ namespace Omron.Common.DataModel
         Idle = 5, Offline = 6, Online = 7, Error = 8, HasTraces = 9, History = 10, Monitoring = 11,
         MonitoringTrace = 12, Recording = 13, TraceFinished = 14, WaitingStart = 15, WaitingUpload = 16,
         Acquisition = 17, Disabled = 18, Finish = 19, Standby = 20, Stopped = 21, Tuning = 22,
-        FEEDBACK_RETRIEVED = 23, LOCAL = 24, STARTED = 25, STOPPED = 26 };
+        /// <summary>
+        /// The simple tuning page's names of the auto-tuning manager's states: the criteria met, the drive
+        /// offline, the trials started and the monitoring stopped.
+        /// </summary>
+        FEEDBACK_RETRIEVED = Finished, LOCAL = Offline, STARTED = Online, STOPPED = Monitoring };
 
 	/// <summary>
 	/// Task status as reported by the drive.

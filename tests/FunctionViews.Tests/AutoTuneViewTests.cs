@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DriveStandIn;
 using Omron.Controls.AutoTune.Controls;
+using Omron.Controls.PE4NET;
 using Omron.Drives.Framework;
 using Omron.Drives.Views.AutoTune;
 using Xunit;
@@ -15,6 +16,20 @@ namespace FunctionViews.Tests
 		private static void Click(Control parent, string name)
 		{
 			((IButtonControl)parent.Controls.Find(name, true).Single()).PerformClick();
+		}
+
+		private static DataGridView Grid(Control control)
+		{
+			return control as DataGridView ?? control.Controls.Cast<Control>().Select(Grid).FirstOrDefault(g => g != null);
+		}
+
+		/// <summary>Types a value into a parameter's value cell as the user does, and leaves the cell.</summary>
+		private static void Edit(DataGridView grid, string index, string text)
+		{
+			grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Index"].Value == index).Cells["CurrentValue"];
+			Assert.True(grid.BeginEdit(true));
+			grid.EditingControl.Text = text;
+			grid.EndEdit();
 		}
 
 		[Fact]
@@ -35,11 +50,14 @@ namespace FunctionViews.Tests
 					Assert.Equal(page, wizard.ActivePage);
 				}
 
-				// The gains edited on the basic gains page (as its grid writes them) go to the drive online;
-				// the finish page reads them back and saves them.
-				form.Device.ParameterManager.AutoDownload = true;
-				form.Device.Parameters["Pn100"].CurrentValue = 30.5;
-				form.Device.Parameters["Pn101"].CurrentValue = 60.2;
+				// The gains typed into the basic gains page's grid (its categories opened) go to the drive online, with automatic
+				// download off as the program leaves it; the finish page reads them back and saves them.
+				Assert.False(form.Device.ParameterManager.AutoDownload);
+				AutoTuneStepPage gains = wizard.GetPage(PagesId.PageBasicGains);
+				((PEControl)gains.Controls.Find("gridParams", true).Single()).ExpandAllCategories = true;
+				DataGridView grid = Grid(gains);
+				Edit(grid, "Pn100", "30.5");
+				Edit(grid, "Pn101", "60.2");
 				Click(wizard, "nextButton");
 				Assert.Equal(PagesId.PageFinish, wizard.ActivePage);
 				Click(wizard.GetPage(PagesId.PageFinish), "btnSaveToEEPROM");

@@ -190,6 +190,9 @@ namespace Omron.Controls.AutoTune.Controls
                 grid.Logger = this.AutoTuneManager.Logger;
                 grid.Online = this.AutoTuneManager.Device != null && this.AutoTuneManager.Device.IsOnline;
             }
+
+            grid.ParameterChanged -= this.GridParameterChanged;
+            grid.ParameterChanged += this.GridParameterChanged;
         }
 
         /// <summary>
@@ -332,6 +335,20 @@ namespace Omron.Controls.AutoTune.Controls
             page.Visible = true;
             page.OnSetActive();
             this.RefreshButtons();
+        }
+
+        /// <summary>
+        /// A value edited in a page's grid goes to the drive as the pages' own editors send theirs
+        /// (<see cref="Utilities.ChangeParameterValue"/>): at once when the drive is online and
+        /// automatic download is off, since otherwise the parameter manager sends it.
+        /// </summary>
+        private void GridParameterChanged(object sender, PE4NET.ParameterChangedEventArgs e)
+        {
+            var device = this.AutoTuneManager != null ? this.AutoTuneManager.Device : null;
+            if (e.Parameter != null && e.Parameter.IsDownloadable && device != null && device.IsOnline && device.ParameterManager != null && !device.ParameterManager.AutoDownload)
+            {
+                device.ParameterManager.DownloadParameter(new[] { e.Parameter.Index }, null);
+            }
         }
 
         private void NextButtonClick(object sender, EventArgs e)
