@@ -73,9 +73,15 @@ INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, 
 	(2, 200, 20, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 2, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200'),
 	-- The MX2's own USB port (CodeID 156 = USB): drive programs (EzSQ) are transferred only over the drive's serial
 	-- ports and EtherNet/IP, not over EtherCAT.
-	(3, 100, 10, 156, 11, '', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
+	(3, 100, 10, 156, 11, '[ADDRESS]SUNIT:1;', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
 	(4, 300, 30, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 3, 'R88D-KN01H-ECT-L', '[CXDBL]ProductCode:300'),
 	(5, 400, 40, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 4, 'SX-D40P7-EF', '[CXDBL]ProductCode:400');
+
+-- The G5 linear's own USB port (CodeID 67 = EtherCat_G5ControlDevice_Direct, G commands): the online motor setup
+-- runs its gain operations and FFT over it. SUNIT is the drive's axis number, which the replies carry.
+INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, NameID, ConfigString, FuncGroupID,
+	DeviceCommsName, DeviceCommsProperties) VALUES
+	(9, 300, 30, 67, 11, '[ADDRESS]SUNIT:1;', 3, 'R88D-KN01H-ECT-L', '[CXDBL]ProductCode:300');
 
 -- Device: functions (Mode 0 = OperationMode.Parameter), variations
 CREATE TABLE DeviceFunctions (FuncGroupID INTEGER NOT NULL, Mode INTEGER NOT NULL DEFAULT 0, FuncID INTEGER NOT NULL,
@@ -452,5 +458,16 @@ INSERT INTO Texts (NameID, Language, Text) VALUES (341, 'English', 'Tuning start
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper, OptionID,
 	CategoryID, "Default") VALUES (2401, 2, 'E', 'TUNE01', 341, '4F01', '4F010000', 1, 61, 1, '0');
 UPDATE Parameters SET ParameterRole = 'TUNE_BASIC_GAIN' WHERE ParameterGroupID = 2 AND ParameterCode IN ('Pn100', 'Pn101');
+
+-- Drive programs of the MX2 over its USB port (Modbus registers, parameter group 1): the program bytecode (role FBCODE,
+-- two bytes a register, low byte first; 3072 registers hold the largest program, 6144 bytes) and the run switch
+-- (FBSTART, 1 runs the program).
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, RangeUpper, Mask, ParameterRole,
+	DefaultCM0)
+	WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 3071)
+	SELECT 60000 + i, 1, 'E', printf('FBCODE%04d', i), 0, printf('%04X', 0x4000 + i), 65535, 'FFFF', 'FBCODE', '0' FROM n;
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, RangeUpper, ParameterRole,
+	ControlDependence, "Default") VALUES (63100, 1, 'C', 'FBSTART', 960, '3F00', 1, 'FBSTART', 1, '0');
+INSERT INTO Texts (NameID, Language, Text) VALUES (960, 'English', 'Drive program run');
 
 COMMIT;

@@ -101,7 +101,8 @@ namespace Omron.Drives
         FFTFunctionality = 18,
         //H Series specific commands. /_\
 
-        // Commands the providers and the core name besides the ones above; internal numbers only.
+        // Commands the providers and the core name besides the ones above; internal numbers only. Where the core and
+        // the providers name one command differently, the names are aliases of one value.
         AlarmClearCommand = 19,
         AlarmCommand = 20,
         AlarmHistoryClearCommand = 21,
@@ -118,17 +119,17 @@ namespace Omron.Drives
         DriveRun = 32,
         EnableMonitor = 33,
         ExecuteFFT = 34,
-        FFTTransferring = 35,
+        FFTTransferring = ExecuteFFT,
         GainOperationBegin1 = 36,
         GainOperationStatus = 37,
-        GainSetting = 38,
-        GainSettingStatus = 39,
+        GainSetting = GainOperationBegin1,
+        GainSettingStatus = GainOperationStatus,
         GetDriveInputs = 40,
         GetDriveStatus = 41,
         Loopback = 42,
-        MonitoringData = 43,
-        PerformGainSettingRead = 44,
-        PerformGainSettingWrite = 45,
+        MonitoringData = CcvReadMonitor,
+        PerformGainSettingRead = GainOperationStatus,
+        PerformGainSettingWrite = GainOperationBegin1,
         PowerCycle = 46,
         ReadAlarmCurrent = 47,
         ReadAlarmCurrentAddress = 48,
@@ -145,7 +146,7 @@ namespace Omron.Drives
         ReadParameter = 59,
         ReadParameterAlarmInfo = 60,
         ReadParameterData = 61,
-        ReadParameterInformation = 62,
+        ReadParameterInformation = CcvReadMonitor,
         ReadPrevAlarm = 63,
         Reset = 64,
         ResetAlarm = 65,

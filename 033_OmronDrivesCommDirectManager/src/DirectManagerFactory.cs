@@ -47,6 +47,14 @@ namespace Omron.Drives.Comm.DirectManager
                         dm = new GDirectManager(connectOptions);
                         break;
                     }
+                case ProtocolType.EtherCat_G5ControlDevice_Direct:
+                    {
+                        connectOptions.Add(SlaveNumberOption, slaveNumber);
+
+                        dm = new UsbManager(connectOptions);
+                        break;
+                    }
+                case ProtocolType.USB:
                 case ProtocolType.ModbusUsb:
                     {
                         connectOptions.Add(SlaveNumberOption, slaveNumber);

@@ -118,6 +118,11 @@ namespace Omron.Drives.Core
         public IFunctionCommunicationManager FunctionCommunicationManager { get; internal set; }
 
         /// <summary>
+        /// Gets the function block code parameters (role FBCODE), which are kept apart from the device's parameters.
+        /// </summary>
+        internal List<Parameter> FunctionBlockCode { get; } = new List<Parameter>();
+
+        /// <summary>
         /// Gets the motor information.
         /// </summary>
         /// <value>

@@ -8,7 +8,8 @@ namespace Omron.Drives.Core
 {
     /// <summary>
     /// Transfers the drive program through the device's CommManager: the program bytecode is held by the
-    /// parameters of role FBCODE (two bytes each, low byte first, in parameter order), the run switch by the
+    /// parameters of role FBCODE, which the device keeps apart from its parameters (two bytes each, low byte
+    /// first, in parameter order), the run switch by the
     /// FBSTART parameter and the trace by the FBMON parameters. The program password is the eight characters
     /// of the bytecode header at PasswordOffset, "00000000" when there is none.
     /// </summary>
@@ -162,7 +163,7 @@ namespace Omron.Drives.Core
 
         private List<Parameter> Code
         {
-            get { return this.Role(ParameterRoleConstants.FunctionBlockCode); }
+            get { return this.device.FunctionBlockCode; }
         }
 
         private List<Parameter> Role(string role)

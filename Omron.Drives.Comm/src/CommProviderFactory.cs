@@ -91,6 +91,7 @@ namespace Omron.Drives.Comm
 				case ProtocolType.EtherCat_G5ControlDevice_Direct:
 					provider = new GCommG5LProvider(connection);
 					break;
+				case ProtocolType.USB:
 				case ProtocolType.ModbusUsb:
 				case ProtocolType.UsbAdvModbus:
 					provider = new ModbusUsbCommProvider(connection);

@@ -29,6 +29,13 @@ namespace DriveStandIn
 
 			var drive = Drive.FromCatalog(args[0], args[1], args.Length > 3 ? args[3] : null);
 			int port = args.Length > 2 ? int.Parse(args[2], CultureInfo.InvariantCulture) : 9600;
+			// The drive's USB port on 127.0.0.1 at DRIVE_USB_PORT, when it names one: Modbus for the MX2, G commands
+			// for a servo.
+			int usbPort;
+			UsbServer usb = int.TryParse(Environment.GetEnvironmentVariable("DRIVE_USB_PORT"), NumberStyles.None, CultureInfo.InvariantCulture, out usbPort)
+				? new UsbServer(drive, usbPort, drive.Model.StartsWith("3G3MX2", StringComparison.Ordinal) ? (Func<byte[], byte[]>)drive.AnswerModbus : drive.AnswerGCommand)
+				: null;
+			using (usb)
 			using (var server = new Server(drive, port))
 			{
 				Console.WriteLine("Drive stand-in {0} (firmware {1}) on 127.0.0.1:{2}", drive.Model, drive.Firmware, server.Port);
@@ -98,7 +105,7 @@ namespace DriveStandIn
 	/// <summary>
 	/// The frames and the object dictionary of the stand-in drive.
 	/// </summary>
-	public class Drive
+	public partial class Drive
 	{
 		public const int FinsCodeOffset = 10;
 		public const int EcatOffset = 15;
@@ -178,6 +185,7 @@ namespace DriveStandIn
 					}
 				}
 
+				drive.LoadRegisters(command);
 				return drive;
 			}
 		}

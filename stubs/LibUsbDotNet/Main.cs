@@ -10,6 +10,9 @@ namespace LibUsbDotNet.Main
 	{
 		/// <summary>The transfer succeeded.</summary>
 		Success = 0,
+
+		/// <summary>The transfer did not complete: it timed out or the device went away.</summary>
+		IoFailed = -1,
 	}
 
 	/// <summary>

@@ -16,7 +16,7 @@ namespace FunctionBlocks.Tests
 {
 	/// <summary>
 	/// Drive programs of the catalog's MX2 made by DeviceFactory (which gives a drive its function manager): code generation
-	/// and decompile, program files, drive documents and trace reviews.
+	/// and decompile, program files, drive documents and trace reviews, and the transfer to the drive stand-in over USB.
 	/// </summary>
 	public class DriveProgramTests : IDisposable
 	{
@@ -91,6 +91,51 @@ namespace FunctionBlocks.Tests
 			Assert.Equal(blocks[1].BlockNumber, blocks[4].Arguments.Single(a => a.Descriptor.Type == BlockArgumentType.BlockNew).CurrentValue);
 		}
 
+		/// <summary>
+		/// Opens the drive's connection (the Modbus slave number of the catalog's connection settings).
+		/// </summary>
+		private static ICommManager Open(ICADevice drive)
+		{
+			ICommManager comm = ((Device)drive).CommManager;
+			Assert.True(comm.Open());
+			return comm;
+		}
+
+		private static IEnumerable<string> Blocks(CAFunctionManager manager)
+		{
+			return manager.Decompile().Units.Cast<ICAProgramUnit>().Single().Blocks.Cast<ICAAtomicBlock>().Select(b => b.Descriptor.Name);
+		}
+
+		[Fact]
+		public void ProgramTravelsToTheMX2OverUsb()
+		{
+			DriveStandIn.Drive drive = DriveStandIn.Drive.FromCatalog(this.catalog.Database, "3G3MX2-AB001", null);
+			using (DriveStandIn.UsbServer usb = new DriveStandIn.UsbServer(drive, 0, drive.AnswerModbus))
+			{
+				Environment.SetEnvironmentVariable("DRIVE_USB_PORT", usb.Port.ToString(System.Globalization.CultureInfo.InvariantCulture));
+				CAFunctionManager manager = this.CompiledMX2();
+				ICommManager comm = Open(manager.Device);
+
+				manager.Download(null);
+				Assert.Equal(manager.Code, Enumerable.Range(0x4000, manager.Code.Length / 2).SelectMany(r => drive.Registers[r]));
+				Assert.Equal(ProgramsComparisonResult.Identical, manager.Compare(null));
+				manager.StartExecution();
+				Assert.Equal(new byte[] { 1, 0 }, drive.Registers[0x3F00]);
+				manager.StopExecution();
+				Assert.Equal(new byte[] { 0, 0 }, drive.Registers[0x3F00]);
+
+				CAFunctionManager fresh = (CAFunctionManager)this.Create("3G3MX2-AB001", "10611060", ProtocolType.USB).FunctionManager;
+				ICommManager freshComm = Open(fresh.Device);
+				fresh.Upload(null);
+				// The drive's program memory: the program, then empty words.
+				Assert.Equal(manager.Code, fresh.Code.Take(manager.Code.Length));
+				Assert.All(fresh.Code.Skip(manager.Code.Length), b => Assert.Equal(0, b));
+				Assert.Equal(Blocks(manager), Blocks(fresh));
+				freshComm.Close();
+				comm.Close();
+			}
+		}
+
 		[Fact]
 		public void OnlyDrivesThatCarryProgramsGetAFunctionManager()
 		{
@@ -107,6 +152,21 @@ namespace FunctionBlocks.Tests
 			Assert.True(other.Deserialize(manager.Serialize()));
 			Assert.Equal(manager.Code, other.Code);
 			Assert.Equal(7, other.Device.Parameters["P100"].CurrentValue);
+		}
+
+		[Fact]
+		public void ProgramFileKeepsItsPassword()
+		{
+			CAFunctionManager manager = this.CompiledMX2();
+			Assert.Equal(ChangePasswordResult.Ok, manager.PasswordManager.Change("1234", false));
+			string file = manager.Serialize();
+			Assert.DoesNotContain("1234", file);
+
+			CAFunctionManager other = (CAFunctionManager)this.Create("3G3MX2-AB001", "10611060", ProtocolType.USB).FunctionManager;
+			Assert.True(other.Deserialize(file));
+			Assert.True(other.PasswordManager.HasPasswordInDocument);
+			Assert.Equal("1234", other.PasswordManager.PasswordAsString);
+			Assert.Equal(manager.Code, other.Code);
 		}
 
 		[Fact]

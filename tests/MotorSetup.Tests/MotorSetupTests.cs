@@ -1,6 +1,7 @@
 namespace MotorSetup.Tests
 {
 	using System;
+	using System.Globalization;
 	using System.IO;
 	using System.Linq;
 	using System.Threading;
@@ -22,7 +23,7 @@ namespace MotorSetup.Tests
 
 		private static readonly string Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
 
-		private static ICADevice CreateLinear(int port)
+		private static ICADevice CreateLinear(ProtocolType protocol)
 		{
 			var catalog = new CatalogManager(DataProviderType.SQLite, LanguageType.English) { Database = Database };
 			catalog.Open();
@@ -36,15 +37,36 @@ namespace MotorSetup.Tests
 			factory.CurrentApplication = catalog.CurrentApplication;
 			factory.CurrentProviderType = DataProviderType.SQLite;
 			factory.Logger = new Omron.Drives.Core.TraceLogger();
-			ICADeviceConnection connection = catalog.FindConnectionByPlateName(Model, 4112, ProtocolType.EtherCat_Tcp_MPI);
-			connection.ConfigString = connection.ConfigString.Replace("PORT:9600;", "PORT:" + port + ";");
-			return factory.Create(connection, null, null);
+			return factory.Create(catalog.FindConnectionByPlateName(Model, 4112, protocol), null, null);
+		}
+
+		/// <summary>
+		/// The linear drive on its USB port, online against the stand-in's port (the USB library finds it through
+		/// DRIVE_USB_PORT).
+		/// </summary>
+		private static Device GoOnlineOverUsb(UsbServer server)
+		{
+			Environment.SetEnvironmentVariable("DRIVE_USB_PORT", server.Port.ToString(CultureInfo.InvariantCulture));
+			var drive = (Device)CreateLinear(ProtocolType.EtherCat_G5ControlDevice_Direct);
+			drive.IsOnline = true;
+			return drive;
+		}
+
+		private static OnlineMotorSetupFinishedEventArgs RunOnlineTuning(ICADevice drive)
+		{
+			ICAOnlineMotorSetupManager tuning = drive.MotorManager.OnlineMotorSetupManager;
+			OnlineMotorSetupFinishedEventArgs finished = null;
+			var done = new ManualResetEvent(false);
+			tuning.Finished += (sender, e) => { finished = e; done.Set(); };
+			tuning.Start(new DefaultProgressMonitor());
+			Assert.True(done.WaitOne(TimeSpan.FromSeconds(60)));
+			return finished;
 		}
 
 		[Fact]
 		public void SelectedLinearMotorIsWrittenToTheDriveParametersAndReverted()
 		{
-			ICADevice drive = CreateLinear(9600);
+			ICADevice drive = CreateLinear(ProtocolType.EtherCat_Tcp_MPI);
 			ICAMotorSetupManager manager = drive.MotorManager.MotorSetupManager;
 			manager.Initialize();
 			ICADeviceCurrent current = manager.GetDeviceInfos().Single();
@@ -66,7 +88,7 @@ namespace MotorSetup.Tests
 		[Fact]
 		public void WizardModelResolutionIsTheDrivesScaleResolution()
 		{
-			ICADevice drive = CreateLinear(9600);
+			ICADevice drive = CreateLinear(ProtocolType.EtherCat_Tcp_MPI);
 			var model = new LinearMotorSetupWizardModel(null) { MotorSetupManager = drive.MotorManager.MotorSetupManager, Device = drive };
 			string changed = null;
 			model.PropertyChanged += (sender, e) => changed = e.PropertyName;
@@ -79,20 +101,39 @@ namespace MotorSetup.Tests
 		}
 
 		[Fact]
+		public void OnlineTuningOverUsbWritesTheCalculatedCurrentLoopGains()
+		{
+			// The catalog's linear motor (48 N): rated current 1.1 A, inductance 4.50 mH, resistance 5.20 ohm. The
+			// winding's current answers the excitation with its corner (phase -45 degrees) near 190 Hz, from which
+			// the calculation takes the current loop gains.
+			Drive standIn = Drive.FromCatalog(Database, Model, null);
+			standIn.Objects[Drive.Key(0x3906, 0)] = BitConverter.GetBytes(11);
+			standIn.Objects[Drive.Key(0x3908, 0)] = BitConverter.GetBytes(450);
+			standIn.Objects[Drive.Key(0x3909, 0)] = BitConverter.GetBytes(520);
+			using (var server = new UsbServer(standIn, 0, standIn.AnswerGCommand))
+			{
+				Device drive = GoOnlineOverUsb(server);
+
+				OnlineMotorSetupFinishedEventArgs finished = RunOnlineTuning(drive);
+				Assert.Equal(OnlineMotorSetupFinishedEventArgs.FinishReason.FinishedSuccessfully, finished.Result);
+				Assert.Equal(38, BitConverter.ToInt32(standIn.Objects[Drive.Key(0x3913, 0)], 0));
+				Assert.Equal(75, BitConverter.ToInt32(standIn.Objects[Drive.Key(0x3914, 0)], 0));
+				Assert.Equal(38, drive.Parameters["Pn913"].CurrentValue);
+				Assert.Equal(75, drive.Parameters["Pn914"].CurrentValue);
+				drive.IsOnline = false;
+			}
+		}
+
+		[Fact]
 		public void FailedOnlineTuningRestoresTheGainsItChanged()
 		{
-			using (var server = new Server(Drive.FromCatalog(Database, Model, null), 0))
+			Drive standIn = Drive.FromCatalog(Database, Model, null);
+			using (var server = new UsbServer(standIn, 0, standIn.AnswerGCommand))
 			{
-				ICADevice drive = CreateLinear(server.Port);
-				drive.IsOnline = true;
-				ICAOnlineMotorSetupManager tuning = drive.MotorManager.OnlineMotorSetupManager;
-				OnlineMotorSetupFinishedEventArgs finished = null;
-				var done = new ManualResetEvent(false);
-				tuning.Finished += (sender, e) => { finished = e; done.Set(); };
+				Device drive = GoOnlineOverUsb(server);
 
-				// The socket provider answers no gain operation, so the job stops after setting Pn912 to 0.
-				tuning.Start(new DefaultProgressMonitor());
-				Assert.True(done.WaitOne(TimeSpan.FromSeconds(30)));
+				// A drive without motor data fails the lock of the magnetic pole, after Pn912 was set to 0.
+				OnlineMotorSetupFinishedEventArgs finished = RunOnlineTuning(drive);
 				Assert.Equal(OnlineMotorSetupFinishedEventArgs.FinishReason.AbnormalFinished, finished.Result);
 				drive.ParameterManager.UploadParameter(new[] { "Pn912" }, null);
 				Assert.Equal(1, drive.Parameters["Pn912"].CurrentValue);
@@ -103,10 +144,10 @@ namespace MotorSetup.Tests
 		[Fact]
 		public void FftWithoutDataFromTheDriveIsRefused()
 		{
-			using (var server = new Server(Drive.FromCatalog(Database, Model, null), 0))
+			Drive standIn = Drive.FromCatalog(Database, Model, null);
+			using (var server = new UsbServer(standIn, 0, standIn.AnswerGCommand))
 			{
-				var drive = (Device)CreateLinear(server.Port);
-				drive.IsOnline = true;
+				Device drive = GoOnlineOverUsb(server);
 				var fft = new ExecuteFFTCommand(drive, new GainOperationCommand(drive, GainOperationHelper.GainSettingMode.SetGain, null));
 
 				Assert.Throws<OnlineMotorSetupException>(() => fft.Execute());

@@ -1,0 +1,138 @@
+// Stand-in for a drive's USB port that speaks Modbus (the MX2's, as ModbusUsbCommProvider and ModbusUsbCommand frame
+// it): each transfer is a three-byte USB header, a Modbus RTU request and its CRC. The drive answers the diagnostic
+// echo, the read of holding registers and the write of multiple registers on its registers, which hold the catalog
+// parameters by their Modbus addresses; any other function gets the Modbus "illegal function" exception.
+namespace DriveStandIn
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Globalization;
+	using System.Linq;
+	using Mono.Data.Sqlite;
+
+	public partial class Drive
+	{
+		public const int UsbHeaderLength = 3;
+		public const int CrcLength = 2;
+
+		// Modbus function codes and the exception the drive answers to others.
+		public const byte Diagnostics = 0x08;
+		public const byte ReadHoldingRegisters = 0x03;
+		public const byte WriteMultipleRegisters = 0x10;
+		public const byte IllegalFunction = 0x01;
+		public const byte IllegalDataValue = 0x03;
+
+		private readonly Dictionary<int, byte[]> registers = new Dictionary<int, byte[]>();
+
+		/// <summary>
+		/// The holding registers by Modbus address: two bytes each, in the order the program sends them (low byte
+		/// first). A register never written reads 0.
+		/// </summary>
+		public IDictionary<int, byte[]> Registers
+		{
+			get { return this.registers; }
+		}
+
+		/// <summary>
+		/// Seeds the registers with the defaults of the catalog parameters of the command's model and firmware (its
+		/// parameters @model and @firmware), by their Modbus address (Address, four hexadecimal digits). A 32-bit
+		/// parameter (a mask of eight digits) holds two registers, its low word first.
+		/// </summary>
+		public void LoadRegisters(SqliteCommand command)
+		{
+			command.CommandText = "SELECT p.Address, p.DefaultCM0, p.Precision, p.Mask FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID JOIN DeviceVariations v ON v.VariationGroupID = f.VariationGroupID AND v.FirmwareNumber = f.FirmwareNumber JOIN Parameters p ON p.ParameterGroupID = v.ParameterGroupID WHERE m.ModelName = @model AND f.FirmwareNumber = @firmware";
+			using (var reader = command.ExecuteReader())
+			{
+				while (reader.Read())
+				{
+					int address;
+					double value;
+					if (reader.GetString(0).Length != 4 || !int.TryParse(reader.GetString(0), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out address)
+						|| !double.TryParse(reader.GetString(1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+					{
+						continue;
+					}
+
+					byte[] bytes = BitConverter.GetBytes((int)Math.Round(value * Math.Pow(10, Convert.ToInt32(reader.GetValue(2), CultureInfo.InvariantCulture))));
+					for (int word = 0; word < (reader.GetString(3).Length == 8 ? 2 : 1); word++)
+					{
+						this.registers[address + word] = new[] { bytes[2 * word], bytes[(2 * word) + 1] };
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Builds the reply to one USB transfer: the same header, the Modbus reply and its CRC; null for a transfer
+		/// that is no Modbus request (too short or a wrong CRC), which a drive leaves unanswered.
+		/// </summary>
+		public byte[] AnswerModbus(byte[] frame)
+		{
+			if (frame.Length < UsbHeaderLength + 2 + CrcLength)
+			{
+				return null;
+			}
+
+			byte[] request = frame.Skip(UsbHeaderLength).Take(frame.Length - UsbHeaderLength - CrcLength).ToArray();
+			if (!Crc(request).SequenceEqual(frame.Skip(frame.Length - CrcLength)))
+			{
+				return null;
+			}
+
+			var reply = new List<byte> { request[0], request[1] };
+			int address = request.Length >= 6 ? (request[2] << 8) | request[3] : 0;
+			int count = request.Length >= 6 ? (request[4] << 8) | request[5] : 0;
+			if (request[1] == Diagnostics)
+			{
+				// Echo: the sub-function and the data come back as they were sent.
+				reply = new List<byte>(request);
+			}
+			else if (request[1] == ReadHoldingRegisters && request.Length == 6 && 2 * count <= byte.MaxValue)
+			{
+				reply.Add((byte)(2 * count));
+				for (int i = 0; i < count; i++)
+				{
+					byte[] register;
+					reply.AddRange(this.registers.TryGetValue(address + i, out register) ? register : new byte[2]);
+				}
+			}
+			else if (request[1] == WriteMultipleRegisters && request.Length >= 7 && request[6] == 2 * count && request.Length == 7 + (2 * count))
+			{
+				for (int i = 0; i < count; i++)
+				{
+					this.registers[address + i] = new[] { request[7 + (2 * i)], request[8 + (2 * i)] };
+				}
+
+				reply.AddRange(request.Skip(2).Take(4));
+			}
+			else
+			{
+				reply[1] |= 0x80;
+				reply.Add(request[1] == ReadHoldingRegisters || request[1] == WriteMultipleRegisters ? IllegalDataValue : IllegalFunction);
+			}
+
+			var answer = new List<byte>(frame.Take(UsbHeaderLength));
+			answer.AddRange(reply);
+			answer.AddRange(Crc(reply));
+			return answer.ToArray();
+		}
+
+		/// <summary>
+		/// The Modbus RTU CRC-16 (polynomial 0xA001, start 0xFFFF), low byte first.
+		/// </summary>
+		private static byte[] Crc(IEnumerable<byte> data)
+		{
+			ushort crc = 0xFFFF;
+			foreach (byte value in data)
+			{
+				crc ^= value;
+				for (int bit = 0; bit < 8; bit++)
+				{
+					crc = (crc & 1) != 0 ? (ushort)((crc >> 1) ^ 0xA001) : (ushort)(crc >> 1);
+				}
+			}
+
+			return new[] { (byte)(crc & 0xFF), (byte)(crc >> 8) };
+		}
+	}
+}
