@@ -124,7 +124,10 @@ namespace Omron.Common.DataModel
         NotReady = 5,
         READY = 6,
         ACTIVE = 7,
-        INACTIVE = 8,
+        /// <summary>
+        /// INACTIVE, as the simple tuning page waits for it before a start, is the servo off.
+        /// </summary>
+        INACTIVE = ServoOff,
         TestRun = 9
     }
 
@@ -310,12 +313,14 @@ namespace Omron.Common.DataModel
         /// </summary>
         Idle = 5, Offline = 6, Online = 7, Error = 8, HasTraces = 9, History = 10, Monitoring = 11,
         MonitoringTrace = 12, Recording = 13, TraceFinished = 14, WaitingStart = 15, WaitingUpload = 16,
-        Acquisition = 17, Disabled = 18, Finish = 19, Standby = 20, Stopped = 21, Tuning = 22,
+        Disabled = 18,
         /// <summary>
-        /// The simple tuning page's names of the auto-tuning manager's states: the criteria met, the drive
-        /// offline, the trials started and the monitoring stopped.
+        /// The tuning pages' names of the auto-tuning manager's states: the criteria met (FEEDBACK_RETRIEVED,
+        /// Finish), the drive offline (LOCAL), the trials started (STARTED, Acquisition, Tuning) and the
+        /// monitoring stopped (STOPPED, Stopped, Standby).
         /// </summary>
-        FEEDBACK_RETRIEVED = Finished, LOCAL = Offline, STARTED = Online, STOPPED = Monitoring };
+        FEEDBACK_RETRIEVED = Finished, LOCAL = Offline, STARTED = Online, STOPPED = Monitoring,
+        Finish = Finished, Acquisition = Online, Tuning = Online, Stopped = Monitoring, Standby = Monitoring };
 
 	/// <summary>
 	/// Task status as reported by the drive.

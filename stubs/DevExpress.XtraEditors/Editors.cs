@@ -66,6 +66,7 @@ namespace DevExpress.XtraEditors
 	public class SpinEdit : NumericUpDown
 	{
 		private readonly RepositoryItemSpinEdit properties = new RepositoryItemSpinEdit();
+		private bool settingLimits;
 
 		public SpinEdit()
 		{
@@ -96,8 +97,14 @@ namespace DevExpress.XtraEditors
 			set { Value = value == null ? 0m : Convert.ToDecimal(value, CultureInfo.CurrentCulture); }
 		}
 
+		/// <summary>Setting a limit raises no change, even where it moves the value into the new limits.</summary>
 		protected override void OnValueChanged(EventArgs e)
 		{
+			if (settingLimits)
+			{
+				return;
+			}
+
 			base.OnValueChanged(e);
 			EditValueChanged?.Invoke(this, EventArgs.Empty);
 		}
@@ -107,9 +114,11 @@ namespace DevExpress.XtraEditors
 			bool limited = properties.MinValue != 0m || properties.MaxValue != 0m;
 			decimal low = limited ? properties.MinValue : decimal.MinValue;
 			decimal high = limited ? Math.Max(properties.MinValue, properties.MaxValue) : decimal.MaxValue;
+			settingLimits = true;
 			Minimum = decimal.MinValue;
 			Maximum = high;
 			Minimum = low;
+			settingLimits = false;
 			Increment = properties.Increment;
 			ReadOnly = properties.ReadOnly;
 			string mask = properties.Mask.EditMask;

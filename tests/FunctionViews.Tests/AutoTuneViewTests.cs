@@ -39,9 +39,13 @@ namespace FunctionViews.Tests
 			using (MainForm form = Shell.Open(Shell.G5, server.Port, new YesMessages()))
 			{
 				form.SetOnline(true);
+				byte[] speedGain = server.Drive.Objects[Drive.Key(0x3101, 0)].ToArray();
 				var view = (AutoTuneView)form.OpenView(new AutoTuneView());
 				var wizard = (StepAutoTuneControl)view.AutoTuneControl;
 				Assert.Equal(PagesId.PageTuningType, wizard.ActivePage);
+
+				// Opening the view writes no gain: its pages' editors take the gains' limits without a change.
+				Assert.Equal(speedGain, server.Drive.Objects[Drive.Key(0x3101, 0)]);
 
 				((RadioButton)wizard.Controls.Find("radioManual", true).Single()).Checked = true;
 				foreach (string page in new[] { PagesId.PageAutoTuneModeManual, PagesId.PageInertia, PagesId.PageBasicGains })
@@ -65,8 +69,67 @@ namespace FunctionViews.Tests
 
 				Assert.Equal(305, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3100, 0)], 0));
 				Assert.Equal(602, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3101, 0)], 0));
+
+				// Fine adjustment opens the function list, whose Back returns to the finish page.
+				Click(wizard.GetPage(PagesId.PageFinish), "btnFineTune");
+				Assert.Equal(PagesId.PageFunctionList, wizard.ActivePage);
+				Click(wizard, "backButton");
+				Assert.Equal(PagesId.PageFinish, wizard.ActivePage);
 				Click(wizard, "backButton");
 				Assert.Equal(PagesId.PageBasicGains, wizard.ActivePage);
+				Assert.True(form.CloseView(view));
+				form.SetOnline(false);
+			}
+		}
+
+		[Fact]
+		public void SimpleTuningOffersStartWithTheMotorAtRest()
+		{
+			using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))
+			using (MainForm form = Shell.Open(Shell.G5, server.Port, new YesMessages()))
+			{
+				form.SetOnline(true);
+				var view = (AutoTuneView)form.OpenView(new AutoTuneView());
+				var wizard = (StepAutoTuneControl)view.AutoTuneControl;
+				foreach (string page in new[] { PagesId.PageMechanicalSelection, PagesId.PageTuningConfiguration, PagesId.PageBehaviorConfiguration, PagesId.PageTuningMonitoring })
+				{
+					Click(wizard, "nextButton");
+					Assert.Equal(page, wizard.ActivePage);
+				}
+
+				// The application moves the motor, which stands with its servo off: Start is offered.
+				Assert.False(wizard.IsExternalMotionController);
+				Assert.True(wizard.GetPage(PagesId.PageTuningMonitoring).Controls.Find("btnStartAutoTune", true).Single().Enabled);
+				Assert.True(form.CloseView(view));
+				form.SetOnline(false);
+			}
+		}
+
+		[Fact]
+		public void TuningPagesFollowTheTrialsStartAndStop()
+		{
+			using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))
+			using (MainForm form = Shell.Open(Shell.G5, server.Port, new YesMessages()))
+			{
+				form.SetOnline(true);
+				var view = (AutoTuneView)form.OpenView(new AutoTuneView());
+				var wizard = (StepAutoTuneControl)view.AutoTuneControl;
+
+				// The monitor page, as the basic results page opens it: Start runs the trials, Stop ends them;
+				// the tuning configuration stays locked while they run.
+				wizard.ActivePage = PagesId.PageMonitoring;
+				AutoTuneStepPage monitor = wizard.GetPage(PagesId.PageMonitoring);
+				Control start = monitor.Controls.Find("btnStartAutoTune", true).Single();
+				Control stop = monitor.Controls.Find("btnStopAutoTune", true).Single();
+				Control tuneConfig = wizard.GetPage(PagesId.PageBehaviorConfiguration).Controls.Find("TUNE02Val", true).Single();
+				Click(monitor, "btnStartAutoTune");
+				Assert.False(start.Enabled);
+				Assert.True(stop.Enabled);
+				Assert.False(tuneConfig.Enabled);
+				Click(monitor, "btnStopAutoTune");
+				Assert.True(start.Enabled);
+				Assert.False(stop.Enabled);
+				Assert.True(tuneConfig.Enabled);
 				Assert.True(form.CloseView(view));
 				form.SetOnline(false);
 			}

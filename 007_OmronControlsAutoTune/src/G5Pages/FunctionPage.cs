@@ -437,8 +437,9 @@ namespace Omron.Controls.AutoTune.G5Pages
         }
 
         /// <summary>
-        /// Inertia and BasicGains chain TuneModeManual → Inertia → BasicGains → Finish. Every other
-        /// Id is a function page: Back goes to FunctionList and Next is null.
+        /// Inertia and BasicGains chain TuneModeManual → Inertia → BasicGains → Finish. The function
+        /// list keeps the Back that the page opening it set. Every other Id is a function page: Back
+        /// goes to FunctionList and Next is null.
         /// </summary>
         private void LoadNavigationButtons()
         {
@@ -451,6 +452,9 @@ namespace Omron.Controls.AutoTune.G5Pages
                 case "PageName.BasicGains":
                     BackButton = new NavButton("PageName.Inertia");
                     NextButton = new NavButton("PageName.Finish");
+                    break;
+                case "PageName.FunctionList":
+                    NextButton = null;
                     break;
 
                 default:
