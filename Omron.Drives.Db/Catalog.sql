@@ -72,8 +72,9 @@ INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, 
 	(1, 100, 10, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
 	(2, 200, 20, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 2, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200'),
 	-- The MX2's own USB port (CodeID 156 = USB): drive programs (EzSQ) are transferred only over the drive's serial
-	-- ports and EtherNet/IP, not over EtherCAT.
-	(3, 100, 10, 156, 11, '[ADDRESS]SUNIT:1;', 1, '3G3MX2-AB001', '[CXDBL]ProductCode:100'),
+	-- ports and EtherNet/IP, not over EtherCAT. Its Modbus registers of the model (ASCII, 8 registers) and the
+	-- firmware (2 registers) are in its properties.
+	(3, 100, 10, 156, 11, '[ADDRESS]SUNIT:1;', 1, '3G3MX2-AB001', '[CXDBL]ModelRegister:0E00;FirmwareRegister:0E08;ProductCode:100'),
 	(4, 300, 30, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 3, 'R88D-KN01H-ECT-L', '[CXDBL]ProductCode:300'),
 	(5, 400, 40, 71, 10, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 4, 'SX-D40P7-EF', '[CXDBL]ProductCode:400');
 

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
+using System.Text;
 using Omron.Common.DataModel;
 using Omron.Drives.Comm.BaseCommProviders;
 using Omron.Drives.Comm.ErrorManaging;
@@ -20,6 +22,12 @@ namespace Omron.Drives.Comm.Direct
         /// both from one argument.
         /// </summary>
         private ICADeviceConnection connection;
+
+        /// <summary>
+        /// The registers of the model read.
+        /// </summary>
+        private const int ModelRegisters = 8;
+
         /// <summary>
         /// Only the four basic alarm operations exist for this provider, matching the four commands
         /// registered in SetListOfCommandsSupported.
@@ -259,11 +267,16 @@ namespace Omron.Drives.Comm.Direct
         }
 
         /// <summary>
-        /// Empty here, so over Modbus the four device properties stay empty strings after
-        /// InitializeDeviceProperties.
+        /// Reads the model and the firmware from the registers that the connection's catalog properties give for them
+        /// (ModelRegister, FirmwareRegister, hexadecimal): the model in ASCII, NUL-padded, in ModelRegisters registers,
+        /// the firmware in two registers (low byte first) whose numbers make the catalog's eight digits (4193 and 4192
+        /// give 41934192). The motor name and number stay empty.
         /// </summary>
         private void GetDeviceModelProperties()
         {
+            this.VendorModel = Encoding.ASCII.GetString(this.ReadParameter(Convert.ToInt64((string)this.connection.Properties["ModelRegister"], 16), ModelRegisters)).Replace("\0", string.Empty);
+            byte[] firmware = this.ReadParameter(Convert.ToInt64((string)this.connection.Properties["FirmwareRegister"], 16), 2);
+            this.VendorFirmware = ((BitConverter.ToUInt16(firmware, 0) * 10000) + BitConverter.ToUInt16(firmware, 2)).ToString(CultureInfo.InvariantCulture);
         }
 
         #endregion

@@ -1,13 +1,16 @@
 // Stand-in for a drive's USB port that speaks Modbus (the MX2's, as ModbusUsbCommProvider and ModbusUsbCommand frame
 // it): each transfer is a three-byte USB header, a Modbus RTU request and its CRC. The drive answers the diagnostic
 // echo, the read of holding registers and the write of multiple registers on its registers, which hold the catalog
-// parameters by their Modbus addresses; any other function gets the Modbus "illegal function" exception.
+// parameters by their Modbus addresses and the drive's model and firmware at the registers the catalog's Modbus
+// connection gives for them; any other function gets the Modbus "illegal function" exception.
 namespace DriveStandIn
 {
 	using System;
 	using System.Collections.Generic;
 	using System.Globalization;
 	using System.Linq;
+	using System.Text;
+	using System.Text.RegularExpressions;
 	using Mono.Data.Sqlite;
 
 	public partial class Drive
@@ -21,6 +24,9 @@ namespace DriveStandIn
 		public const byte WriteMultipleRegisters = 0x10;
 		public const byte IllegalFunction = 0x01;
 		public const byte IllegalDataValue = 0x03;
+
+		// The registers of the model (ASCII, NUL-padded).
+		public const int ModelRegisters = 8;
 
 		private readonly Dictionary<int, byte[]> registers = new Dictionary<int, byte[]>();
 
@@ -59,6 +65,26 @@ namespace DriveStandIn
 						this.registers[address + word] = new[] { bytes[2 * word], bytes[(2 * word) + 1] };
 					}
 				}
+			}
+
+			// The registers of the model and the firmware (ModelRegister, FirmwareRegister) in the catalog's connection
+			// properties: the model name, and the two four-digit halves of the firmware number (41934192 as 4193 and
+			// 4192), low byte first as the other registers.
+			command.CommandText = "SELECT DeviceCommsProperties FROM Connections WHERE DeviceCommsProperties LIKE '%ModelRegister:%'";
+			string properties = command.ExecuteScalar() as string;
+			if (properties != null)
+			{
+				int model = int.Parse(Regex.Match(properties, @"ModelRegister:(\w+)").Groups[1].Value, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+				byte[] name = Encoding.ASCII.GetBytes(this.Model.PadRight(2 * ModelRegisters, '\0').Substring(0, 2 * ModelRegisters));
+				for (int i = 0; i < ModelRegisters; i++)
+				{
+					this.registers[model + i] = new[] { name[2 * i], name[(2 * i) + 1] };
+				}
+
+				int firmware = int.Parse(Regex.Match(properties, @"FirmwareRegister:(\w+)").Groups[1].Value, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+				long number = long.Parse(this.Firmware, CultureInfo.InvariantCulture);
+				this.registers[firmware] = BitConverter.GetBytes((ushort)(number / 10000));
+				this.registers[firmware + 1] = BitConverter.GetBytes((ushort)(number % 10000));
 			}
 		}
 

@@ -19,7 +19,7 @@ namespace Online.Tests
 	{
 		private static readonly string Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
 
-		private static ICADevice CreateG5(CatalogManager catalog, int port)
+		private static DeviceFactory Factory(CatalogManager catalog)
 		{
 			DeviceFactory factory = (DeviceFactory)DeviceFactory.Instance;
 			factory.CatalogManager = catalog;
@@ -29,9 +29,14 @@ namespace Online.Tests
 			factory.CurrentApplication = catalog.CurrentApplication;
 			factory.CurrentProviderType = DataProviderType.SQLite;
 			factory.Logger = new Omron.Drives.Core.TraceLogger();
+			return factory;
+		}
+
+		private static ICADevice CreateG5(CatalogManager catalog, int port)
+		{
 			ICADeviceConnection connection = catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI);
 			connection.ConfigString = connection.ConfigString.Replace("PORT:9600;", "PORT:" + port + ";");
-			return factory.Create(connection, null, null);
+			return Factory(catalog).Create(connection, null, null);
 		}
 
 		private static CatalogManager OpenCatalog()
@@ -39,6 +44,7 @@ namespace Online.Tests
 			var catalog = new CatalogManager(DataProviderType.SQLite, LanguageType.English) { Database = Database };
 			catalog.Open();
 			catalog.CurrentZone = catalog.FindZone(ZoneType.Europe);
+			catalog.CurrentApplication = catalog.FindApplication(ApplicationType.CXDrive);
 			catalog.GetDevices();
 			return catalog;
 		}
@@ -115,6 +121,32 @@ namespace Online.Tests
 				}
 
 				g5.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void MX2GoesOnlineOverUsbAsTheDriveItReportsAndAnotherDriveIsRefused()
+		{
+			CatalogManager catalog = OpenCatalog();
+			ICADevice mx2 = Factory(catalog).Create(catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.USB), null, null);
+			Drive drive = Drive.FromCatalog(Database, "3G3MX2-AB001", null);
+			using (var usb = new UsbServer(drive, 0, drive.AnswerModbus))
+			{
+				Environment.SetEnvironmentVariable("DRIVE_USB_PORT", usb.Port.ToString(System.Globalization.CultureInfo.InvariantCulture));
+				mx2.IsOnline = true;
+				Assert.True(mx2.IsOnline);
+				mx2.IsOnline = false;
+			}
+
+			// A drive of another model on the port reports its own model, and the MX2 stays offline.
+			drive = Drive.FromCatalog(Database, "SX-D40P7-EF", null);
+			using (var usb = new UsbServer(drive, 0, drive.AnswerModbus))
+			{
+				Environment.SetEnvironmentVariable("DRIVE_USB_PORT", usb.Port.ToString(System.Globalization.CultureInfo.InvariantCulture));
+				Assert.Throws<WrongDeviceModelException>(() => mx2.IsOnline = true);
+				Assert.False(mx2.IsOnline);
 			}
 
 			catalog.Close();
