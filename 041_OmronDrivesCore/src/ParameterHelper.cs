@@ -62,7 +62,8 @@ namespace Omron.Drives.Core
         /// <summary>
         /// Removes the function block code parameters (role FBCODE): they hold the drive program, which
         /// the drive programming functions read and write, and are no parameters for the user. Their device
-        /// keeps them in its function block code.
+        /// keeps them in its function block code; no drive rules are built for them, so they are written without
+        /// validation.
         /// </summary>
         /// <param name="parameters">The parameters of the device, by index.</param>
         public static void RemoveFBParameters(IDictionary<string, ICAParameter> parameters)
@@ -75,6 +76,7 @@ namespace Omron.Drives.Core
             foreach (string index in parameters.Where(p => p.Value.Roles != null && p.Value.Roles.Contains(ParameterRoleConstants.FunctionBlockCode)).Select(p => p.Key).ToList())
             {
                 ((Device)parameters[index].Device).FunctionBlockCode.Add((Parameter)parameters[index]);
+                ((Parameter)parameters[index]).ParameterDataManager.ExecuteValidationRules = false;
                 parameters.Remove(index);
             }
         }

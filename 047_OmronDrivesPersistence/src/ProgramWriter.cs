@@ -78,7 +78,7 @@ namespace Omron.Drives.Persistence
         public void WriteDevice(ICADevice device)
         {
             var functionManager = device.FunctionManager as IFunctionManager;
-            if (functionManager == null)
+            if (functionManager == null || functionManager.Code == null)
             {
                 return;
             }

@@ -15,8 +15,9 @@ using Xunit;
 namespace FunctionBlocks.Tests
 {
 	/// <summary>
-	/// Drive programs of the catalog's MX2 made by DeviceFactory (which gives a drive its function manager): code generation
-	/// and decompile, program files, drive documents and trace reviews, and the transfer to the drive stand-in over USB.
+	/// Drive programs of the catalog's MX2 made by DeviceFactory as MainForm makes it, with its drive rules (the factory
+	/// gives a drive its function manager): code generation and decompile, program files, drive documents and trace
+	/// reviews, and the transfer to the drive stand-in over USB.
 	/// </summary>
 	public class DriveProgramTests : IDisposable
 	{
@@ -34,6 +35,7 @@ namespace FunctionBlocks.Tests
 			this.catalog.Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
 			this.catalog.Open();
 			this.catalog.CurrentZone = this.catalog.FindZone(ZoneType.Europe);
+			this.catalog.CurrentApplication = this.catalog.FindApplication(ApplicationType.CXDrive);
 			this.catalog.GetDevices();
 			DeviceFactory factory = (DeviceFactory)DeviceFactory.Instance;
 			factory.CatalogManager = this.catalog;
@@ -43,7 +45,6 @@ namespace FunctionBlocks.Tests
 			factory.CurrentApplication = this.catalog.CurrentApplication;
 			factory.CurrentProviderType = DataProviderType.SQLite;
 			factory.Logger = new Omron.Drives.Core.TraceLogger();
-			factory.InitializeDriveRules = false;
 		}
 
 		private static void Main()
@@ -92,13 +93,12 @@ namespace FunctionBlocks.Tests
 		}
 
 		/// <summary>
-		/// Opens the drive's connection (the Modbus slave number of the catalog's connection settings).
+		/// Takes the drive online as Drive > Online does: its connection opens and the drive on it is identified.
 		/// </summary>
-		private static ICommManager Open(ICADevice drive)
+		private static void GoOnline(ICADevice drive)
 		{
-			ICommManager comm = ((Device)drive).CommManager;
-			Assert.True(comm.Open());
-			return comm;
+			drive.IsOnline = true;
+			Assert.True(drive.IsOnline);
 		}
 
 		private static IEnumerable<string> Blocks(CAFunctionManager manager)
@@ -114,7 +114,7 @@ namespace FunctionBlocks.Tests
 			{
 				Environment.SetEnvironmentVariable("DRIVE_USB_PORT", usb.Port.ToString(System.Globalization.CultureInfo.InvariantCulture));
 				CAFunctionManager manager = this.CompiledMX2();
-				ICommManager comm = Open(manager.Device);
+				GoOnline(manager.Device);
 
 				manager.Download(null);
 				Assert.Equal(manager.Code, Enumerable.Range(0x4000, manager.Code.Length / 2).SelectMany(r => drive.Registers[r]));
@@ -125,14 +125,14 @@ namespace FunctionBlocks.Tests
 				Assert.Equal(new byte[] { 0, 0 }, drive.Registers[0x3F00]);
 
 				CAFunctionManager fresh = (CAFunctionManager)this.Create("3G3MX2-AB001", "10611060", ProtocolType.USB).FunctionManager;
-				ICommManager freshComm = Open(fresh.Device);
+				GoOnline(fresh.Device);
 				fresh.Upload(null);
 				// The drive's program memory: the program, then empty words.
 				Assert.Equal(manager.Code, fresh.Code.Take(manager.Code.Length));
 				Assert.All(fresh.Code.Skip(manager.Code.Length), b => Assert.Equal(0, b));
 				Assert.Equal(Blocks(manager), Blocks(fresh));
-				freshComm.Close();
-				comm.Close();
+				fresh.Device.IsOnline = false;
+				manager.Device.IsOnline = false;
 			}
 		}
 
@@ -188,25 +188,39 @@ namespace FunctionBlocks.Tests
 			Assert.Throws<CAException>(() => manager.Deserialize(file.OuterXml));
 		}
 
+		/// <summary>
+		/// Saves the drive as File > Save drive does and opens the file again as File > Open drive does.
+		/// </summary>
+		private ICADevice SaveAndOpen(ICADevice drive)
+		{
+			StringWriter text = new StringWriter();
+			using (XmlWriter xml = XmlWriter.Create(text))
+			{
+				new DeviceWriter(xml).WriteDevice(drive);
+			}
+
+			using (XmlReader xml = XmlReader.Create(new StringReader(text.ToString()), new XmlReaderSettings { IgnoreWhitespace = true }))
+			{
+				return new DeviceReader(xml) { DeviceFactory = DeviceFactory.Instance, CatalogManager = this.catalog }.ReadDevice();
+			}
+		}
+
 		[Fact]
 		public void DriveDocumentKeepsTheProgram()
 		{
 			CAFunctionManager manager = this.CompiledMX2();
-			StringWriter text = new StringWriter();
-			using (XmlWriter xml = XmlWriter.Create(text))
-			{
-				new DeviceWriter(xml).WriteDevice(manager.Device);
-			}
-
-			ICADevice opened;
-			using (XmlReader xml = XmlReader.Create(new StringReader(text.ToString()), new XmlReaderSettings { IgnoreWhitespace = true }))
-			{
-				opened = new DeviceReader(xml) { DeviceFactory = DeviceFactory.Instance, CatalogManager = this.catalog }.ReadDevice();
-			}
+			ICADevice opened = this.SaveAndOpen(manager.Device);
 
 			Assert.Equal(ProtocolType.USB, opened.Connection.Type);
 			Assert.Equal(manager.Code, opened.FunctionManager.Code);
 			Assert.Equal(7, opened.Parameters["P100"].CurrentValue);
+
+			// A drive with no program compiled saves its parameters and opens with no program.
+			ICADevice drive = this.Create("3G3MX2-AB001", "10611060", ProtocolType.USB);
+			drive.Parameters["P100"].CurrentValue = 5;
+			opened = this.SaveAndOpen(drive);
+			Assert.Equal(5, opened.Parameters["P100"].CurrentValue);
+			Assert.Null(opened.FunctionManager.Code);
 		}
 
 		[Fact]
