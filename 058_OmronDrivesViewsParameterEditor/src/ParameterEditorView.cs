@@ -796,6 +796,12 @@ namespace Omron.Drives.Views.ParameterEditor
                     case "Parameter.Reset":
                         this.OnResetButtonClick(this, new EventArgs());
                         break;
+                    case "Parameter.ResetAll":
+                        this.OnResetAllButtonClick(this, new EventArgs());
+                        break;
+                    case "Parameter.Compare":
+                        this.m_compareParams.PerformClick();
+                        break;
                     case "Parameter.Export":
                         this.OnExportButtonClick(this, new EventArgs());
                         break;

@@ -27,6 +27,7 @@ namespace Omron.Drives.Framework
 			this.Controls.Add(buttons);
 			this.AcceptButton = ok;
 			this.CancelButton = cancel;
+			this.FormClosing += (s, e) => e.Cancel = this.DialogResult == DialogResult.OK && this.Connection == null;
 			this.Text = "New drive";
 			this.ClientSize = new System.Drawing.Size(520, 420);
 			this.StartPosition = FormStartPosition.CenterParent;

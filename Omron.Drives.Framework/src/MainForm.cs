@@ -120,19 +120,22 @@ namespace Omron.Drives.Framework
 			connection.ConfigString = configString;
 			this.properties[SettingsConstants.DriveNameSetting] = name;
 			this.properties[SettingsConstants.DeviceNameSetting] = name;
-			this.SetDevice(DeviceFactory.Instance.Create(connection, this.Monitor, null));
+			this.SetDevice(DeviceFactory.Instance.Create(connection, this.Monitor, new WindowsMessageBox(this)));
 			return this.device;
 		}
 
 		/// <summary>
-		/// Opens a drive file written by SaveDrive.
+		/// Opens a drive file written by SaveDrive; the drive takes the file's name.
 		/// </summary>
 		public ICADevice OpenDrive(string path)
 		{
 			using (XmlReader reader = XmlReader.Create(path, new XmlReaderSettings { IgnoreWhitespace = true }))
 			{
 				var deviceReader = new DeviceReader(reader) { DeviceFactory = DeviceFactory.Instance, CatalogManager = this.catalog };
-				this.SetDevice(deviceReader.ReadDevice());
+				ICADevice opened = deviceReader.ReadDevice();
+				opened.Messages = new WindowsMessageBox(this);
+				this.properties[SettingsConstants.DriveNameSetting] = this.properties[SettingsConstants.DeviceNameSetting] = System.IO.Path.GetFileNameWithoutExtension(path);
+				this.SetDevice(opened);
 			}
 
 			return this.device;
@@ -184,7 +187,7 @@ namespace Omron.Drives.Framework
 		private void SetProperties()
 		{
 			this.properties[SettingsConstants.LanguageSetting] = 0;
-			this.properties[SettingsConstants.ApplicationSetting] = ApplicationType.CXDrive;
+			this.properties[SettingsConstants.ApplicationSetting] = ApplicationType.DRIVE_MONITOR;
 			this.properties[SettingsConstants.ZoneSetting] = ZoneType.Europe;
 			this.properties[SettingsConstants.DriveNameSetting] = string.Empty;
 			this.properties[SettingsConstants.DriveCommentSetting] = string.Empty;
@@ -222,6 +225,7 @@ namespace Omron.Drives.Framework
 
 			this.Text = "Drive Configuration - " + this.properties[SettingsConstants.DriveNameSetting];
 			this.FillViewMenu();
+			this.NotifyActiveView();
 			this.SetOnline(false);
 		}
 
@@ -557,10 +561,18 @@ namespace Omron.Drives.Framework
 			}
 			catch (Exception ex)
 			{
-				this.Logger.LogError("Framework", ex.Message, ex);
-				this.onlineMenuItem.Checked = this.device != null && this.device.IsOnline;
-				MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				this.ShowError(ex);
 			}
+		}
+
+		/// <summary>
+		/// A failure of a command or of a view's handler: logged to the output window and shown.
+		/// </summary>
+		public void ShowError(Exception ex)
+		{
+			this.Logger.LogError("Framework", ex.Message, ex);
+			this.onlineMenuItem.Checked = this.device != null && this.device.IsOnline;
+			MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)

@@ -17,7 +17,9 @@ namespace Omron.Drives.Framework
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
-			Application.Run(new MainForm(ShellSettings.FromConfiguration()));
+			var form = new MainForm(ShellSettings.FromConfiguration());
+			Application.ThreadException += (s, e) => form.ShowError(e.Exception);
+			Application.Run(form);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 namespace Shell.Tests
 {
 	using System;
+	using System.Collections.Generic;
 	using System.IO;
 	using System.Linq;
 	using System.Windows.Forms;
@@ -63,6 +64,37 @@ namespace Shell.Tests
 				form.OpenDrive(file);
 				Assert.Equal(321, form.Device.Parameters["Pn004"].CurrentValue);
 				Assert.Empty(form.Views);
+			}
+		}
+
+		[Fact]
+		public void ADriveOfTheWindowAsksTheAlarmResetInTheWindowsMessageBox()
+		{
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			using (var form = new MainForm(new ShellSettings { CatalogDatabase = Database, DriveAddress = "127.0.0.1", DrivePort = server.Port }))
+			using (var timer = new Timer { Interval = 200 })
+			{
+				form.Show();
+				form.NewDrive(form.Catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI), "G5");
+				// The user answers each box the drive shows over the window with its first button: Yes, then OK.
+				var answered = new List<string>();
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Owner == form).ToList())
+					{
+						Button first = box.Controls.OfType<Button>().Single(b => b.Text == "Yes" || b.Text == "OK");
+						answered.Add(first.Text);
+						first.PerformClick();
+					}
+				};
+				timer.Start();
+				server.Drive.Objects[Drive.Key(0x4001, 0)] = new byte[] { 0x11, 0 };
+				form.SetOnline(true);
+				form.Device.AlarmManager.ClearAlarm();
+
+				Assert.Equal(new[] { "Yes", "OK" }, answered);
+				Assert.Equal(new byte[] { 0, 0 }, server.Drive.Objects[Drive.Key(0x4001, 0)]);
+				form.SetOnline(false);
 			}
 		}
 	}

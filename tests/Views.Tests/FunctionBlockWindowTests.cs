@@ -100,5 +100,21 @@ namespace Views.Tests
 				Assert.Equal(new[] { parameter, parameter }, view.Changed);
 			}
 		}
+
+		[Fact]
+		public void PositioningWindowFollowsANewDrive()
+		{
+			using (MainForm form = OpenMX2())
+			{
+				PositioningParameterWindow window = (PositioningParameterWindow)form.ShowWindow(new PositioningParameterWindow());
+				VGridControl grid = Shell.Find<VGridControl>(window, g => true);
+				Assert.NotEmpty(grid.Rows);
+
+				// The G5 has no program variables: the window lists none once it is the drive.
+				form.NewDrive(form.Catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI), "G5");
+				Assert.Empty(form.Device.ParameterManager.FindParametersByRole("FBVAR"));
+				Assert.Empty(grid.Rows);
+			}
+		}
 	}
 }

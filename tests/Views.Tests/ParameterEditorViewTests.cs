@@ -7,6 +7,7 @@ using System.Xml;
 using DriveStandIn;
 using Microsoft.Win32;
 using Omron.Common.DataModel;
+using Omron.Controls.PE4NET;
 using Omron.Drives.Framework;
 using Omron.Drives.Persistence;
 using Omron.Drives.Views.ParameterEditor;
@@ -29,6 +30,8 @@ namespace Views.Tests
 		/// <summary>Types a value into the parameter's value cell as the user does, and leaves the cell.</summary>
 		private static void Edit(Control view, ICAParameter parameter, double value)
 		{
+			// The window hosts the editor with its categories closed: all are opened, as the user opens one.
+			Shell.Find<PEControl>(view, c => true).ExpandAllCategories = true;
 			DataGridView grid = Shell.Find<DataGridView>(view, g => true);
 			Assert.True(grid.Rows.Count > 0, "The editor lists none of the drive's parameters.");
 			DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Index"].Value == parameter.Index);
