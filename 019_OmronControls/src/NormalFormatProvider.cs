@@ -319,7 +319,7 @@ namespace Omron.Controls.PE4NET
             {
                 // The value is rounded before matching, so 2.6 matches the option with value 3.
                 // Math.Round rounds halves to even here, so 2.5 matches 2.
-                if (o.Value == (int)Math.Round(option))
+                if (!isNan && o.Value == (int)Math.Round(option))
                 {
                     return FormatOption(o);
                 }

@@ -1473,7 +1473,7 @@ namespace Omron.Controls.PE4NET
             this.grid.AllowUserToAddRows = false;
             this.grid.AllowUserToDeleteRows = false;
             this.grid.AllowUserToResizeRows = false;
-            this.grid.RowHeadersVisible = false;
+            this.grid.RowHeadersVisible = true;
             this.grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.grid.MultiSelect = true;
             this.grid.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
@@ -1481,6 +1481,7 @@ namespace Omron.Controls.PE4NET
             this.grid.SelectionChanged += new EventHandler(this.Grid_SelectionChanged);
             this.grid.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.Grid_CellBeginEdit);
             this.grid.CellValidating += new DataGridViewCellValidatingEventHandler(this.Grid_CellValidating);
+            this.grid.CellLeave += (s, e) => this.grid.Rows[e.RowIndex].ErrorText = string.Empty;
             this.grid.CellValueChanged += new DataGridViewCellEventHandler(this.Grid_CellValueChanged);
             this.grid.CellContentClick += new DataGridViewCellEventHandler(this.Grid_CellContentClick);
             this.grid.CellDoubleClick += new DataGridViewCellEventHandler(this.Grid_CellDoubleClick);

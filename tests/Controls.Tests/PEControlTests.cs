@@ -81,18 +81,33 @@ namespace Controls.Tests
 		}
 
 		[Fact]
-		public void ValueOutOfRangeIsRefused()
+		public void ValueOutOfRangeIsRefusedWithItsReasonInTheRowHeader()
 		{
 			using (Form form = new Form())
 			{
 				DataGridView grid = Grid(Load(form));
 
-				Edit(grid, "Pn004", "20000");
+				Edit(grid, "Pn008", "20000000");
+				Assert.True(grid.RowHeadersVisible);
+				Assert.Equal("Pn008: 20000000 (0  to 1048576 )", Row(grid, "Pn008").ErrorText);
 				grid.CancelEdit();
-				grid.EndEdit();
+				grid.CurrentCell = Row(grid, "Pn004").Cells["CurrentValue"];
 
-				Assert.Equal(250, g5.Parameters["Pn004"].CurrentValue);
+				Assert.Equal(string.Empty, Row(grid, "Pn008").ErrorText);
+				Assert.Equal(1, g5.Parameters["Pn008"].CurrentValue);
 				Assert.Empty(changed);
+			}
+		}
+
+		[Fact]
+		public void OptionNeverReadFromTheDriveShowsNoValue()
+		{
+			using (Form form = new Form())
+			{
+				DataGridView grid = Grid(Load(form));
+
+				Assert.True(double.IsNaN(g5.Parameters["Pn000"].DriveValue));
+				Assert.Equal("---", Row(grid, "Pn000").Cells["DriveValue"].Value);
 			}
 		}
 	}
