@@ -231,7 +231,7 @@ namespace Omron.Controls.MotorSetup.Pages
         {
             switch (e.Result)
             {
-                case OnlineMotorSetupFinishedEventArgs.FinishReason.Canceled:
+                case OnlineMotorSetupFinishedEventArgs.FinishReason.UserCancel:
                     this.Dispatcher.Invoke(new Action(
                         () =>
                         {
@@ -245,7 +245,7 @@ namespace Omron.Controls.MotorSetup.Pages
                     ));
                     break;
 
-                case OnlineMotorSetupFinishedEventArgs.FinishReason.Error:
+                case OnlineMotorSetupFinishedEventArgs.FinishReason.AbnormalFinished:
                     this.Dispatcher.Invoke(new Action(
                         () =>
                         {
@@ -257,7 +257,7 @@ namespace Omron.Controls.MotorSetup.Pages
                         }
                     ));
                     break;
-                case OnlineMotorSetupFinishedEventArgs.FinishReason.Completed:
+                case OnlineMotorSetupFinishedEventArgs.FinishReason.FinishedSuccessfully:
                     this.Dispatcher.Invoke(new Action(
                         () =>
                         {
