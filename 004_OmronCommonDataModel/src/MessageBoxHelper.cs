@@ -309,8 +309,12 @@ namespace Omron.Common.DataModel
         /// States of the trace, auto-tuning and monitoring managers.
         /// </summary>
         Idle = 5, Offline = 6, Online = 7, Error = 8, HasTraces = 9, History = 10, Monitoring = 11,
-        MonitoringTrace = 12, Recording = 13, TraceFinished = 14, WaitingStart = 15, WaitingUpload = 16,
-        Acquisition = 17, Disabled = 18, Finish = 19, Standby = 20, Stopped = 21, Tuning = 22,
+        WaitingStart = 15, Acquisition = 17, Disabled = 18, Finish = 19, Standby = 20, Stopped = 21, Tuning = 22,
+        /// <summary>
+        /// The trace managers' names of the trace control's states: setting up, running (the
+        /// trigger awaited, then the recording) and finished.
+        /// </summary>
+        WaitingUpload = SettingUp, MonitoringTrace = Running, Recording = Running, TraceFinished = FinishedOk,
         /// <summary>
         /// The simple tuning page's names of the auto-tuning manager's states: the criteria met, the drive
         /// offline, the trials started and the monitoring stopped.

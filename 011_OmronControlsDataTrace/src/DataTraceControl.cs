@@ -824,7 +824,7 @@ namespace Omron.Controls.DataTrace
         private bool OnButtonStartClick()
         {
             // We want to show the message.
-            bool ret = this.Controller.ShowDeleteMessage(true, true) == CADialogResult.Ok;
+            bool ret = this.Controller.ShowDeleteMessage(true, true) == CADialogResult.Yes;
 
             if (ret)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using DevExpress.XtraEditors;
@@ -14,6 +15,7 @@ namespace Omron.Controls.DataTrace
     {
         private readonly IProgressBarManager progressBarManager;
         private readonly Dispatcher dispatcher;
+        private readonly SynchronizationContext context;
 
         private readonly Label lblTaskName;
         private ICATask taskMonitor;
@@ -24,9 +26,10 @@ namespace Omron.Controls.DataTrace
         {
             this.progressBarManager = progressBarManager;
             this.lblTaskName = label;
-            // Captures the creating thread's dispatcher, so construct this on the UI thread that
-            // owns the controls.
+            // Captures the creating thread's dispatcher and Windows Forms context, so construct this
+            // on the UI thread that owns the controls.
             dispatcher = Dispatcher.CurrentDispatcher;
+            context = SynchronizationContext.Current;
         }
 
         public string CurrentTask { get; set; }
@@ -51,12 +54,11 @@ namespace Omron.Controls.DataTrace
 
         private void OnTaskStarted(object sender, EventArgs e)
         {
-            // Task events may arrive on a worker thread; Invoke blocks it until the UI update has
+            // Task events may arrive on a worker thread; Send blocks it until the UI update has
             // run on the owner thread.
             if (!dispatcher.CheckAccess())
             {
-                dispatcher.Invoke(DispatcherPriority.Normal,
-                                  (UpdateControlDelegate)StartTask);
+                context.Send(state => StartTask(), null);
                 return;
             }
 
@@ -91,8 +93,7 @@ namespace Omron.Controls.DataTrace
         {
             if (!dispatcher.CheckAccess())
             {
-                dispatcher.Invoke(DispatcherPriority.Normal,
-                                 (UpdateControlDelegate)FinishTask);
+                context.Send(state => FinishTask(), null);
                 return;
             }
 
@@ -117,8 +118,7 @@ namespace Omron.Controls.DataTrace
         {
             if (!dispatcher.CheckAccess())
             {
-                dispatcher.Invoke(DispatcherPriority.Normal,
-                                 (UpdateControlDelegate)UpdateTask);
+                context.Send(state => UpdateTask(), null);
                 return;
             }
 

@@ -22,6 +22,12 @@ namespace Omron.Controls.DataTrace
         private readonly Dispatcher dispatcher;
 
         /// <summary>
+        /// The Windows Forms context of the dispatcher's thread (the one that creates this), whose
+        /// message loop runs the sink methods there.
+        /// </summary>
+        private readonly SynchronizationContext context = SynchronizationContext.Current;
+
+        /// <summary>
         /// Refer to <see cref="PropertyChanged"/> event.
         /// </summary>
         private PropertyChangedEventHandler propertyChangedEvent;
@@ -192,12 +198,11 @@ namespace Omron.Controls.DataTrace
             if (this.collectionChangedEvent != null)
             {
                 // Called off the dispatcher's thread, the method re-enters itself through a
-                // synchronous Invoke, so the source thread blocks until UI handlers finish. With
+                // synchronous Send, so the source thread blocks until UI handlers finish. With
                 // no dispatcher, handlers run on the source's thread.
                 if (this.dispatcher != null && !this.dispatcher.CheckAccess())
                 {
-                    this.dispatcher.Invoke(
-                       new CollectionChangedDelegate(this.OnCollectionChanged), sender, e);
+                    this.context.Send(state => this.OnCollectionChanged(sender, e), null);
                 }
                 else
                 {
@@ -216,12 +221,11 @@ namespace Omron.Controls.DataTrace
         {
             if (this.propertyChangedEvent != null)
             {
-                // Same marshalling as OnCollectionChanged: Invoke is synchronous, and a null
+                // Same marshalling as OnCollectionChanged: Send is synchronous, and a null
                 // dispatcher means handlers run on whichever thread raised the change.
                 if (this.dispatcher != null && !this.dispatcher.CheckAccess())
                 {
-                    this.dispatcher.Invoke(
-                       new PropertyChangedDelegate(this.OnPropertyChanged), sender, e);
+                    this.context.Send(state => this.OnPropertyChanged(sender, e), null);
                 }
                 else
                 {

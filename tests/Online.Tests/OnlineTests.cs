@@ -2,12 +2,8 @@ namespace Online.Tests
 {
 	using System;
 	using System.IO;
-	using System.Linq;
-	using System.Threading;
-	using System.Windows.Threading;
 	using DriveStandIn;
 	using Omron.Common.DataModel;
-	using Omron.Controls.DataTrace;
 	using Omron.Drives.Catalog;
 	using Omron.Drives.Core;
 	using Xunit;
@@ -69,52 +65,6 @@ namespace Online.Tests
 
 				g5.IsOnline = false;
 				Assert.False(g5.IsOnline);
-			}
-
-			catalog.Close();
-		}
-
-		[Fact]
-		public void G5DataTraceRecordsWhatTheDriveHoldsAndExportsIt()
-		{
-			CatalogManager catalog = OpenCatalog();
-			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
-			{
-				// The drive holds a motor speed of 1500 r/min and a torque command of -200 (-10 once converted).
-				server.Drive.Objects[Drive.Key(0x606C, 0)] = BitConverter.GetBytes(1500);
-				server.Drive.Objects[Drive.Key(0x6077, 0)] = BitConverter.GetBytes(-200);
-				ICADevice g5 = CreateG5(catalog, server.Port);
-				g5.IsOnline = true;
-				ICADataTraceManager trace = g5.DataTraceManager;
-				var finished = new ManualResetEvent(false);
-				trace.StateChanged += (sender, e) => { if (e.State == StateType.TraceFinished) finished.Set(); };
-
-				// As the Start and Stop buttons of the trace control do.
-				trace.StartTrace();
-				Assert.True(finished.WaitOne(30000));
-				trace.StopTrace();
-
-				Assert.Equal(StateType.TraceFinished, trace.State);
-				Assert.Equal(new[] { 1500.0, -10.0, 1500.0, -10.0 }, trace.CurrentTraceCapture.Traces.Select(c => c.GetPoints().Select(p => p.Value).Distinct().Single()));
-				Assert.All(trace.CurrentTraceCapture.Traces, c => Assert.Equal(1024, c.NumberOfTraceItems));
-
-				var controller = new DataTraceController(trace, Dispatcher.CurrentDispatcher) { ParentApplication = ApplicationType.MCWin, DeviceName = "G5" };
-				// GraphDisplay.Initialize gives the controller its time axis; the test sets it as it does.
-				typeof(DataTraceController).GetProperty("XAxisSettings").SetValue(controller, new XAxisProperties());
-				string file = Path.GetTempFileName();
-				try
-				{
-					Assert.True(controller.ExportToCsv(file));
-					string[] lines = File.ReadAllLines(file);
-					Assert.Equal("G5", lines[0]);
-					Assert.Contains(lines, l => l.Contains("1500") && l.Contains("-10"));
-				}
-				finally
-				{
-					File.Delete(file);
-				}
-
-				g5.IsOnline = false;
 			}
 
 			catalog.Close();

@@ -1,7 +1,6 @@
-// The trace save and export job: a captured data trace is written to CSV by
-// DataTraceController.ExportToCsv, and the user settings file is checked against the schema the
-// control loads. Until the drive trace managers build, a small manager in this file holds the
-// capture that a data trace run leaves behind.
+// The trace save and export job's error path (TraceRunTests exports a run of the drive): a file
+// that cannot be written is reported, and the user settings file is checked against the schema
+// the control loads. A small manager holds the capture that a data trace run leaves behind.
 namespace Trace.Tests
 {
     using System;
@@ -17,34 +16,6 @@ namespace Trace.Tests
 
     public class TraceExportTests
     {
-        [Fact]
-        public void ExportToCsvWritesTheCapturedSamples()
-        {
-            var manager = new CapturedTrace();
-            var plot = manager.AddPlot("Pn100", "Speed", "r/min");
-            plot.AddPoint(0.0, 10.0);
-            plot.AddPoint(0.5, 25.0);
-            var controller = new DataTraceController(manager, Dispatcher.CurrentDispatcher) { ParentApplication = ApplicationType.MCWin, DeviceName = "G5" };
-            // GraphDisplay.Initialize gives the controller its time axis; it needs the drive's
-            // trace parameters, so the axis is set here as it sets it.
-            typeof(DataTraceController).GetProperty("XAxisSettings").SetValue(controller, new XAxisProperties());
-            var file = Path.GetTempFileName();
-
-            try
-            {
-                Assert.True(controller.ExportToCsv(file));
-                var lines = File.ReadAllLines(file);
-                Assert.Equal("G5", lines[0]);
-                Assert.Contains("Speed", lines[1]);
-                Assert.Contains(lines, l => l.Replace(" ", string.Empty).Contains("25"));
-                Assert.True(lines.Length >= 4);
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
-
         [Fact]
         public void ExportToCsvReportsAnUnwritableFile()
         {
