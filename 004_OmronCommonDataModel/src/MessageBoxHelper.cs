@@ -308,13 +308,14 @@ namespace Omron.Common.DataModel
         /// <summary>
         /// States of the trace, auto-tuning and monitoring managers.
         /// </summary>
-        Idle = 5, Offline = 6, Online = 7, Error = 8, HasTraces = 9, History = 10, Monitoring = 11,
+        Idle = 5, Offline = 6, Online = 7, Error = 8, History = 10, Monitoring = 11,
         WaitingStart = 15, Acquisition = 17, Disabled = 18, Finish = 19, Standby = 20, Stopped = 21, Tuning = 22,
         /// <summary>
         /// The trace managers' names of the trace control's states: setting up, running (the
-        /// trigger awaited, then the recording) and finished.
+        /// trigger awaited, then the recording) and finished (a real-time trace stopped with traces).
         /// </summary>
         WaitingUpload = SettingUp, MonitoringTrace = Running, Recording = Running, TraceFinished = FinishedOk,
+        HasTraces = FinishedOk,
         /// <summary>
         /// The simple tuning page's names of the auto-tuning manager's states: the criteria met, the drive
         /// offline, the trials started and the monitoring stopped.

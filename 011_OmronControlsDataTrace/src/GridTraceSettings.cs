@@ -11,7 +11,8 @@ namespace Omron.Controls.DataTrace
 
     /// <summary>
     /// The trace settings tab: one row per trace of the current capture, where the user shows or
-    /// hides the trace, chooses the signal it records and its colour.
+    /// hides the trace (monitors it or not, in a real-time trace), chooses the signal it records
+    /// and its colour.
     /// </summary>
     public class GridTraceSettings : GridParameters
     {
@@ -72,6 +73,15 @@ namespace Omron.Controls.DataTrace
         public override Control GridView
         {
             get { return this.gridView; }
+        }
+
+        /// <summary>
+        /// Gets whether the check column switches each trace's monitoring (a real-time trace
+        /// records the signals monitored) rather than its visibility.
+        /// </summary>
+        private bool Monitors
+        {
+            get { return (this.dataTraceManager.TraceType & ICATraceType.TraceOscilloscope) != 0; }
         }
 
         #endregion
@@ -148,7 +158,7 @@ namespace Omron.Controls.DataTrace
             foreach (var plot in this.dataTraceManager.CurrentTraceCapture.Traces)
             {
                 var row = new DataGridViewRow();
-                UtilityFunctions.PopulateRowCheckBoxSelection(plot.Style.IsSelected, row);
+                UtilityFunctions.PopulateRowCheckBoxSelection(this.Monitors ? plot.IsMonitorEnabled : plot.Style.IsSelected, row);
                 UtilityFunctions.PopulateRowParameterName(plot, row, false);
                 UtilityFunctions.PopulateRowParameterSelection(plot, this.dataTraceManager, row);
                 UtilityFunctions.PopulateRowButtonColor(plot.Style.LineColor, row, true);
@@ -181,7 +191,7 @@ namespace Omron.Controls.DataTrace
             {
                 var plot = this.traces[i];
                 var row = this.gridView.Rows[i];
-                row.Cells[SelectedColumn].Value = plot.Style.IsSelected;
+                row.Cells[SelectedColumn].Value = this.Monitors ? plot.IsMonitorEnabled : plot.Style.IsSelected;
                 UtilityFunctions.RefreshRowParameterSelection(plot, this.dataTraceManager, row.Cells[SignalColumn]);
                 row.Cells[ColorColumn].Style.BackColor = plot.Style.LineColor;
                 row.Cells[UnitsColumn].Value = plot.SignalUnits;
@@ -199,7 +209,11 @@ namespace Omron.Controls.DataTrace
 
             var plot = this.traces[e.RowIndex];
             var cell = this.gridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-            if (e.ColumnIndex == SelectedColumn)
+            if (e.ColumnIndex == SelectedColumn && this.Monitors)
+            {
+                plot.IsMonitorEnabled = Convert.ToBoolean(cell.Value);
+            }
+            else if (e.ColumnIndex == SelectedColumn)
             {
                 plot.Style.IsSelected = Convert.ToBoolean(cell.Value);
             }

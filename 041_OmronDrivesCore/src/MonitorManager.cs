@@ -249,7 +249,8 @@ namespace Omron.Drives.Core
                 if (parameter != null && property.MonitoringEnabled)
                 {
                     this.device.CommManager.ReadParameter(parameter);
-                    property.Value = parameter.DriveValue;
+                    // A real-time trace takes each sample with the time it was read.
+                    property.Value = property is RealTimeTraceMonitorProperty ? new MonitorResponse(DateTime.Now, parameter.DriveValue) : (object)parameter.DriveValue;
                 }
             }
         }

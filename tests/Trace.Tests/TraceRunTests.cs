@@ -66,6 +66,35 @@ namespace Trace.Tests
             }
         }
 
+        [Fact]
+        public void Mx2RealTimeTraceRecordsTheSignalsChosenInTheGrid()
+        {
+            using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.Mx2, null), 0))
+            using (MainForm form = Shell.Open(Shell.Mx2, server.Port))
+            {
+                // The output frequency d001 is 50.00 Hz in the drive.
+                server.Drive.Objects[Drive.Key(0x2001, 0)] = BitConverter.GetBytes(5000);
+                form.SetOnline(true);
+                var view = (Control)form.OpenView(new RealTimeTraceView());
+                ICADataTraceManager trace = form.Device.RealTimeTraceManager;
+                Assert.False(Button(view, "btnStart").Enabled);
+
+                // The check box of the trace grid switches the monitoring of d001.
+                var grid = (DataGridView)Find<GridTraceSettings>(view).GridView;
+                grid.Rows[0].Cells[0].Value = true;
+                Assert.True(trace.CurrentTraceCapture.Traces.First().IsMonitorEnabled);
+                Button(view, "btnStart").PerformClick();
+                Pump(() => trace.CurrentTraceCapture.Traces.First().NumberOfTraceItems > 1);
+                Button(view, "btnStop").PerformClick();
+
+                Assert.Equal(StateType.FinishedOk, trace.State);
+                Assert.Equal(50, trace.CurrentTraceCapture.Traces.First().GetPoints().Select(p => p.Value).Distinct().Single());
+                Assert.Equal(0, trace.CurrentTraceCapture.Traces.Last().NumberOfTraceItems);
+                Assert.True(Button(view, "btnStart").Enabled);
+                form.SetOnline(false);
+            }
+        }
+
         private static ToolStripItem Button(Control view, string name)
         {
             return ((ToolStrip)view.Controls.Find("toolStrip1", true).Single()).Items[name];
