@@ -311,9 +311,14 @@ namespace Omron.Common.DataModel
         /// <summary>
         /// States of the trace, auto-tuning and monitoring managers.
         /// </summary>
-        Idle = 5, Offline = 6, Online = 7, Error = 8, HasTraces = 9, History = 10, Monitoring = 11,
-        MonitoringTrace = 12, Recording = 13, TraceFinished = 14, WaitingStart = 15, WaitingUpload = 16,
-        Disabled = 18,
+        Idle = 5, Offline = 6, Online = 7, Error = 8, History = 10, Monitoring = 11,
+        WaitingStart = 15, Disabled = 18,
+        /// <summary>
+        /// The trace managers' names of the trace control's states: setting up, running (the
+        /// trigger awaited, then the recording) and finished (a real-time trace stopped with traces).
+        /// </summary>
+        WaitingUpload = SettingUp, MonitoringTrace = Running, Recording = Running, TraceFinished = FinishedOk,
+        HasTraces = FinishedOk,
         /// <summary>
         /// The tuning pages' names of the auto-tuning manager's states: the criteria met (FEEDBACK_RETRIEVED,
         /// Finish), the drive offline (LOCAL), the trials started (STARTED, Acquisition, Tuning) and the
