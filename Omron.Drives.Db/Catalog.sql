@@ -470,4 +470,142 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	ControlDependence, "Default") VALUES (63100, 1, 'C', 'FBSTART', 960, '3F00', 1, 'FBSTART', 1, '0');
 INSERT INTO Texts (NameID, Language, Text) VALUES (960, 'English', 'Drive program run');
 
+-- G5 alarm history (parameter group 2): the diagnosis history object 10F3 holds the newest message's subindex (:02) and
+-- the 14 messages of 16 bytes from subindex 6 (complete access), whose first byte is the alarm code; ALARMHISTORY1..14
+-- name the history rows (alarm texts of option 30).
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	RangeLower, OptionID, ParameterRole, CategoryID, DefaultCM0, Hidden) VALUES
+	(2501, 2, 'M', 'ALMNEW', 230, '10F3', '10F30200', 19, 6, 0, 'NEWESTMSG_ALARM', 5, '6', 1),
+	(2502, 2, 'M', 'ALMDATA', 231, '10F3', '10F30600', 19, 6, 0, 'READ_ALARM_DATA', 5, '', 1);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, RangeUpper, OptionID,
+	ParameterRole, CategoryID, Hidden)
+	WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 14)
+	SELECT 2510 + i, 2, 'M', printf('ALMHIS%02d', i), 232, '', 65535, 30, 'ALARMHISTORY' || i, 5, 1 FROM n;
+INSERT INTO Texts (NameID, Language, Text) VALUES (230, 'English', 'Newest alarm history entry'),
+	(231, 'English', 'Alarm history data'), (232, 'English', 'Alarm history');
+
+-- G5 auto-tuning (parameter group 2): the settings sent with the tuning command (trials, positioning tolerance,
+-- oscillation detection, load ratio) and the criteria (allowable overshoot, vibration, settling time), the rigidity
+-- Pn003 and the inertia ratio; the 34 values the drive reports each poll (role AUTOTUNESTATUSn, TUNn, little-endian at
+-- their mask width: 0 trial, 1 settling time, 8-11 command and motor speed peaks, 12-13 torque peaks, 16 estimated
+-- inertia, 26-33 the parameters whose objects the command names: Pn003, Pn004, Pn607, Pn213-Pn220) and the overshoot
+-- the program works out from them (the monitoring page names a peak pair by its text before the parenthesis).
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	RangeLower, OptionID, ParameterRole, UnitID, CategoryID, DefaultCM0) VALUES
+	(2402, 2, 'E', 'TUNE02', 342, '4F02', '4F020000', 10, 1, 0, '', 0, 1, '3'),
+	(2403, 2, 'E', 'TUNE03', 343, '4F03', '4F030000', 32767, 0, 0, '', 0, 1, '10'),
+	(2404, 2, 'E', 'TUNE04', 344, '4F04', '4F040000', 1, 0, 0, '', 0, 1, '0'),
+	(2405, 2, 'E', 'TUNE05', 345, '4F05', '4F050000', 3000, 0, 0, '', 3, 1, '250'),
+	(2406, 2, 'E', 'TUNE06', 346, '4F06', '4F060000', 100, 0, 0, '', 3, 1, '10'),
+	(2407, 2, 'E', 'TUNE07', 347, '4F07', '4F070000', 100, 0, 0, '', 3, 1, '10'),
+	(2408, 2, 'E', 'TUNE08', 348, '4F08', '4F080000', 1000, 0, 0, '', 8, 1, '100'),
+	(2409, 2, 'E', 'Pn003', 349, '0003', '30030000', 31, 0, 0, '', 0, 2, '13');
+UPDATE Parameters SET ParameterRole = 'TUNE_INERTIA' WHERE ParameterID = 2003;
+-- Trials run while the start option is not 0 (0 only monitors).
+UPDATE Parameters SET DefaultCM0 = '1' WHERE ParameterID = 2401;
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, Mask, RangeUpper, RangeLower,
+	ParameterRole, UnitID, CategoryID, Hidden)
+	WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 28)
+	SELECT 2600 + i, 2, 'M', printf('TUN%02d', i), 350 + i, '', 'FFFF',
+		CASE WHEN i BETWEEN 8 AND 13 THEN 32767 ELSE 65535 END, CASE WHEN i BETWEEN 8 AND 13 THEN -32768 ELSE 0 END,
+		'AUTOTUNESTATUS' || i, CASE WHEN i = 1 THEN 8 WHEN i BETWEEN 8 AND 11 THEN 5 WHEN i IN (12, 13, 16) THEN 3 ELSE 0 END, 4, 1
+	FROM n WHERE i <> 21;
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, Precision, RangeUpper, UnitID,
+	CategoryID) VALUES (2629, 2, 'M', 'TUNOVERSHOOT', 379, '', 1, 1000, 3, 4);
+INSERT INTO Texts (NameID, Language, Text)
+	WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 28)
+	SELECT 350 + i, 'English', CASE i WHEN 0 THEN 'Trial number' WHEN 1 THEN 'Settling time' WHEN 8 THEN 'Command speed (maximum)'
+		WHEN 9 THEN 'Command speed (minimum)' WHEN 10 THEN 'Motor speed (maximum)' WHEN 11 THEN 'Motor speed (minimum)'
+		WHEN 12 THEN 'Torque (maximum)' WHEN 13 THEN 'Torque (minimum)' WHEN 16 THEN 'Estimated inertia ratio'
+		WHEN 26 THEN 'Tuned rigidity' WHEN 27 THEN 'Tuned inertia ratio' ELSE 'Auto-tuning result ' || i END FROM n WHERE i <> 21;
+INSERT INTO Texts (NameID, Language, Text) VALUES (342, 'English', 'Number of trials'),
+	(343, 'English', 'Positioning tolerance'), (344, 'English', 'Automatic oscillation detection'),
+	(345, 'English', 'Load ratio'), (346, 'English', 'Allowable overshoot'), (347, 'English', 'Allowable vibration'),
+	(348, 'English', 'Settling time target'), (349, 'English', 'Machine rigidity'), (379, 'English', 'Overshoot');
+
+-- G5 jog (test run, parameter group 2): the jog settings and monitors the motor manager reads, as on the linear G5,
+-- and the motor speed
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
+	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, DefaultCM0, Hidden)
+	SELECT ParameterID - 600, 2, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision, RangeUpper, RangeLower, OptionID,
+		ParameterRole, UnitID, CategoryID, DefaultCM0, Hidden FROM Parameters WHERE ParameterID BETWEEN 3301 AND 3308;
+UPDATE Parameters SET ParameterRole = 'SPD_DATA' WHERE ParameterID = 2101;
+
+-- G5 FFT (parameter group 2): the gain and phase channels (role FFTMON; ISREF the reference ones), the white-noise
+-- settings sent to 4304:01 (sampling rate, amplitude, offset, samples), the smoothing and the cycle of the frequency
+-- axis (microseconds), the blocks of 64 samples read (FFT_READ_DATABL's maximum) and the block to read (4309:01) before
+-- each read of 420A:01.
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, ParameterRole, UnitID) VALUES
+	(2801, 2, 'M', 'FFTMON1', 380, '', 'FFTMON,FFT_GAIN', 9), (2802, 2, 'M', 'FFTMON2', 381, '', 'FFTMON,FFT_PHASE', 10),
+	(2803, 2, 'M', 'FFTMON1REF', 382, '', 'FFTMON,FFT_GAINREF,ISREF', 9),
+	(2804, 2, 'M', 'FFTMON2REF', 383, '', 'FFTMON,FFT_PHASEREF,ISREF', 10);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	RangeLower, ParameterRole, UnitID, ControlDependence, "Default") VALUES
+	(2811, 2, 'C', 'FFT_SAMPLINGRATE', 384, '', '', 7, 0, 'FFT_SAMPLINGRATE,FFTCTRL', 0, 1, '0'),
+	(2812, 2, 'C', 'FFT_AMPLITUDE', 385, '', '', 300, 1, 'FFT_AMPLITUDE,FFTCTRL', 3, 1, '15'),
+	(2813, 2, 'C', 'FFT_OFFSET', 386, '', '', 100, -100, 'FFT_OFFSET,FFTCTRL', 3, 1, '0'),
+	(2814, 2, 'C', 'FFT_SMOOTHING', 387, '', '', 10, 0, 'FFTCTRL', 0, 1, '0'),
+	(2815, 2, 'C', 'CYCLECFFT', 246, '', '', 1000, 0, 'FFTCTRL', 0, 1, '125'),
+	(2816, 2, 'C', 'FFT_SAMPLINGDATASETS', 388, '', '', 1024, 1024, 'FFT_SAMPLINGDATASETS', 0, 1, '1024'),
+	(2817, 2, 'C', 'FFT_READ_DATABL', 389, '', '', 16, 0, 'FFT_READ_DATABL', 0, 1, '0'),
+	(2818, 2, 'C', 'FFT_TRANSFER_BLOCK', 389, '4309', '43090100', 15, 0, 'FFT_TRANSFER_BLOCK', 0, 1, '0');
+INSERT INTO Units (UnitID, Text) VALUES (9, 'dB'), (10, 'deg');
+INSERT INTO Texts (NameID, Language, Text) VALUES (380, 'English', 'Gain'), (381, 'English', 'Phase'),
+	(382, 'English', 'Gain (reference)'), (383, 'English', 'Phase (reference)'), (384, 'English', 'Sampling rate'),
+	(385, 'English', 'Excitation amplitude'), (386, 'English', 'Excitation offset'), (387, 'English', 'Smoothing'),
+	(388, 'English', 'Samples'), (389, 'English', 'Data block');
+
+-- G5 data trace: the general grid finds the sampling by code SMPTMS, the trigger grid and the auto-tuning's trace page
+-- the triggers by role DTRACETRG and their codes, the sampling among the trace controls (DTRACECTRL)
+UPDATE Parameters SET ParameterCode = 'SMPTMS', ParameterRole = 'DTRACEG_SAMPLING,DTRACECTRL' WHERE ParameterID = 2305;
+UPDATE Parameters SET ParameterRole = ParameterRole || ',DTRACETRG', ParameterCode = CASE ParameterID WHEN 2307 THEN 'TRGPOS'
+	WHEN 2308 THEN 'TRGCOMBINATION' WHEN 2309 THEN 'TRGC1SEL' WHEN 2310 THEN 'TRG1_FILTER' WHEN 2311 THEN 'TRGC2'
+	WHEN 2312 THEN 'TRGC2IO' WHEN 2313 THEN 'TRGSLOPE' WHEN 2314 THEN 'TRG2C1SEL' WHEN 2315 THEN 'TRG2_FILTER'
+	WHEN 2316 THEN 'TRG2C2' WHEN 2317 THEN 'TRG2C2IO' ELSE 'TRG2SLOPE' END WHERE ParameterID BETWEEN 2307 AND 2318;
+
+-- MX2 (parameter group 1) and SX (group 4): the commit after each written parameter, as on the G5. MX2: the inverter mode
+-- the drive is in (d060: 0 induction motor heavy duty, 1 normal duty, 2 high frequency, 3 permanent magnet), the
+-- document's (1 low frequency, 2 high frequency, 3 permanent magnet) and its duty (b049, whose options name the modes).
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Mask, RangeUpper,
+	ParameterRole, ControlDependence, "Default") VALUES
+	(1202, 1, 'C', 'SAVE', 226, '1010', '10100100', 'FFFFFFFF', 4294967295, 'DBL_SAVE_TO_EEPROM', 1, '1702257011'),
+	(1203, 1, 'C', 'DOCIM', 127, '', '', 'FFFF', 3, 'DOC_INVERTER_MODE', 1, '1'),
+	(4101, 4, 'C', 'SAVE', 226, '1010', '10100100', 'FFFFFFFF', 4294967295, 'DBL_SAVE_TO_EEPROM', 1, '1702257011');
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	OptionID, ParameterRole, CategoryID, DefaultCM0) VALUES
+	(1105, 1, 'M', 'd060', 126, '1057', '20570000', 3, 21, 'DRIVE_INVERTER_MODE', 4, ''),
+	(1018, 1, 'E', 'b049', 128, '1349', '33490000', 1, 21, 'DUTYSELECTOR', 1, '0');
+INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES (21, 0, 0, 'Heavy duty'), (21, 1, 1, 'Normal duty'),
+	(21, 2, 2, 'High frequency'), (21, 3, 3, 'Permanent magnet motor');
+INSERT INTO Texts (NameID, Language, Text) VALUES (126, 'English', 'Inverter mode monitor'),
+	(127, 'English', 'Document inverter mode'), (128, 'English', 'Dual rating selection');
+
+-- G5 status and absolute-encoder monitors: the status manager serves the G5 over NEX (G5Nex, 80), the encoder manager
+-- over EtherCAT (EtherCat, 64, through the FINS tunnel as EtherCat_Tcp_MPI); FuncID 11 is the encoder. Status: the
+-- digital inputs object 60FD:00 and its bits. Encoder: its monitor object (complete access: the encoder id, status,
+-- one-turn and multi-turn data) and the clear-encoder object.
+INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, NameID, ConfigString, FuncGroupID,
+	DeviceCommsName, DeviceCommsProperties) VALUES
+	(6, 200, 20, 64, 12, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 5, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200'),
+	(7, 200, 20, 80, 13, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 6, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200');
+INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (5, 1), (5, 11), (6, 1), (6, 4);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Mask, RangeUpper,
+	ParameterRole, CategoryID, Hidden) VALUES
+	(2901, 2, 'M', 'Mon04', 390, '', '60FD0000', 'FFFFFFFF', 4294967295, 'DIGITALIO_MONITOR', 4, 0),
+	(2902, 2, 'M', 'DI_NOT', 391, '', '', '00000001', 1, 'DIGITALINPUTS', 4, 1),
+	(2903, 2, 'M', 'DI_POT', 392, '', '', '00000002', 1, 'DIGITALINPUTS', 4, 1),
+	(2904, 2, 'M', 'DI_HOME', 393, '', '', '00000004', 1, 'DIGITALINPUTS', 4, 1),
+	(2911, 2, 'M', 'ENCMON', 394, '', '420C0100', 'FFFF', 65535, 'ABS_ENCODER_MONITOR', 4, 1),
+	(2912, 2, 'M', 'ENC_ID', 395, '', '', 'FFFF', 65535, 'ENCODER_PARAMS,GENC_ID', 4, 1),
+	(2913, 2, 'M', 'ENC_BATT', 396, '', '', '0001', 1, 'ENCODER_PARAMS,GENC_STATUS', 4, 1),
+	(2914, 2, 'M', 'ENC_ONETURN', 397, '', '', 'FFFFFF', 16777215, 'ENCODER_PARAMS,GENC_STU_DATA', 4, 1),
+	(2915, 2, 'M', 'ENC_MULTITURN', 398, '', '', 'FFFF', 65535, 'ENCODER_PARAMS,GENC_MTU_DATA', 4, 1);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	ParameterRole, ControlDependence, "Default") VALUES (2916, 2, 'C', 'CLRENC', 399, '430C', '430C0100', 1, 'CLEAR_ENCODER', 1, '1');
+INSERT INTO Texts (NameID, Language, Text) VALUES (12, 'English', 'EtherCAT (absolute encoder)'), (13, 'English', 'EtherCAT over NEX'),
+	(390, 'English', 'Digital inputs'), (391, 'English', 'Negative drive prohibition'), (392, 'English', 'Positive drive prohibition'),
+	(393, 'English', 'Origin proximity'), (394, 'English', 'Absolute encoder monitor'), (395, 'English', 'Encoder ID'),
+	(396, 'English', 'Battery alarm'), (397, 'English', 'One-turn data'), (398, 'English', 'Multi-turn data'),
+	(399, 'English', 'Clear encoder');
+
 COMMIT;

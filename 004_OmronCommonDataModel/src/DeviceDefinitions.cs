@@ -63,7 +63,7 @@ namespace Omron.Common.DataModel
 		/// spellings of Int and Numeric. The catalog reader types a parameter that is neither
 		/// control nor monitor-only as Unknown, and one that is monitor-only as ReadOnly, and the
 		/// managers then take them as Edit and Monitor; Regular, Int, Numeric and Value are other parts'
-		/// names for an Edit (numeric) parameter.
+		/// names for an Edit (numeric) parameter, and User the importer's.
 		/// </summary>
 		Regular = Edit,
 		ReadOnly = Monitor,
@@ -77,7 +77,7 @@ namespace Omron.Common.DataModel
 		Input = 10,
 		Output = 11,
 		Protected = 12,
-		User = 13,
+		User = Edit,
 		UserMaintenance = 14,
     }
 

@@ -7,6 +7,7 @@ namespace Omron.Drives.Comm.BaseCommProviders
     using System.Diagnostics;
     using System.Globalization;
     using System.Text;
+    using System.Linq;
     using Omron.Common.DataModel;
     using Omron.Drives.Comm.MiddlewareProviderData;
     using Omron.Drives.Comm.Protocols;
@@ -80,6 +81,10 @@ namespace Omron.Drives.Comm.BaseCommProviders
                     // Complete access: the four address bytes (big-endian) with bit 0 set, then the value.
                     case CommProviderCommand.ReadCompleteAccess:
                         returnedValue = this.ReadParameter(args[0] << 24 | args[1] << 16 | args[2] << 8 | 1, 0);
+                        break;
+                    // The alarm history is the object read so, without the object's four-byte size before it.
+                    case CommProviderCommand.ReadAlarmHistoryInfo:
+                        returnedValue = this.ReadParameter(args[0] << 24 | args[1] << 16 | args[2] << 8 | 1, 0).Skip(4).ToArray();
                         break;
                     case CommProviderCommand.WriteCompleteAccess:
                         this.WriteParameter(args[0] << 24 | args[1] << 16 | args[2] << 8 | 1, new List<byte>(args).GetRange(4, args.Length - 4).ToArray());

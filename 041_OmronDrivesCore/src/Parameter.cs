@@ -9,7 +9,7 @@ namespace Omron.Drives.Core
     /// Implements the parameters.
     /// </summary>
     [Serializable]
-    public class Parameter : IParameter, IScriptParameter
+    public class Parameter : IParameter, IScriptParameter, IComparable
     {
         /// <summary>
         /// The default hex string.

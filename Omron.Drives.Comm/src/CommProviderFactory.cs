@@ -32,8 +32,9 @@ namespace Omron.Drives.Comm
 			switch (connection.Type)
 			{
 				// EtherCAT drives behind the motion controller, FINS over UDP (the alarm manager of
-				// EtherCat_Tcp_MPI is the TJ2 one).
+				// EtherCat_Tcp_MPI is the TJ2 one, and so is the encoder strategy of EtherCat).
 				case ProtocolType.EtherCat_Tcp_MPI:
+				case ProtocolType.EtherCat:
 				case ProtocolType.ServoNC81:
 				case ProtocolType.InverterNC81:
 					provider = new TJ2SocketCommProvider(connection);

@@ -1,7 +1,7 @@
 // Stand-in for a drive: answers the program's FINS-over-UDP frames (FINS extended commands carrying
 // EtherCAT CoE SDO reads and writes, as TJ2SocketCommProvider sends them) on a loopback address,
-// keeping written values in memory and recording data traces from them. It is no drive: it runs no motor and keeps
-// no alarms of its own.
+// keeping written values in memory and recording data traces from them. It is no drive: it runs no motor and raises
+// no alarms of its own; an alarm it is given (4001:00) goes into its alarm history when it is cleared.
 namespace DriveStandIn
 {
 	using System;
@@ -127,6 +127,14 @@ namespace DriveStandIn
 		public const int TracePoints = 1024;
 		public const int TraceBlockPoints = 64;
 
+		// Alarm history (the diagnosis history object): the subindex of the newest message (10F3:02) and, from 10F3:06,
+		// the 14 messages of 16 bytes (complete access), whose first byte is the alarm code.
+		public const int AlarmStatus = 0x400100;
+		public const int NewestMessage = 0x10F302;
+		public const int Messages = 0x10F306;
+		public const int FirstMessage = 6;
+		public const int MessageCount = 14;
+
 		// The object each trace signal samples: 0 the motor speed, 4 the torque command.
 		private static readonly Dictionary<byte, int> TraceSources = new Dictionary<byte, int> { { 0, 0x606C00 }, { 4, 0x607700 } };
 
@@ -141,6 +149,7 @@ namespace DriveStandIn
 			this.identity = new[] { model, firmware, motorName, motorNumber };
 			this.objects[Key(0x1008, 0)] = Encoding.ASCII.GetBytes(model);
 			this.objects[Key(0x100A, 0)] = Encoding.ASCII.GetBytes(firmware);
+			this.objects[Messages] = new byte[16 * MessageCount];
 		}
 
 		public string Model { get; private set; }
@@ -239,7 +248,8 @@ namespace DriveStandIn
 			}
 			else if (code == ClearError)
 			{
-				this.objects[Key(0x4001, 0)] = new byte[2];
+				this.RecordAlarm();
+				this.objects[AlarmStatus] = new byte[2];
 			}
 
 			return reply.ToArray();
@@ -322,6 +332,23 @@ namespace DriveStandIn
 					Array.Copy(word, 0, this.trace[channel], 2 * point, 2);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Writes the alarm being cleared, if any, into the message after the newest one (the last wraps to the first).
+		/// </summary>
+		private void RecordAlarm()
+		{
+			byte[] alarm, newest;
+			if (!this.objects.TryGetValue(AlarmStatus, out alarm) || alarm.Length == 0 || alarm[0] == 0)
+			{
+				return;
+			}
+
+			int slot = this.objects.TryGetValue(NewestMessage, out newest) ? BitConverter.ToInt32(newest, 0) - FirstMessage + 1 : 0;
+			slot = slot >= 0 && slot < MessageCount ? slot : 0;
+			this.objects[Messages][16 * slot] = alarm[0];
+			this.objects[NewestMessage] = BitConverter.GetBytes(FirstMessage + slot);
 		}
 
 		private static void Pad(List<byte> reply, int length)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Omron.Common.DataModel;
 using Omron.Drives.Catalog;
 using Omron.Drives.Core;
@@ -62,6 +63,21 @@ namespace Device.Tests
 			Assert.NotNull(mx2.RealTimeTraceManager);
 			Assert.NotNull(((ICoreDevice)mx2).Rules);
 			Assert.True(mx2.Parameters.ContainsKey("A001"));
+			catalog.Close();
+		}
+
+		[Fact]
+		public void G5GetsItsEncoderMonitorOverEtherCatAndItsStatusMonitorOverNex()
+		{
+			CatalogManager catalog = OpenCatalog();
+			DeviceFactory factory = Factory(catalog);
+
+			ICADevice g5 = factory.Create(catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat), null, null);
+			string category = g5.EncoderManager.SupportedMonitorCategories.Single();
+			Assert.Equal(4, g5.EncoderManager.GetMonitorContext(category).Properties.Count);
+
+			g5 = factory.Create(catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.G5Nex), null, null);
+			Assert.Equal(3, g5.StatusManager.GetMonitorContext("DIGITALINPUTS").Properties.Count);
 			catalog.Close();
 		}
 

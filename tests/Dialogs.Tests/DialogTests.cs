@@ -53,7 +53,7 @@ namespace Dialogs.Tests
 				Assert.Equal("R88D-KN01H-ECT", view.DeviceModel.Caption);
 				Assert.Equal("1.0x", view.DeviceFirmware.Caption);
 				Assert.Equal("R88D-KN01H-ECT - PRG1.0x", Find<Label>(view, "m_driveNameLbl").Text);
-				Assert.Equal("EtherCAT", connections.Items.Cast<ICADeviceConnection>().Single().Caption);
+				Assert.Equal(new[] { "EtherCAT", "EtherCAT (absolute encoder)", "EtherCAT over NEX" }, connections.Items.Cast<ICADeviceConnection>().Select(c => c.Caption));
 
 				connections.SelectedIndex = 0;
 				Assert.Equal(200, view.DeviceConnection.Id);

@@ -21,6 +21,11 @@ namespace Online.Tests
 
 		private static ICADevice CreateG5(CatalogManager catalog, int port)
 		{
+			return Create(catalog, catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI), port);
+		}
+
+		private static ICADevice Create(CatalogManager catalog, ICADeviceConnection connection, int port)
+		{
 			DeviceFactory factory = (DeviceFactory)DeviceFactory.Instance;
 			factory.CatalogManager = catalog;
 			factory.Database = Database;
@@ -29,7 +34,6 @@ namespace Online.Tests
 			factory.CurrentApplication = catalog.CurrentApplication;
 			factory.CurrentProviderType = DataProviderType.SQLite;
 			factory.Logger = new Omron.Drives.Core.TraceLogger();
-			ICADeviceConnection connection = catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI);
 			connection.ConfigString = connection.ConfigString.Replace("PORT:9600;", "PORT:" + port + ";");
 			return factory.Create(connection, null, null);
 		}
@@ -69,6 +73,50 @@ namespace Online.Tests
 
 				g5.IsOnline = false;
 				Assert.False(g5.IsOnline);
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void G5AlarmHistoryHoldsTheClearedAlarm()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			{
+				ICADevice g5 = CreateG5(catalog, server.Port);
+				g5.IsOnline = true;
+				g5.Messages = new YesMessages();
+				server.Drive.Objects[Drive.Key(0x4001, 0)] = new byte[] { 0x16, 0 };
+				g5.AlarmManager.ClearAlarm();
+
+				// As the Alarms view reads it: the newest entry first, then the empty ones.
+				g5.AlarmManager.UpdateAlarmHistoryTrace();
+				Assert.Equal(14, g5.AlarmManager.AlarmHistory.Count);
+				Assert.Equal(16, g5.AlarmManager.AlarmHistory.First().Value);
+				Assert.All(g5.AlarmManager.AlarmHistory.Skip(1), a => Assert.Equal(0, a.Value));
+				g5.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void Mx2DownloadsEachParameterAndCommitsIt()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "3G3MX2-AB001", null), 0))
+			{
+				ICADevice mx2 = Create(catalog, catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.EtherCat_Tcp_MPI), server.Port);
+				mx2.IsOnline = true;
+				mx2.Parameters["A003"].CurrentValue = 50;
+				mx2.Parameters["A004"].CurrentValue = 120;
+				mx2.ParameterManager.DownloadParameter(new[] { "A003", "A004" }, null);
+
+				Assert.Equal(50, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3003, 0)], 0));
+				Assert.Equal(120, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3004, 0)], 0));
+				Assert.Equal("save", System.Text.Encoding.ASCII.GetString(server.Drive.Objects[Drive.Key(0x1010, 1)]));
+				mx2.IsOnline = false;
 			}
 
 			catalog.Close();

@@ -96,7 +96,7 @@ namespace Views.Tests
 		}
 
 		[Fact]
-		public void EditIsExportedAsParametersOnlyXml()
+		public void EditIsExportedAsParametersOnlyXmlAndImportedBack()
 		{
 			using (MainForm form = Shell.OpenG5(9600, new ScriptedMessages()))
 			{
@@ -119,6 +119,15 @@ namespace Views.Tests
 				// No program or review section follows the parameters.
 				Assert.Equal("ParameterCollection", drive.LastChild.Name);
 				Assert.Contains(parameter.Maximum.ToString(CultureInfo.InvariantCulture), drive["ParameterCollection"].InnerXml);
+
+				// The editor's import assigns the file's value to the drive's parameter.
+				parameter.CurrentValue = parameter.Minimum;
+				using (XmlReader xml = XmlReader.Create(new StringReader(text.ToString())))
+				{
+					new DeviceImporter(xml).ImportDevice(form.Device);
+				}
+
+				Assert.Equal(parameter.Maximum, parameter.CurrentValue);
 			}
 		}
 
