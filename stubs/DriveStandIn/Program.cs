@@ -1,7 +1,8 @@
 // Stand-in for a drive: answers the program's FINS-over-UDP frames (FINS extended commands carrying
 // EtherCAT CoE SDO reads and writes, as TJ2SocketCommProvider sends them) on a loopback address,
-// keeping written values in memory and recording data traces from them. It is no drive: it runs no motor and raises
-// no alarms of its own; an alarm it is given (4001:00) goes into its alarm history when it is cleared.
+// keeping written values in memory and recording data traces from them, and running a servo's auto-tuning trials and FFT
+// (Tuning.cs). It is no drive: it runs no motor and raises no alarms of its own; an alarm it is given (4001:00) goes into
+// its alarm history when it is cleared.
 namespace DriveStandIn
 {
 	using System;
@@ -175,12 +176,20 @@ namespace DriveStandIn
 				}
 
 				var drive = new Drive(model, firmware ?? Convert.ToInt64(number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture), string.Empty, string.Empty);
-				command.CommandText = "SELECT p.DVNetAddress, p.DefaultCM0, p.Precision FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID JOIN DeviceVariations v ON v.VariationGroupID = f.VariationGroupID AND v.FirmwareNumber = f.FirmwareNumber JOIN Parameters p ON p.ParameterGroupID = v.ParameterGroupID WHERE m.ModelName = @model AND f.FirmwareNumber = @firmware";
+				command.CommandText = "SELECT p.DVNetAddress, p.DefaultCM0, p.Precision, p.ParameterRole, p.Mask FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID JOIN DeviceVariations v ON v.VariationGroupID = f.VariationGroupID AND v.FirmwareNumber = f.FirmwareNumber JOIN Parameters p ON p.ParameterGroupID = v.ParameterGroupID WHERE m.ModelName = @model AND f.FirmwareNumber = @firmware";
 				command.Parameters.AddWithValue("@firmware", number);
 				using (var reader = command.ExecuteReader())
 				{
 					while (reader.Read())
 					{
+						// The widths of the tuning values (role AUTOTUNESTATUSn; two hex digits a byte, at least two bytes).
+						int status;
+						string role = reader.GetString(3);
+						if (role.StartsWith("AUTOTUNESTATUS", StringComparison.Ordinal) && int.TryParse(role.Substring(14), NumberStyles.None, CultureInfo.InvariantCulture, out status) && status < drive.tuneWidths.Length)
+						{
+							drive.tuneWidths[status] = Math.Max(4, reader.GetString(4).Length) / 2;
+						}
+
 						string address = reader.GetString(0);
 						double value;
 						if (address.Length != 8 || !double.TryParse(reader.GetString(1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
@@ -298,6 +307,18 @@ namespace DriveStandIn
 			if (key == TraceStart)
 			{
 				this.Record();
+			}
+			else if (key == TuneCommand)
+			{
+				this.Tune(data);
+			}
+			else if (key == FftStart)
+			{
+				this.Excite(data);
+			}
+			else if (key == FftBlockChoice)
+			{
+				this.FftBlockRead(data);
 			}
 			else if (key == TraceBlockChoice && data.Length == 2 && data[0] < TracePoints / TraceBlockPoints && data[1] < this.trace.Length)
 			{

@@ -8,6 +8,7 @@ namespace Online.Tests
 	using DriveStandIn;
 	using Omron.Common.DataModel;
 	using Omron.Controls.DataTrace;
+	using Omron.Drives.BaseClasses;
 	using Omron.Drives.Catalog;
 	using Omron.Drives.Core;
 	using Xunit;
@@ -117,6 +118,61 @@ namespace Online.Tests
 				Assert.Equal(120, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3004, 0)], 0));
 				Assert.Equal("save", System.Text.Encoding.ASCII.GetString(server.Drive.Objects[Drive.Key(0x1010, 1)]));
 				mx2.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void G5AutoTuningRaisesTheRigidityTillATrialSettlesInTime()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			{
+				ICADevice g5 = CreateG5(catalog, server.Port);
+				g5.IsOnline = true;
+				g5.Messages = new YesMessages();
+				g5.Parameters["TUNE08"].CurrentValue = 40;
+				ICAAutoTuneManager tune = g5.AutoTuneManager;
+				var finished = new ManualResetEvent(false);
+				tune.StateChanged += (sender, e) => { if (e.State == StateType.Finished) finished.Set(); };
+
+				// As the simple page's Start does, with its stop on the criteria.
+				tune.StopWithCriteria = true;
+				tune.StartMonitoring(true);
+				Assert.True(finished.WaitOne(30000));
+
+				// The drive's gains of rigidity 13 settle in 44 ms and of 14 in 41 ms: after a set of three trials at
+				// each, rigidity 15 (position loop gain 64.0/s) settles in 39 ms.
+				Assert.Equal(15, g5.Parameters["Pn003"].CurrentValue);
+				Assert.Equal(640, BitConverter.ToInt32(server.Drive.Objects[Drive.Key(0x3100, 0)], 0));
+				Assert.Equal(39, g5.Parameters["TUN01"].CurrentValue);
+				Assert.True(g5.Parameters["TUNOVERSHOOT"].CurrentValue < 1);
+				g5.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void G5FftGainFallsAboveTheSpeedLoopsBandwidth()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			{
+				ICADevice g5 = CreateG5(catalog, server.Port);
+				g5.IsOnline = true;
+				ICADataTraceManager fft = g5.FFTManager;
+				var finished = new ManualResetEvent(false);
+				fft.StateChanged += (sender, e) => { if (e.State == StateType.TraceFinished) finished.Set(); };
+				fft.StartTrace();
+				Assert.True(finished.WaitOne(30000));
+
+				// Speed loop 27 Hz with the load ratio 250 %: about 8 Hz. At 8 Hz (bin 1) the gain is some 40 dB above 2 kHz's.
+				double[] gain = fft.CurrentTraceCapture.Traces.Cast<TracePlotFFT>().Single(t => t.MonitoredParameter.Index == "FFTMON1").OriginalData;
+				Assert.Equal(512, gain.Length);
+				Assert.True(gain[1] > gain[256] + 30);
+				g5.IsOnline = false;
 			}
 
 			catalog.Close();
