@@ -483,10 +483,28 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	SELECT 2510 + i, 2, 'M', printf('ALMHIS%02d', i), 232, '', 65535, 30, 'ALARMHISTORY' || i, 5, 1 FROM n;
 INSERT INTO Texts (NameID, Language, Text) VALUES (230, 'English', 'Newest alarm history entry'),
 	(231, 'English', 'Alarm history data'), (232, 'English', 'Alarm history');
+-- The alarm information objects (complete access; ALARMOCCURRENCY and ALARMLIFE give the Alarms view its columns): the
+-- history's occurrence times (hours, two bytes an alarm), the life information (its first field the power-on time, four
+-- bytes) and the incidental information, which the configuration written first selects (its first field the motor speed
+-- at the alarm).
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Mask, RangeUpper,
+	RangeLower, ParameterRole, UnitID, CategoryID, Hidden) VALUES
+	(2503, 2, 'M', 'ALMTIME', 233, '4F20', '4F200100', 'FFFF', 65535, 0, 'READ_ALARM_OCCURRENCE_TIME,ALARMOCCURRENCY', 11, 5, 1),
+	(2504, 2, 'M', 'ALMLIFE', 234, '4F21', '4F210100', 'FFFF', 65535, 0, 'READ_LIFE_ALARM,ALARMLIFE', 0, 5, 1),
+	(2505, 2, 'M', 'ALMINC', 235, '4F22', '4F220100', 'FFFF', 65535, 0, 'READ_INCIDENTAL_INFO_ALARM', 0, 5, 1),
+	(2507, 2, 'M', 'LIFE01', 237, '', '', 'FFFFFFFF', 2147483647, 0, 'LOW_LIFE_INFO_1,HIGH_LIFE_INFO_1', 11, 5, 1),
+	(2508, 2, 'M', 'INC01', 238, '', '', 'FFFF', 20000, -20000, 'LOW_INCIDENTAL_ERROR_1', 5, 5, 1);
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	ParameterRole, ControlDependence, "Default") VALUES
+	(2506, 2, 'C', 'ALMINCCFG', 236, '4F23', '4F230000', 65535, 'CONFIG_INCIDENTAL_LIFE_ALARM', 1, '0');
+INSERT INTO Units (UnitID, Text) VALUES (11, 'h');
+INSERT INTO Texts (NameID, Language, Text) VALUES (233, 'English', 'Alarm occurrence times'), (234, 'English', 'Life information'),
+	(235, 'English', 'Incidental information'), (236, 'English', 'Incidental information selection'),
+	(237, 'English', 'Power-on time'), (238, 'English', 'Motor speed at the alarm');
 
 -- G5 auto-tuning (parameter group 2): the settings sent with the tuning command (trials, positioning tolerance,
--- oscillation detection, load ratio) and the criteria (allowable overshoot, vibration, settling time), the rigidity
--- Pn003 and the inertia ratio; the 34 values the drive reports each poll (role AUTOTUNESTATUSn, TUNn, little-endian at
+-- oscillation detection, load ratio) and the criteria (allowable overshoot, vibration, settling time), the mode Pn002
+-- and rigidity Pn003 the mechanical system sets, and the inertia ratio; the 34 values the drive reports each poll (role AUTOTUNESTATUSn, TUNn, little-endian at
 -- their mask width: 0 trial, 1 settling time, 8-11 command and motor speed peaks, 12-13 torque peaks, 16 estimated
 -- inertia, 26-33 the parameters whose objects the command names: Pn003, Pn004, Pn607, Pn213-Pn220) and the overshoot
 -- the program works out from them (the monitoring page names a peak pair by its text before the parenthesis).
@@ -499,10 +517,14 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	(2406, 2, 'E', 'TUNE06', 346, '4F06', '4F060000', 100, 0, 0, '', 3, 1, '10'),
 	(2407, 2, 'E', 'TUNE07', 347, '4F07', '4F070000', 100, 0, 0, '', 3, 1, '10'),
 	(2408, 2, 'E', 'TUNE08', 348, '4F08', '4F080000', 1000, 0, 0, '', 8, 1, '100'),
-	(2409, 2, 'E', 'Pn003', 349, '0003', '30030000', 31, 0, 0, '', 0, 2, '13');
+	(2409, 2, 'E', 'Pn003', 349, '0003', '30030000', 31, 0, 0, '', 0, 2, '13'),
+	(2410, 2, 'E', 'Pn002', 340, '0002', '30020000', 6, 0, 0, '', 0, 2, '1');
 UPDATE Parameters SET ParameterRole = 'TUNE_INERTIA' WHERE ParameterID = 2003;
--- Trials run while the start option is not 0 (0 only monitors).
+-- Trials run while the start option is not 0 (0 only monitors); the jog profile's application motion takes the first
+-- option listed.
 UPDATE Parameters SET DefaultCM0 = '1' WHERE ParameterID = 2401;
+UPDATE Options SET OptionOrder = 1 - OptionOrder, Text = CASE OptionNumber WHEN 0 THEN 'Monitoring only' ELSE 'Trials on each move' END
+	WHERE OptionID = 61;
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, Mask, RangeUpper, RangeLower,
 	ParameterRole, UnitID, CategoryID, Hidden)
 	WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 28)
@@ -521,7 +543,8 @@ INSERT INTO Texts (NameID, Language, Text)
 INSERT INTO Texts (NameID, Language, Text) VALUES (342, 'English', 'Number of trials'),
 	(343, 'English', 'Positioning tolerance'), (344, 'English', 'Automatic oscillation detection'),
 	(345, 'English', 'Load ratio'), (346, 'English', 'Allowable overshoot'), (347, 'English', 'Allowable vibration'),
-	(348, 'English', 'Settling time target'), (349, 'English', 'Machine rigidity'), (379, 'English', 'Overshoot');
+	(348, 'English', 'Settling time target'), (349, 'English', 'Machine rigidity'),
+	(340, 'English', 'Real-time auto-tuning mode'), (379, 'English', 'Overshoot');
 
 -- G5 jog (test run, parameter group 2): the jog settings and monitors the motor manager reads, as on the linear G5,
 -- and the motor speed

@@ -82,8 +82,11 @@ namespace Omron.Drives.Comm.BaseCommProviders
                     case CommProviderCommand.ReadCompleteAccess:
                         returnedValue = this.ReadParameter(args[0] << 24 | args[1] << 16 | args[2] << 8 | 1, 0);
                         break;
-                    // The alarm history is the object read so, without the object's four-byte size before it.
+                    // The alarm history and the alarm information (occurrence times, life and incidental
+                    // information) are objects read so, without the object's four-byte size before them.
                     case CommProviderCommand.ReadAlarmHistoryInfo:
+                    case CommProviderCommand.ReadAlarmInfo:
+                    case CommProviderCommand.ReadParameterAlarmInfo:
                         returnedValue = this.ReadParameter(args[0] << 24 | args[1] << 16 | args[2] << 8 | 1, 0).Skip(4).ToArray();
                         break;
                     case CommProviderCommand.WriteCompleteAccess:

@@ -136,12 +136,20 @@ namespace DriveStandIn
 		public const int FirstMessage = 6;
 		public const int MessageCount = 14;
 
+		// The alarm information: the hours since power-on of each alarm in the history (two bytes each, newest first), the
+		// life information (80 bytes, the first four the power-on hours) and the incidental information (80 bytes, the first
+		// two the motor speed), both as at the last alarm cleared.
+		public const int OccurrenceTimes = 0x4F2001;
+		public const int LifeInfo = 0x4F2101;
+		public const int IncidentalInfo = 0x4F2201;
+
 		// The object each trace signal samples: 0 the motor speed, 4 the torque command.
 		private static readonly Dictionary<byte, int> TraceSources = new Dictionary<byte, int> { { 0, 0x606C00 }, { 4, 0x607700 } };
 
 		private readonly Dictionary<int, byte[]> objects = new Dictionary<int, byte[]>();
 		private readonly byte[][] trace = { new byte[2 * TracePoints], new byte[2 * TracePoints], new byte[2 * TracePoints], new byte[2 * TracePoints] };
 		private readonly string[] identity;
+		private readonly DateTime powerOn = DateTime.UtcNow;
 
 		public Drive(string model, string firmware, string motorName, string motorNumber)
 		{
@@ -151,6 +159,9 @@ namespace DriveStandIn
 			this.objects[Key(0x1008, 0)] = Encoding.ASCII.GetBytes(model);
 			this.objects[Key(0x100A, 0)] = Encoding.ASCII.GetBytes(firmware);
 			this.objects[Messages] = new byte[16 * MessageCount];
+			this.objects[OccurrenceTimes] = new byte[0];
+			this.objects[LifeInfo] = new byte[80];
+			this.objects[IncidentalInfo] = new byte[80];
 		}
 
 		public string Model { get; private set; }
@@ -356,7 +367,8 @@ namespace DriveStandIn
 		}
 
 		/// <summary>
-		/// Writes the alarm being cleared, if any, into the message after the newest one (the last wraps to the first).
+		/// Writes the alarm being cleared, if any, into the message after the newest one (the last wraps to the first), with
+		/// its time and the information of it.
 		/// </summary>
 		private void RecordAlarm()
 		{
@@ -370,6 +382,13 @@ namespace DriveStandIn
 			slot = slot >= 0 && slot < MessageCount ? slot : 0;
 			this.objects[Messages][16 * slot] = alarm[0];
 			this.objects[NewestMessage] = BitConverter.GetBytes(FirstMessage + slot);
+			int hours = (int)(DateTime.UtcNow - this.powerOn).TotalHours;
+			var times = new List<byte>(BitConverter.GetBytes((ushort)hours));
+			times.AddRange(new ArraySegment<byte>(this.objects[OccurrenceTimes], 0, Math.Min(this.objects[OccurrenceTimes].Length, 2 * (MessageCount - 1))));
+			this.objects[OccurrenceTimes] = times.ToArray();
+			Array.Copy(BitConverter.GetBytes(hours), this.objects[LifeInfo], 4);
+			byte[] speed;
+			Array.Copy(this.objects.TryGetValue(Key(0x606C, 0), out speed) && speed.Length >= 2 ? speed : new byte[2], this.objects[IncidentalInfo], 2);
 		}
 
 		private static void Pad(List<byte> reply, int length)

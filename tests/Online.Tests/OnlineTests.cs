@@ -89,6 +89,7 @@ namespace Online.Tests
 				g5.IsOnline = true;
 				g5.Messages = new YesMessages();
 				server.Drive.Objects[Drive.Key(0x4001, 0)] = new byte[] { 0x16, 0 };
+				server.Drive.Objects[Drive.Key(0x606C, 0)] = BitConverter.GetBytes(-1500);
 				g5.AlarmManager.ClearAlarm();
 
 				// As the Alarms view reads it: the newest entry first, then the empty ones.
@@ -96,6 +97,8 @@ namespace Online.Tests
 				Assert.Equal(14, g5.AlarmManager.AlarmHistory.Count);
 				Assert.Equal(16, g5.AlarmManager.AlarmHistory.First().Value);
 				Assert.All(g5.AlarmManager.AlarmHistory.Skip(1), a => Assert.Equal(0, a.Value));
+				Assert.Equal(-1500, g5.AlarmManager.AlarmTrace.Single().Value);
+				Assert.Equal(0, g5.AlarmManager.AlarmLifeInfo.Single().Value);
 				g5.IsOnline = false;
 			}
 
