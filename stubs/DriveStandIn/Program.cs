@@ -1,7 +1,8 @@
 // Stand-in for a drive: answers the program's FINS-over-UDP frames (FINS extended commands carrying
 // EtherCAT CoE SDO reads and writes, as TJ2SocketCommProvider sends them) on a loopback address,
-// keeping written values in memory and recording data traces from them. It is no drive: it runs no motor and keeps
-// no alarms of its own.
+// keeping written values in memory and recording data traces from them, and running a servo's auto-tuning trials and FFT
+// (Tuning.cs). It is no drive: it runs no motor and raises no alarms of its own; an alarm it is given (4001:00) goes into
+// its alarm history when it is cleared.
 namespace DriveStandIn
 {
 	using System;
@@ -127,12 +128,28 @@ namespace DriveStandIn
 		public const int TracePoints = 1024;
 		public const int TraceBlockPoints = 64;
 
+		// Alarm history (the diagnosis history object): the subindex of the newest message (10F3:02) and, from 10F3:06,
+		// the 14 messages of 16 bytes (complete access), whose first byte is the alarm code.
+		public const int AlarmStatus = 0x400100;
+		public const int NewestMessage = 0x10F302;
+		public const int Messages = 0x10F306;
+		public const int FirstMessage = 6;
+		public const int MessageCount = 14;
+
+		// The alarm information: the hours since power-on of each alarm in the history (two bytes each, newest first), the
+		// life information (80 bytes, the first four the power-on hours) and the incidental information (80 bytes, the first
+		// two the motor speed), both as at the last alarm cleared.
+		public const int OccurrenceTimes = 0x4F2001;
+		public const int LifeInfo = 0x4F2101;
+		public const int IncidentalInfo = 0x4F2201;
+
 		// The object each trace signal samples: 0 the motor speed, 4 the torque command.
 		private static readonly Dictionary<byte, int> TraceSources = new Dictionary<byte, int> { { 0, 0x606C00 }, { 4, 0x607700 } };
 
 		private readonly Dictionary<int, byte[]> objects = new Dictionary<int, byte[]>();
 		private readonly byte[][] trace = { new byte[2 * TracePoints], new byte[2 * TracePoints], new byte[2 * TracePoints], new byte[2 * TracePoints] };
 		private readonly string[] identity;
+		private readonly DateTime powerOn = DateTime.UtcNow;
 
 		public Drive(string model, string firmware, string motorName, string motorNumber)
 		{
@@ -141,6 +158,10 @@ namespace DriveStandIn
 			this.identity = new[] { model, firmware, motorName, motorNumber };
 			this.objects[Key(0x1008, 0)] = Encoding.ASCII.GetBytes(model);
 			this.objects[Key(0x100A, 0)] = Encoding.ASCII.GetBytes(firmware);
+			this.objects[Messages] = new byte[16 * MessageCount];
+			this.objects[OccurrenceTimes] = new byte[0];
+			this.objects[LifeInfo] = new byte[80];
+			this.objects[IncidentalInfo] = new byte[80];
 		}
 
 		public string Model { get; private set; }
@@ -166,12 +187,20 @@ namespace DriveStandIn
 				}
 
 				var drive = new Drive(model, firmware ?? Convert.ToInt64(number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture), string.Empty, string.Empty);
-				command.CommandText = "SELECT p.DVNetAddress, p.DefaultCM0, p.Precision FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID JOIN DeviceVariations v ON v.VariationGroupID = f.VariationGroupID AND v.FirmwareNumber = f.FirmwareNumber JOIN Parameters p ON p.ParameterGroupID = v.ParameterGroupID WHERE m.ModelName = @model AND f.FirmwareNumber = @firmware";
+				command.CommandText = "SELECT p.DVNetAddress, p.DefaultCM0, p.Precision, p.ParameterRole, p.Mask FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID JOIN DeviceVariations v ON v.VariationGroupID = f.VariationGroupID AND v.FirmwareNumber = f.FirmwareNumber JOIN Parameters p ON p.ParameterGroupID = v.ParameterGroupID WHERE m.ModelName = @model AND f.FirmwareNumber = @firmware";
 				command.Parameters.AddWithValue("@firmware", number);
 				using (var reader = command.ExecuteReader())
 				{
 					while (reader.Read())
 					{
+						// The widths of the tuning values (role AUTOTUNESTATUSn; two hex digits a byte, at least two bytes).
+						int status;
+						string role = reader.GetString(3);
+						if (role.StartsWith("AUTOTUNESTATUS", StringComparison.Ordinal) && int.TryParse(role.Substring(14), NumberStyles.None, CultureInfo.InvariantCulture, out status) && status < drive.tuneWidths.Length)
+						{
+							drive.tuneWidths[status] = Math.Max(4, reader.GetString(4).Length) / 2;
+						}
+
 						string address = reader.GetString(0);
 						double value;
 						if (address.Length != 8 || !double.TryParse(reader.GetString(1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
@@ -239,7 +268,8 @@ namespace DriveStandIn
 			}
 			else if (code == ClearError)
 			{
-				this.objects[Key(0x4001, 0)] = new byte[2];
+				this.RecordAlarm();
+				this.objects[AlarmStatus] = new byte[2];
 			}
 
 			return reply.ToArray();
@@ -289,6 +319,18 @@ namespace DriveStandIn
 			{
 				this.Record();
 			}
+			else if (key == TuneCommand)
+			{
+				this.Tune(data);
+			}
+			else if (key == FftStart)
+			{
+				this.Excite(data);
+			}
+			else if (key == FftBlockChoice)
+			{
+				this.FftBlockRead(data);
+			}
 			else if (key == TraceBlockChoice && data.Length == 2 && data[0] < TracePoints / TraceBlockPoints && data[1] < this.trace.Length)
 			{
 				// The block (first byte) of the channel (second byte): the choice, the samples and a status byte 0 (ready).
@@ -322,6 +364,31 @@ namespace DriveStandIn
 					Array.Copy(word, 0, this.trace[channel], 2 * point, 2);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Writes the alarm being cleared, if any, into the message after the newest one (the last wraps to the first), with
+		/// its time and the information of it.
+		/// </summary>
+		private void RecordAlarm()
+		{
+			byte[] alarm, newest;
+			if (!this.objects.TryGetValue(AlarmStatus, out alarm) || alarm.Length == 0 || alarm[0] == 0)
+			{
+				return;
+			}
+
+			int slot = this.objects.TryGetValue(NewestMessage, out newest) ? BitConverter.ToInt32(newest, 0) - FirstMessage + 1 : 0;
+			slot = slot >= 0 && slot < MessageCount ? slot : 0;
+			this.objects[Messages][16 * slot] = alarm[0];
+			this.objects[NewestMessage] = BitConverter.GetBytes(FirstMessage + slot);
+			int hours = (int)(DateTime.UtcNow - this.powerOn).TotalHours;
+			var times = new List<byte>(BitConverter.GetBytes((ushort)hours));
+			times.AddRange(new ArraySegment<byte>(this.objects[OccurrenceTimes], 0, Math.Min(this.objects[OccurrenceTimes].Length, 2 * (MessageCount - 1))));
+			this.objects[OccurrenceTimes] = times.ToArray();
+			Array.Copy(BitConverter.GetBytes(hours), this.objects[LifeInfo], 4);
+			byte[] speed;
+			Array.Copy(this.objects.TryGetValue(Key(0x606C, 0), out speed) && speed.Length >= 2 ? speed : new byte[2], this.objects[IncidentalInfo], 2);
 		}
 
 		private static void Pad(List<byte> reply, int length)

@@ -2,8 +2,11 @@ namespace Online.Tests
 {
 	using System;
 	using System.IO;
+	using System.Linq;
+	using System.Threading;
 	using DriveStandIn;
 	using Omron.Common.DataModel;
+	using Omron.Drives.BaseClasses;
 	using Omron.Drives.Catalog;
 	using Omron.Drives.Core;
 	using Xunit;
@@ -15,7 +18,12 @@ namespace Online.Tests
 	{
 		private static readonly string Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
 
-		private static DeviceFactory Factory(CatalogManager catalog)
+		private static ICADevice CreateG5(CatalogManager catalog, int port)
+		{
+			return Create(catalog, catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI), port);
+		}
+
+		private static ICADevice Create(CatalogManager catalog, ICADeviceConnection connection, int port)
 		{
 			DeviceFactory factory = (DeviceFactory)DeviceFactory.Instance;
 			factory.CatalogManager = catalog;
@@ -25,14 +33,8 @@ namespace Online.Tests
 			factory.CurrentApplication = catalog.CurrentApplication;
 			factory.CurrentProviderType = DataProviderType.SQLite;
 			factory.Logger = new Omron.Drives.Core.TraceLogger();
-			return factory;
-		}
-
-		private static ICADevice CreateG5(CatalogManager catalog, int port)
-		{
-			ICADeviceConnection connection = catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat_Tcp_MPI);
 			connection.ConfigString = connection.ConfigString.Replace("PORT:9600;", "PORT:" + port + ";");
-			return Factory(catalog).Create(connection, null, null);
+			return factory.Create(connection, null, null);
 		}
 
 		private static CatalogManager OpenCatalog()
@@ -40,7 +42,6 @@ namespace Online.Tests
 			var catalog = new CatalogManager(DataProviderType.SQLite, LanguageType.English) { Database = Database };
 			catalog.Open();
 			catalog.CurrentZone = catalog.FindZone(ZoneType.Europe);
-			catalog.CurrentApplication = catalog.FindApplication(ApplicationType.CXDrive);
 			catalog.GetDevices();
 			return catalog;
 		}
@@ -77,10 +78,112 @@ namespace Online.Tests
 		}
 
 		[Fact]
+		public void G5AlarmHistoryHoldsTheClearedAlarm()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			{
+				ICADevice g5 = CreateG5(catalog, server.Port);
+				g5.IsOnline = true;
+				g5.Messages = new YesMessages();
+				server.Drive.Objects[Drive.Key(0x4001, 0)] = new byte[] { 0x16, 0 };
+				server.Drive.Objects[Drive.Key(0x606C, 0)] = BitConverter.GetBytes(-1500);
+				g5.AlarmManager.ClearAlarm();
+
+				// As the Alarms view reads it: the newest entry first, then the empty ones.
+				g5.AlarmManager.UpdateAlarmHistoryTrace();
+				Assert.Equal(14, g5.AlarmManager.AlarmHistory.Count);
+				Assert.Equal(16, g5.AlarmManager.AlarmHistory.First().Value);
+				Assert.All(g5.AlarmManager.AlarmHistory.Skip(1), a => Assert.Equal(0, a.Value));
+				Assert.Equal(-1500, g5.AlarmManager.AlarmTrace.Single().Value);
+				Assert.Equal(0, g5.AlarmManager.AlarmLifeInfo.Single().Value);
+				g5.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void Mx2DownloadsEachParameterAndCommitsIt()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "3G3MX2-AB001", null), 0))
+			{
+				ICADevice mx2 = Create(catalog, catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.EtherCat_Tcp_MPI), server.Port);
+				mx2.IsOnline = true;
+				mx2.Parameters["A003"].CurrentValue = 50;
+				mx2.Parameters["A004"].CurrentValue = 120;
+				mx2.ParameterManager.DownloadParameter(new[] { "A003", "A004" }, null);
+
+				Assert.Equal(50, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3003, 0)], 0));
+				Assert.Equal(120, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3004, 0)], 0));
+				Assert.Equal("save", System.Text.Encoding.ASCII.GetString(server.Drive.Objects[Drive.Key(0x1010, 1)]));
+				mx2.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void G5AutoTuningRaisesTheRigidityTillATrialSettlesInTime()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			{
+				ICADevice g5 = CreateG5(catalog, server.Port);
+				g5.IsOnline = true;
+				g5.Messages = new YesMessages();
+				g5.Parameters["TUNE08"].CurrentValue = 40;
+				ICAAutoTuneManager tune = g5.AutoTuneManager;
+				var finished = new ManualResetEvent(false);
+				tune.StateChanged += (sender, e) => { if (e.State == StateType.Finished) finished.Set(); };
+
+				// As the simple page's Start does, with its stop on the criteria.
+				tune.StopWithCriteria = true;
+				tune.StartMonitoring(true);
+				Assert.True(finished.WaitOne(30000));
+
+				// The drive's gains of rigidity 13 settle in 44 ms and of 14 in 41 ms: after a set of three trials at
+				// each, rigidity 15 (position loop gain 64.0/s) settles in 39 ms.
+				Assert.Equal(15, g5.Parameters["Pn003"].CurrentValue);
+				Assert.Equal(640, BitConverter.ToInt32(server.Drive.Objects[Drive.Key(0x3100, 0)], 0));
+				Assert.Equal(39, g5.Parameters["TUN01"].CurrentValue);
+				Assert.True(g5.Parameters["TUNOVERSHOOT"].CurrentValue < 1);
+				g5.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void G5FftGainFallsAboveTheSpeedLoopsBandwidth()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			{
+				ICADevice g5 = CreateG5(catalog, server.Port);
+				g5.IsOnline = true;
+				ICADataTraceManager fft = g5.FFTManager;
+				var finished = new ManualResetEvent(false);
+				fft.StateChanged += (sender, e) => { if (e.State == StateType.TraceFinished) finished.Set(); };
+				fft.StartTrace();
+				Assert.True(finished.WaitOne(30000));
+
+				// Speed loop 27 Hz with the load ratio 250 %: about 8 Hz. At 8 Hz (bin 1) the gain is some 40 dB above 2 kHz's.
+				double[] gain = fft.CurrentTraceCapture.Traces.Cast<TracePlotFFT>().Single(t => t.MonitoredParameter.Index == "FFTMON1").OriginalData;
+				Assert.Equal(512, gain.Length);
+				Assert.True(gain[1] > gain[256] + 30);
+				g5.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
 		public void MX2GoesOnlineOverUsbAsTheDriveItReportsAndAnotherDriveIsRefused()
 		{
 			CatalogManager catalog = OpenCatalog();
-			ICADevice mx2 = Factory(catalog).Create(catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.USB), null, null);
+			ICADevice mx2 = Create(catalog, catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.USB), 0);
 			Drive drive = Drive.FromCatalog(Database, "3G3MX2-AB001", null);
 			using (var usb = new UsbServer(drive, 0, drive.AnswerModbus))
 			{
