@@ -66,6 +66,8 @@ namespace DriveStandIn
 			values[10] = (long)Math.Round(speed * (1 + overshoot));
 			values[11] = -values[10];
 			values[16] = this.Held(Inertia);
+			// The vibration it detects (0.1 Hz): the position loop's ringing, its damped natural frequency; none when damped.
+			values[21] = zeta < 1 ? (long)Math.Round(wn * Math.Sqrt(1 - (zeta * zeta)) / (2 * Math.PI) * 10) : 0;
 			for (int i = 0; i < 8 && 8 + (2 * i) < fields.Length; i++)
 			{
 				values[26 + i] = this.Held(Key(fields[7 + (2 * i)] | (fields[8 + (2 * i)] << 8), 0));

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DriveStandIn;
 using Omron.Drives.Framework;
@@ -34,6 +35,26 @@ namespace FunctionViews.Tests
 
 				Assert.Equal(0, form.Device.Parameters["Pn214"].CurrentValue);
 				Assert.All(server.Drive.Objects[Drive.Key(0x3214, 0)], b => Assert.Equal(0, b));
+				form.SetOnline(false);
+			}
+		}
+
+		[Fact]
+		public void DampingSetWritesTheDetectedFrequencyToTheDrive()
+		{
+			using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))
+			using (MainForm form = Shell.Open(Shell.G5, server.Port))
+			{
+				form.SetOnline(true);
+				var view = (Control)form.OpenView(new DampingControlView());
+				Control detected = view.Controls.Find("labelControlFreqMonValue", true).Single();
+				string none = detected.Text;
+				Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return detected.Text != none; }, 10000));
+
+				Click(view, "simpleButtonSetFreq1");
+
+				// The vibration frequency (0.1 Hz) the drive reports at 4209:01, after 21 two-byte values.
+				Assert.Equal(BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x4209, 1)], 42), BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3214, 0)], 0));
 				form.SetOnline(false);
 			}
 		}
