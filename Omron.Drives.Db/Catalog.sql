@@ -568,7 +568,7 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	(2811, 2, 'C', 'FFT_SAMPLINGRATE', 384, '', '', 7, 0, 'FFT_SAMPLINGRATE,FFTCTRL', 0, 1, '0'),
 	(2812, 2, 'C', 'FFT_AMPLITUDE', 385, '', '', 300, 1, 'FFT_AMPLITUDE,FFTCTRL', 3, 1, '15'),
 	(2813, 2, 'C', 'FFT_OFFSET', 386, '', '', 100, -100, 'FFT_OFFSET,FFTCTRL', 3, 1, '0'),
-	(2814, 2, 'C', 'FFT_SMOOTHING', 387, '', '', 10, 0, 'FFTCTRL', 0, 1, '0'),
+	(2814, 2, 'C', 'FFT_SMOOTHING', 387, '', '', 10, 1, 'FFTCTRL', 0, 1, '1'),
 	(2815, 2, 'C', 'CYCLECFFT', 246, '', '', 1000, 0, 'FFTCTRL', 0, 1, '125'),
 	(2816, 2, 'C', 'FFT_SAMPLINGDATASETS', 388, '', '', 1024, 1024, 'FFT_SAMPLINGDATASETS', 0, 1, '1024'),
 	(2817, 2, 'C', 'FFT_READ_DATABL', 389, '', '', 16, 0, 'FFT_READ_DATABL', 0, 1, '0'),

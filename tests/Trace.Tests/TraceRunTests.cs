@@ -67,6 +67,29 @@ namespace Trace.Tests
         }
 
         [Fact]
+        public void G5FftRunsFromStartAndPlotsGainAndPhase()
+        {
+            using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))
+            using (MainForm form = Shell.Open(Shell.G5, server.Port))
+            {
+                form.Device.Messages = new Answers { Result = CADialogResult.Yes };
+                form.SetOnline(true);
+                var view = (Control)form.OpenView(new FFTView());
+                ICADataTraceManager fft = form.Device.FFTManager;
+                Assert.Equal(new[] { "Gain", "Phase" }, ((DataGridView)Find<GridTraceSettings>(view).GridView).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+
+                Button(view, "btnStart").PerformClick();
+                Pump(() => fft.State == StateType.FinishedOk);
+
+                // Gain and phase are plotted from 1 to 1000 Hz: 129 of the 512 bins, 7.8 Hz apart.
+                Assert.All(fft.CurrentTraceCapture.Traces, c => Assert.Equal(129, c.NumberOfTraceItems));
+                Assert.Equal("Data trace completed", view.Controls.Find("lblStatusText", true).Single().Text);
+                Assert.True(Button(view, "btnStart").Enabled);
+                form.SetOnline(false);
+            }
+        }
+
+        [Fact]
         public void Mx2RealTimeTraceRecordsTheSignalsChosenInTheGrid()
         {
             using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.Mx2, null), 0))
