@@ -289,7 +289,7 @@ namespace Omron.Controls.DampingControl {
 			this.jogMotionProfile1.MinimumSize = new System.Drawing.Size(0, 205);
 			this.jogMotionProfile1.Name = "jogMotionProfile1";
 			this.jogMotionProfile1.ParentApplication = Omron.Common.DataModel.ApplicationType.ControllerCT;
-			this.jogMotionProfile1.Size = new System.Drawing.Size(647, 250);
+			this.jogMotionProfile1.Size = new System.Drawing.Size(750, 250);
 			this.jogMotionProfile1.TabIndex = 32;
 			// 
 			// simpleButtonSetFreq4

@@ -262,7 +262,7 @@ namespace Omron.Controls.Jog
             this.jogToolbar.MinimumSize = new System.Drawing.Size(0, 100);
             this.jogToolbar.Name = "jogToolbar";
             this.jogToolbar.SearchOriginVisible = false;
-            this.jogToolbar.Size = new System.Drawing.Size(159, 100);
+            this.jogToolbar.Size = new System.Drawing.Size(159, 130);
             this.jogToolbar.TabIndex = 15;
             // 
             // lblAccDecUnits
