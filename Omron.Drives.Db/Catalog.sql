@@ -535,6 +535,8 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	FROM n WHERE i <> 21;
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, Precision, RangeUpper, UnitID,
 	CategoryID) VALUES (2629, 2, 'M', 'TUNOVERSHOOT', 379, '', 1, 1000, 3, 4);
+-- The values the monitoring pages keep of each trial (role AUTOTUNESTATUSMON): trial, settling time, rigidity, overshoot.
+UPDATE Parameters SET ParameterRole = ltrim(ParameterRole || ',AUTOTUNESTATUSMON', ',') WHERE ParameterID IN (2600, 2601, 2626, 2629);
 INSERT INTO Texts (NameID, Language, Text)
 	WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 28)
 	SELECT 350 + i, 'English', CASE i WHEN 0 THEN 'Trial number' WHEN 1 THEN 'Settling time' WHEN 8 THEN 'Command speed (maximum)'

@@ -312,7 +312,7 @@ namespace Omron.Controls.Jog
 
             if (this.InvokeRequired || ( Parent != null && Parent.InvokeRequired))
             {
-                Invoke(new MotorStateChangedDelegate(MotorManager_MotorStateChanged), sender, e);
+                (InvokeRequired ? this : Parent).Invoke(new MotorStateChangedDelegate(MotorManager_MotorStateChanged), sender, e);
                 return;
             }
             try
@@ -420,7 +420,7 @@ namespace Omron.Controls.Jog
 
             if (this.InvokeRequired || (this.Parent != null && this.Parent.InvokeRequired))
             {
-                Invoke(new ParameterMonitorChanged(ParameterManager_ParameterMonitorChanged), sender, e);
+                (this.InvokeRequired ? this : this.Parent).Invoke(new ParameterMonitorChanged(ParameterManager_ParameterMonitorChanged), sender, e);
                 return;
             }
 

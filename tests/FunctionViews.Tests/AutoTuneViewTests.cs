@@ -106,6 +106,44 @@ namespace FunctionViews.Tests
 		}
 
 		[Fact]
+		public void SimpleTuningRunsItsTrialsToTheFinishWithTheGainsFoundOnTheDrive()
+		{
+			using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))
+			using (MainForm form = Shell.Open(Shell.G5, server.Port, new YesMessages()))
+			{
+				form.SetOnline(true);
+				var view = (AutoTuneView)form.OpenView(new AutoTuneView());
+				var wizard = (StepAutoTuneControl)view.AutoTuneControl;
+				for (int i = 0; i < 3; i++)
+				{
+					Click(wizard, "nextButton");
+				}
+
+				// A settling time of 33 ms: the drive's gains of the mechanical system's rigidity 16 settle in 36 ms, of 17 in
+				// 34 ms, of 18 (position loop gain 76.0/s) in 32 ms. The trials raise the rigidity till the criteria are met,
+				// then Next leads to the finish page, which reads the gains found back from the drive.
+				((NumericUpDown)wizard.GetPage(PagesId.PageBehaviorConfiguration).Controls.Find("spinStabilizationTime", true).Single()).Value = 33;
+				Click(wizard, "nextButton");
+				Click(wizard.GetPage(PagesId.PageTuningMonitoring), "btnStartAutoTune");
+				Control next = wizard.Controls.Find("nextButton", true).Single();
+				var watch = System.Diagnostics.Stopwatch.StartNew();
+				while (!next.Enabled && watch.Elapsed < TimeSpan.FromSeconds(60))
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(10);
+				}
+
+				Click(wizard, "nextButton");
+				Assert.Equal(PagesId.PageFinishSimple, wizard.ActivePage);
+				Assert.Equal(18, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3003, 0)], 0));
+				Assert.Equal(760, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3100, 0)], 0));
+				Assert.Equal(76, form.Device.Parameters["Pn100"].CurrentValue);
+				Assert.True(form.CloseView(view));
+				form.SetOnline(false);
+			}
+		}
+
+		[Fact]
 		public void TuningPagesFollowTheTrialsStartAndStop()
 		{
 			using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))

@@ -738,6 +738,8 @@ namespace Omron.Controls.AutoTune.G5Pages
 
             if (this.tuneManager != null)
             {
+                // The trials end when the behaviour page's criteria are met (FEEDBACK_RETRIEVED).
+                this.tuneManager.StopWithCriteria = true;
                 this.tuneManager.StartMonitoring(true);
             }
         }
