@@ -399,13 +399,14 @@ namespace Omron.Common.DataModel
         Trace = DataTrace,
         Vector = FFT,
         ADVANCED = DataTrace,
+        // The trigger grid's names: the data trace's triggers and the real-time trace's.
+        LogicAnalyzer = DataTrace,
+        TraceData = RealTime,
         AllowStopTrace = 256,
         Bode = 512,
         FireAndForget = 1024,
         FreqData = 2048,
         HighSpeedTracing = 4096,
-        LogicAnalyzer = 8192,
-        TraceData = 16384,
         VelocityTorque = 32768,
         Waveform = 65536,
         NotDefined = 0

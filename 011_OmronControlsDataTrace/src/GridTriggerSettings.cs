@@ -1162,8 +1162,8 @@ namespace Omron.Controls.DataTrace {
         }
 
         /// <summary>
-        /// LogicAnalyzer is checked last, so its DTRACETRG parameters replace the MONTRG ones when
-        /// both flags are set. Returns null when neither flag is set.
+        /// The data trace (LogicAnalyzer) reads the DTRACETRG parameters, the real-time trace
+        /// (TraceData) the MONTRG ones. Returns null for other traces.
         /// </summary>
         private ICollection<ICAParameter> GetTriggerParameters() {
             ICollection<ICAParameter> triggerSettings = null;

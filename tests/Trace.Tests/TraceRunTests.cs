@@ -31,6 +31,8 @@ namespace Trace.Tests
                 form.SetOnline(true);
                 var view = (Control)form.OpenView(new DataTraceView());
                 ICADataTraceManager trace = form.Device.DataTraceManager;
+                // The trigger grid lists the drive's twelve data trace triggers.
+                Assert.Equal(12, ((DataGridView)Find<GridTriggerSettings>(view).GridView).Rows.Cast<DataGridViewRow>().Count(r => ((string)r.Cells[0].Value).StartsWith("Trigger")));
 
                 Button(view, "btnStart").PerformClick();
                 Pump(() => trace.State == StateType.FinishedOk);
