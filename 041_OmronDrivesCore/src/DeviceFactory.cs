@@ -579,6 +579,7 @@ namespace Omron.Drives.Core
                     device.Language = this.CurrentLanguage;
                     device.Zone = this.CurrentZone;
 
+                    device.Provider.SetZoneAndLanguage(this.CurrentZone, this.CurrentLanguage);
                     // Load database extensions 
                     device.Provider.LoadExtension(this.CurrentLanguage);
 
