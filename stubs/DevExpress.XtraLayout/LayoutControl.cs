@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraLayout.LayoutControl: holds the controls of a layout where the designer placed them,
-// draws the frames and captions of the groups and the captions of the items that show text.
+// draws the frames and captions of the groups and the captions of the items that show text, and scrolls what does not fit.
 namespace DevExpress.XtraLayout
 {
 	using System.ComponentModel;
@@ -17,6 +17,7 @@ namespace DevExpress.XtraLayout
 		public LayoutControl()
 		{
 			Appearance = new AppearanceObject();
+			AutoScroll = true;
 			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
 		}
 
