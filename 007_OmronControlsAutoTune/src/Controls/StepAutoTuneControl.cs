@@ -278,6 +278,20 @@ namespace Omron.Controls.AutoTune.Controls
             this.pages.ForEach(page => page.OnSettingsSave(props));
         }
 
+        /// <summary>
+        /// The hidden pages get their windows with the wizard's, so that the tuning threads' events
+        /// reach each page on this thread (InvokeRequired) whether it is shown or not.
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            foreach (AutoTuneStepPage page in this.pages.Where(page => page != this.activePage))
+            {
+                page.Visible = true;
+                page.Visible = false;
+            }
+        }
+
         protected override void LoadStrings()
         {
             this.backButton.Text = "< " + Resources.Controls_Wizard_WizardActionBack;
