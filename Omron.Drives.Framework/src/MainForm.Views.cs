@@ -2,13 +2,20 @@ namespace Omron.Drives.Framework
 {
 	#region using
 
+	using System.Linq;
+	using System.Windows.Forms;
+	using System.Windows.Forms.Integration;
 	using Omron.Drives.Views;
 	using Omron.Drives.Views.Alarms;
 	using Omron.Drives.Views.AutoTune;
 	using Omron.Drives.Views.CopySets;
 	using Omron.Drives.Views.DampingControl;
 	using Omron.Drives.Views.DataTrace;
+	using Omron.Drives.Views.DriveProgrammingEditor;
+	using Omron.Drives.Views.MotorSetup;
 	using Omron.Drives.Views.ParameterEditor;
+	using Omron.Drives.Views.ParameterSetup;
+	using Omron.Drives.Views.StatusMonitor;
 	using Omron.Drives.Windows.PositioningParameterWindow;
 	using Omron.Drives.Windows.PropertiesWindow;
 	using Omron.Drives.Windows.ToolboxWindow;
@@ -19,7 +26,8 @@ namespace Omron.Drives.Framework
 	{
 		/// <summary>
 		/// The views the window offers, each for the drives that have what it needs; a function id opens its view
-		/// when a view asks for it through the action manager.
+		/// when a view asks for it through the action manager. The WPF views (drive programming, motor setup, parameter
+		/// setup, status and encoder monitors) fail to load where WPF does not run (Mono): the command shows the error.
 		/// </summary>
 		private void RegisterViews()
 		{
@@ -34,6 +42,19 @@ namespace Omron.Drives.Framework
 			this.Offer("Function Block Toolbox", ActionConstants.ViewFunctionBlockToolboxAction, d => true, () => new ToolboxWindow());
 			this.Offer("Function Block Properties", ActionConstants.ViewFunctionBlockPropertiesAction, d => true, () => new PropertiesWindow());
 			this.Offer("Positioning Parameters", ActionConstants.ViewFunctionBlockParametersAction, d => d.ParameterManager != null, () => new PositioningParameterWindow());
+			this.Offer("Drive Programming", null, d => d.FunctionManager != null, () => new DriveProgrammingEditorView());
+			this.Offer("Motor Setup", null, d => d.ParameterManager != null && d.MotorManager != null && d.MotorManager.MotorSetupManager != null, () => new MotorSetupWinFormsView());
+			this.Offer("Parameter Setup", null, d => d.ParameterManager != null && d.Connection.Firmware.Model.Family.Series.StartsWith("R88D-K"), () => new ParameterSetupView());
+			this.Offer("Status Monitor", null, d => d.StatusManager != null, () => new StatusWMonitorView(this.device.StatusManager.SupportedMonitorCategories.First()));
+			this.Offer("Absolute Encoder", null, d => d.EncoderManager != null, () => new AbsoluteWEncoderView());
+		}
+
+		/// <summary>
+		/// The tab's control of a WPF view (status and encoder monitors): an ElementHost holding it.
+		/// </summary>
+		private Control Host(IView view)
+		{
+			return new ElementHost { Child = (System.Windows.UIElement)view };
 		}
 	}
 }

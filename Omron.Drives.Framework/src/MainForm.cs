@@ -286,7 +286,7 @@ namespace Omron.Drives.Framework
 		public IView OpenView(IView view)
 		{
 			var page = new TabPage(view.Caption) { Tag = view };
-			var control = view as Control;
+			var control = view as Control ?? this.Host(view);
 			if (control != null)
 			{
 				control.Dock = DockStyle.Fill;

@@ -19,6 +19,10 @@ namespace Shell.Tests
 	{
 		private static readonly string Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
 
+		private static void Main()
+		{
+		}
+
 		private static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();
@@ -64,6 +68,39 @@ namespace Shell.Tests
 				form.OpenDrive(file);
 				Assert.Equal(321, form.Device.Parameters["Pn004"].CurrentValue);
 				Assert.Empty(form.Views);
+			}
+		}
+
+		[Fact]
+		public void TheViewMenuOffersTheWpfViewsWhereTheDriveHasWhatTheyNeed()
+		{
+			// The MX2's function manager reads the entry assembly's name; the test domain has none until an assembly runs in it.
+			if (System.Reflection.Assembly.GetEntryAssembly() == null)
+			{
+				AppDomain.CurrentDomain.ExecuteAssembly(typeof(MainFormTests).Assembly.Location);
+			}
+
+			using (var form = new MainForm(new ShellSettings { CatalogDatabase = Database, DriveAddress = "127.0.0.1", DrivePort = 9600 }))
+			{
+				form.Show();
+				Func<ICADeviceConnection, string[]> viewMenu = connection =>
+				{
+					form.NewDrive(connection, "drive");
+					var view = (ToolStripMenuItem)form.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text.Replace("&", string.Empty) == "View");
+					return view.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+				};
+
+				string[] mx2 = viewMenu(form.Catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.USB));
+				Assert.Contains("Drive Programming", mx2);
+				Assert.Contains("Status Monitor", mx2);
+				Assert.DoesNotContain("Parameter Setup", mx2);
+
+				string[] g5 = viewMenu(form.Catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat));
+				Assert.Contains("Parameter Setup", g5);
+				Assert.Contains("Absolute Encoder", g5);
+				Assert.DoesNotContain("Drive Programming", g5);
+				Assert.Contains("Status Monitor", viewMenu(form.Catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.G5Nex)));
+				Assert.Contains("Motor Setup", viewMenu(form.Catalog.FindConnectionByPlateName("R88D-KN01H-ECT-L", 4112, ProtocolType.EtherCat_Tcp_MPI)));
 			}
 		}
 
