@@ -15,7 +15,7 @@ namespace Omron.Drives.Views.MotorSetup
     /// <summary>
     /// The view for the Motor Setup Selection
     /// </summary>
-    public partial class MotorSetupWinFormsView : UserControl, IView, IActionListener, IParameterMonitorListener
+    public partial class MotorSetupWinFormsView : UserControl, IView, IActionListener, IParameterMonitorListener, IDeviceListener
     {
         #region IView Members
 
@@ -120,6 +120,27 @@ namespace Omron.Drives.Views.MotorSetup
         public void OnParameterMonitorChanged(ICollection<ICAParameter> pars)
         {
             this.motorSetupView.OnParameterMonitorChanged(pars);
+        }
+        #endregion
+
+        #region IDeviceListener Members
+
+        /// <summary>
+        /// This function passes along the online status of the drive to the hosted view.
+        /// </summary>
+        /// <param name="online">true if online</param>
+        public void OnOnlineStatusChanged(Boolean online)
+        {
+            this.motorSetupView.OnOnlineStatusChanged(online);
+        }
+
+        /// <summary>
+        /// This function passes along a changed device state to the hosted view.
+        /// </summary>
+        /// <param name="type">DeviceStateType</param>
+        public void OnDeviceStateChanged(DeviceStateType type)
+        {
+            this.motorSetupView.OnDeviceStateChanged(type);
         }
         #endregion
     }
