@@ -8,10 +8,10 @@
 PRAGMA foreign_keys = OFF;
 BEGIN TRANSACTION;
 
--- Version (UpgradeManager)
+-- Version (UpgradeManager): the drives made from the catalog are cached under it, so a change of their rows raises it.
 CREATE TABLE DatabaseVersion (Major INTEGER NOT NULL, Minor INTEGER NOT NULL);
 CREATE TABLE Upgrades (UpgradeID INTEGER NOT NULL);
-INSERT INTO DatabaseVersion VALUES (1, 0);
+INSERT INTO DatabaseVersion VALUES (1, 1);
 
 -- Texts: names in each language (Languages.LanguageFieldID)
 CREATE TABLE Texts (NameID INTEGER NOT NULL, Language TEXT NOT NULL, Text TEXT NOT NULL, PRIMARY KEY (NameID, Language));
@@ -607,14 +607,15 @@ INSERT INTO Texts (NameID, Language, Text) VALUES (126, 'English', 'Inverter mod
 	(127, 'English', 'Document inverter mode'), (128, 'English', 'Dual rating selection');
 
 -- G5 status and absolute-encoder monitors: the status manager serves the G5 over NEX (G5Nex, 80), the encoder manager
--- over EtherCAT (EtherCat, 64, through the FINS tunnel as EtherCat_Tcp_MPI); FuncID 11 is the encoder. Status: the
+-- over EtherCAT (EtherCat, 64, through the FINS tunnel as EtherCat_Tcp_MPI, with its alarms for the encoder's battery
+-- alarm clear); FuncID 11 is the encoder. Status: the
 -- digital inputs object 60FD:00 and its bits. Encoder: its monitor object (complete access: the encoder id, status,
 -- one-turn and multi-turn data) and the clear-encoder object.
 INSERT INTO Connections (ConnectionID, DeviceModelID, VariationGroupID, CodeID, NameID, ConfigString, FuncGroupID,
 	DeviceCommsName, DeviceCommsProperties) VALUES
 	(6, 200, 20, 64, 12, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 5, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200'),
 	(7, 200, 20, 80, 13, '[ADDRESS]SUNIT:1;IPADDR:127.0.0.1;[DRVR]PORT:9600;', 6, 'R88D-KN01H-ECT', '[CXDBL]ProductCode:200');
-INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (5, 1), (5, 11), (6, 1), (6, 4);
+INSERT INTO DeviceFunctions (FuncGroupID, FuncID) VALUES (5, 1), (5, 5), (5, 11), (6, 1), (6, 4);
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Mask, RangeUpper,
 	ParameterRole, CategoryID, Hidden) VALUES
 	(2901, 2, 'M', 'Mon04', 390, '', '60FD0000', 'FFFFFFFF', 4294967295, 'DIGITALIO_MONITOR', 4, 0),

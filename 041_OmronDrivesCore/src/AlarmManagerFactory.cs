@@ -90,7 +90,8 @@ namespace Omron.Drives.Core
             {
                 // For the KN and KT families, a connection type with no matching branch leaves
                 // manager null, and Create returns null.
-                if (device.Connection.Type == ProtocolType.EtherCat_Tcp_MPI)
+                // EtherCat goes through the same FINS tunnel as EtherCat_Tcp_MPI, so it gets the same manager.
+                if (device.Connection.Type == ProtocolType.EtherCat_Tcp_MPI || device.Connection.Type == ProtocolType.EtherCat)
                 {
                     // NGJ KN or 3d code
                     if (IsAG53dOrLinear(device))
