@@ -2826,6 +2826,14 @@ namespace Omron.Common.Resources
 		}
 
 		/// <summary>
+		/// Looks up a localized string similar to Set up the absolute encoder? Its multi-turn data and encoder errors are cleared.
+		/// </summary>
+		public static string Core_EncoderManager_SetupAbsoluteEncoder
+		{
+			get { return ResourceManager.GetString("Core_EncoderManager_SetupAbsoluteEncoder", resourceCulture); }
+		}
+
+		/// <summary>
 		/// Looks up a localized string similar to The operation failed. Possible causes: {0}
 		/// </summary>
 		public static string Core_ErrorCauses

@@ -4,14 +4,15 @@ using System.Linq;
 using Omron.Common.DataModel;
 using Omron.Drives.BaseClasses;
 using Omron.Common.Resources;
+using Omron.Controls.ParameterSetup;
 
 namespace Omron.Drives.Core
 {
     /// <summary>
     /// Encoder monitor manager for a single encoder monitor category. It also supports clearing the
-    /// encoder and the encoder battery alarm.
+    /// encoder and the encoder battery alarm, and is the encoder manager the parameter setup reads.
     /// </summary>
-    class EncoderManager : StatusManager, ICAEncoderManager
+    class EncoderManager : StatusManager, ICAEncoderManager, IParameterSetupEncoderManager
     {
         #region Private members
         /// <summary>
@@ -124,6 +125,48 @@ namespace Omron.Drives.Core
             base.StopMonitor(this.SupportedMonitorCategories.FirstOrDefault());
         }
         #endregion        
+
+        #region IParameterSetupEncoderManager Members
+
+        /// <summary>
+        /// True when the drive is online and its encoder monitor, read once, reports an encoder id:
+        /// only an absolute encoder answers with one.
+        /// </summary>
+        public bool IsPhysicalAbsoluteEncoder
+        {
+            get
+            {
+                if (!device.IsOnline)
+                {
+                    return false;
+                }
+
+                string category = this.SupportedMonitorCategories.FirstOrDefault();
+                ICAMonitorContext context = this.GetMonitorContext(category);
+                this.device.MonitorManager.Read(category);
+                Parameter encoderId = ParameterHelper.FindParameterByRole(CoreConstants.PRENCODERID, this.device.Parameters.Values);
+                ICAMonitorProperty property = context.Properties.FirstOrDefault(p => encoderId != null && p.Description == encoderId.ShortDescription);
+                return property != null && property.Value != null && Convert.ToInt64(property.Value) != 0;
+            }
+        }
+
+        /// <summary>
+        /// Asks whether to set up the absolute encoder; on Yes its multi-turn data and errors are cleared.
+        /// </summary>
+        /// <returns>true if the encoder was set up.</returns>
+        public bool ShowAbsoluteEncoderDialog()
+        {
+            if (device.Messages.Show(DeviceFactory.Instance.CurrentApplication.ToString(), Resources.Core_EncoderManager_SetupAbsoluteEncoder,
+                CAMessageBoxButtons.YesNo, CAMessageBoxIcon.Question) != CADialogResult.Yes)
+            {
+                return false;
+            }
+
+            this.ClearEncoder();
+            return true;
+        }
+
+        #endregion
 
         #region Override methods
 

@@ -150,6 +150,27 @@ namespace Omron.Drives.Core
         /// Chooses the strategy for a context: the G5 strategies for the encoder, the linear motor and
         /// the G5 status categories they know, otherwise none (each property's parameter is read).
         /// </summary>
+        /// <summary>
+        /// Reads a monitor item once, enabled or not (for a caller that needs its values now).
+        /// </summary>
+        internal void Read(string name)
+        {
+            MonitorContextItem item;
+            lock (this.items)
+            {
+                item = this.items[name];
+            }
+
+            if (item.Strategy != null)
+            {
+                item.Strategy.ReadStatus();
+            }
+            else
+            {
+                this.ReadProperties(item.Context);
+            }
+        }
+
         private IMonitorStrategy CreateStrategy(string name, MonitorContext context)
         {
             if (context == null)

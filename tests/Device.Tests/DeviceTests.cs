@@ -75,8 +75,6 @@ namespace Device.Tests
 			ICADevice g5 = factory.Create(catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat), null, null);
 			string category = g5.EncoderManager.SupportedMonitorCategories.Single();
 			Assert.Equal(4, g5.EncoderManager.GetMonitorContext(category).Properties.Count);
-			// Its battery alarm clear resets the drive's alarms.
-			Assert.NotNull(g5.AlarmManager);
 
 			g5 = factory.Create(catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.G5Nex), null, null);
 			Assert.Equal(3, g5.StatusManager.GetMonitorContext("DIGITALINPUTS").Properties.Count);

@@ -104,6 +104,34 @@ namespace Online.Tests
 		}
 
 		[Fact]
+		public void G5AbsoluteEncoderIsSeenByItsIdSetUpAndItsBatteryAlarmCleared()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (var server = new Server(Drive.FromCatalog(Database, "R88D-KN01H-ECT", null), 0))
+			{
+				ICADevice g5 = Create(catalog, catalog.FindConnectionByPlateName("R88D-KN01H-ECT", 4096, ProtocolType.EtherCat), server.Port);
+				g5.IsOnline = true;
+				g5.Messages = new YesMessages();
+				var encoder = (Omron.Controls.ParameterSetup.IParameterSetupEncoderManager)g5.EncoderManager;
+
+				// The encoder monitor object (complete access): the encoder id, the status, the one-turn and multi-turn data.
+				server.Drive.Objects[Drive.Key(0x420C, 1)] = new byte[9];
+				Assert.False(encoder.IsPhysicalAbsoluteEncoder);
+				server.Drive.Objects[Drive.Key(0x420C, 1)] = new byte[] { 0x21, 0x12, 0, 0, 0, 0, 0, 0, 0 };
+				Assert.True(encoder.IsPhysicalAbsoluteEncoder);
+				Assert.True(encoder.ShowAbsoluteEncoderDialog());
+				Assert.Equal(1, server.Drive.Objects[Drive.Key(0x430C, 1)][0]);
+
+				server.Drive.Objects[Drive.Key(0x4001, 0)] = new byte[] { 0x40, 0 };
+				encoder.ClearBattery();
+				Assert.Equal(new byte[] { 0, 0 }, server.Drive.Objects[Drive.Key(0x4001, 0)]);
+				g5.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
 		public void Mx2DownloadsEachParameterAndCommitsIt()
 		{
 			CatalogManager catalog = OpenCatalog();
