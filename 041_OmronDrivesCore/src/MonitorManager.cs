@@ -147,10 +147,6 @@ namespace Omron.Drives.Core
         }
 
         /// <summary>
-        /// Chooses the strategy for a context: the G5 strategies for the encoder, the linear motor and
-        /// the G5 status categories they know, otherwise none (each property's parameter is read).
-        /// </summary>
-        /// <summary>
         /// Reads a monitor item once, enabled or not (for a caller that needs its values now).
         /// </summary>
         internal void Read(string name)
@@ -171,6 +167,10 @@ namespace Omron.Drives.Core
             }
         }
 
+        /// <summary>
+        /// Chooses the strategy for a context: the G5 strategies for the encoder, the linear motor and
+        /// the G5 status categories they know, otherwise none (each property's parameter is read).
+        /// </summary>
         private IMonitorStrategy CreateStrategy(string name, MonitorContext context)
         {
             if (context == null)
