@@ -8,10 +8,10 @@
 PRAGMA foreign_keys = OFF;
 BEGIN TRANSACTION;
 
--- Version (UpgradeManager)
+-- Version (UpgradeManager); it names the cache of the drives made from the catalog, so rows changed take a new one
 CREATE TABLE DatabaseVersion (Major INTEGER NOT NULL, Minor INTEGER NOT NULL);
 CREATE TABLE Upgrades (UpgradeID INTEGER NOT NULL);
-INSERT INTO DatabaseVersion VALUES (1, 0);
+INSERT INTO DatabaseVersion VALUES (1, 1);
 
 -- Texts: names in each language (Languages.LanguageFieldID)
 CREATE TABLE Texts (NameID INTEGER NOT NULL, Language TEXT NOT NULL, Text TEXT NOT NULL, PRIMARY KEY (NameID, Language));
@@ -633,5 +633,40 @@ INSERT INTO Texts (NameID, Language, Text) VALUES (12, 'English', 'EtherCAT (abs
 	(393, 'English', 'Origin proximity'), (394, 'English', 'Absolute encoder monitor'), (395, 'English', 'Encoder ID'),
 	(396, 'English', 'Battery alarm'), (397, 'English', 'One-turn data'), (398, 'English', 'Multi-turn data'),
 	(399, 'English', 'Clear encoder');
+
+-- G5 auto-tuning's function pages (parameter group 2): the parameters each page tunes, by role. Following error
+-- (TUNE_FE): the position loop gain and the speed feed-forward; load vibration (TUNE_VIBRATION): the damping filters;
+-- resonance (TUNE_RESONANCE): notch filter 1; external disturbance (TUNE_DISTURBANCE): the disturbance observer;
+-- friction and gravity (TUNE_FRICTION): the torque offsets; two gains (TUNE_2G): the second gains, and the gain
+-- switching mode of the control mode Pn001 (CONTROL_PAR) selects, TUNE_2GPC0 position, 1 speed, 2 torque; position
+-- command (TUNE_FILTER_POS): the position command filter.
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, Precision,
+	RangeUpper, RangeLower, OptionID, ParameterRole, UnitID, CategoryID, DownloadOrder, DefaultCM0) VALUES
+	(2013, 2, 'E', 'Pn105', 254, '0105', '31050000', 1, 3000, 0, 0, 'TUNE_2G', 4, 2, 13, '57'),
+	(2014, 2, 'E', 'Pn106', 255, '0106', '31060000', 1, 3276.7, 0.1, 0, 'TUNE_2G', 1, 2, 14, '27'),
+	(2015, 2, 'E', 'Pn110', 256, '0110', '31100000', 1, 100, 0, 0, 'TUNE_FE', 3, 2, 15, '30'),
+	(2016, 2, 'E', 'Pn111', 257, '0111', '31110000', 2, 64, 0, 0, 'TUNE_FE', 8, 2, 16, '0.5'),
+	(2017, 2, 'E', 'Pn115', 258, '0115', '31150000', 0, 10, 0, 0, 'TUNE_2GPC0', 0, 2, 17, '0'),
+	(2018, 2, 'E', 'Pn120', 259, '0120', '31200000', 0, 5, 0, 0, 'TUNE_2GPC1', 0, 2, 18, '0'),
+	(2019, 2, 'E', 'Pn124', 260, '0124', '31240000', 0, 3, 0, 0, 'TUNE_2GPC2', 0, 2, 19, '0'),
+	(2020, 2, 'E', 'Pn201', 261, '0201', '32010000', 0, 5000, 50, 0, 'TUNE_RESONANCE', 1, 2, 20, '5000'),
+	(2021, 2, 'E', 'Pn202', 262, '0202', '32020000', 0, 20, 0, 0, 'TUNE_RESONANCE', 0, 2, 21, '2'),
+	(2022, 2, 'E', 'Pn203', 263, '0203', '32030000', 0, 99, 0, 0, 'TUNE_RESONANCE', 0, 2, 22, '0'),
+	(2023, 2, 'E', 'Pn222', 264, '0222', '32220000', 1, 1000, 0, 0, 'TUNE_FILTER_POS', 8, 2, 23, '0'),
+	(2024, 2, 'E', 'Pn607', 265, '0607', '36070000', 0, 100, -100, 0, 'TUNE_FRICTION', 3, 2, 24, '0'),
+	(2025, 2, 'E', 'Pn608', 266, '0608', '36080000', 0, 100, -100, 0, 'TUNE_FRICTION', 3, 2, 25, '0'),
+	(2026, 2, 'E', 'Pn609', 267, '0609', '36090000', 0, 100, -100, 0, 'TUNE_FRICTION', 3, 2, 26, '0'),
+	(2027, 2, 'E', 'Pn623', 268, '0623', '36230000', 0, 100, -100, 0, 'TUNE_DISTURBANCE', 3, 2, 27, '0'),
+	(2028, 2, 'E', 'Pn624', 269, '0624', '36240000', 2, 25, 0.1, 0, 'TUNE_DISTURBANCE', 8, 2, 28, '0.53');
+UPDATE Parameters SET ParameterRole = ltrim(ParameterRole || ',' || CASE WHEN ParameterID = 2002 THEN 'CONTROL_PAR'
+	WHEN ParameterID = 2004 THEN 'TUNE_FE' ELSE 'TUNE_VIBRATION' END, ',') WHERE ParameterID IN (2002, 2004) OR ParameterID BETWEEN 2008 AND 2012;
+INSERT INTO Texts (NameID, Language, Text) VALUES (254, 'English', 'Position loop gain 2'), (255, 'English', 'Speed loop gain 2'),
+	(256, 'English', 'Speed feed-forward amount'), (257, 'English', 'Speed feed-forward command filter'),
+	(258, 'English', 'Switching mode in position control'), (259, 'English', 'Switching mode in speed control'),
+	(260, 'English', 'Switching mode in torque control'), (261, 'English', 'Notch 1 frequency setting'),
+	(262, 'English', 'Notch 1 width setting'), (263, 'English', 'Notch 1 depth setting'),
+	(264, 'English', 'Position command filter time constant'), (265, 'English', 'Torque command value offset'),
+	(266, 'English', 'Forward direction torque offset'), (267, 'English', 'Reverse direction torque offset'),
+	(268, 'English', 'Disturbance torque compensation gain'), (269, 'English', 'Disturbance observer filter setting');
 
 COMMIT;

@@ -18,7 +18,6 @@ namespace Omron.Common.DataModel
 		DeviceConnected,
 		DeviceDisconnected,
 		Disabled,
-		Drive,
 		Enabled,
 		Normal,
 		Off,
@@ -28,7 +27,11 @@ namespace Omron.Common.DataModel
 		Operational,
 		OperationDisabled,
 		OperationEnabled,
-		Simulated
+		Simulated,
+		/// <summary>
+		/// Drive, in which the jog toolbar offers its buttons, is the idle state the EtherCAT provider reports.
+		/// </summary>
+		Drive = Idle
 	}
 
 	/// <summary>

@@ -128,7 +128,11 @@ namespace Omron.Common.DataModel
         /// INACTIVE, as the simple tuning page waits for it before a start, is the servo off.
         /// </summary>
         INACTIVE = ServoOff,
-        TestRun = 9
+        /// <summary>
+        /// TestRun, from which the inertia estimation page counts a jog run, is the servo off the
+        /// motor manager reports before the jog's servo on.
+        /// </summary>
+        TestRun = ServoOff
     }
 
     /// <summary>

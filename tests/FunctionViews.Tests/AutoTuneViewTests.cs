@@ -70,13 +70,53 @@ namespace FunctionViews.Tests
 				Assert.Equal(305, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3100, 0)], 0));
 				Assert.Equal(602, BitConverter.ToInt16(server.Drive.Objects[Drive.Key(0x3101, 0)], 0));
 
-				// Fine adjustment opens the function list, whose Back returns to the finish page.
+				// Fine adjustment opens the function list, which offers the seven function pages. The two gains page shows the
+				// second gains and the gain switching of the position control that Pn001 selects; its Back returns to the
+				// list, whose Back returns to the finish page.
 				Click(wizard.GetPage(PagesId.PageFinish), "btnFineTune");
+				Assert.Equal(PagesId.PageFunctionList, wizard.ActivePage);
+				AutoTuneStepPage list = wizard.GetPage(PagesId.PageFunctionList);
+				string[] functions = { PagesId.PageFunctionFollowigError, PagesId.PageFunctionLoadVibration, PagesId.PageFunctionResonance, PagesId.PageFunctionExternalDisturbance, PagesId.PageFunctionFriction, PagesId.PageFunctionTwoGains, PagesId.PageFunctionPositionCommand };
+				Assert.Equal(functions.Select(AutoTuneStepPage.GetPageCaption), functions.Select(f => list.Controls.Find(f, true).Single().Text));
+				Click(list, PagesId.PageFunctionTwoGains);
+				Assert.Equal(PagesId.PageFunctionTwoGains, wizard.ActivePage);
+				AutoTuneStepPage twoGains = wizard.GetPage(PagesId.PageFunctionTwoGains);
+				((PEControl)twoGains.Controls.Find("gridParams", true).Single()).ExpandAllCategories = true;
+				Assert.Equal(new[] { "Pn105", "Pn106", "Pn115" }, Grid(twoGains).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Index"].Value as string ?? string.Empty).Where(i => i.StartsWith("Pn")).OrderBy(i => i));
+				Click(wizard, "backButton");
 				Assert.Equal(PagesId.PageFunctionList, wizard.ActivePage);
 				Click(wizard, "backButton");
 				Assert.Equal(PagesId.PageFinish, wizard.ActivePage);
 				Click(wizard, "backButton");
 				Assert.Equal(PagesId.PageBasicGains, wizard.ActivePage);
+				Assert.True(form.CloseView(view));
+				form.SetOnline(false);
+			}
+		}
+
+		[Fact]
+		public void InertiaEstimationEnteredWithTheServoOffOffersNextAfterAJogRunAndAccept()
+		{
+			using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))
+			using (MainForm form = Shell.Open(Shell.G5, server.Port, new YesMessages()))
+			{
+				form.SetOnline(true);
+				var view = (AutoTuneView)form.OpenView(new AutoTuneView());
+				var wizard = (StepAutoTuneControl)view.AutoTuneControl;
+				((RadioButton)wizard.Controls.Find("radioPro", true).Single()).Checked = true;
+				Click(wizard, "nextButton");
+				Click(wizard, "nextButton");
+				Assert.Equal(PagesId.PageInertiaEstimation, wizard.ActivePage);
+
+				// The page's jog (its panel scrolled): servo on, forward, stop; then the inertia found is accepted.
+				AutoTuneStepPage page = wizard.GetPage(PagesId.PageInertiaEstimation);
+				JogTests.Jog(page, "btnServoOn", server.Drive, 0x01, "btnForward", true);
+				JogTests.Jog(page, "btnForward", server.Drive, 0x09, "btnStop", true);
+				JogTests.Jog(page, "btnStop", server.Drive, 0x01, "btnServoOff", true);
+				Control next = wizard.Controls.Find("nextButton", true).Single();
+				Assert.False(next.Enabled);
+				((CheckBox)page.Controls.Find("checkAcceptInertia", true).Single()).Checked = true;
+				Assert.True(next.Enabled);
 				Assert.True(form.CloseView(view));
 				form.SetOnline(false);
 			}

@@ -274,6 +274,22 @@ namespace Omron.Controls.AutoTune.G5Pages
 
             LoadStrings();
             parameterGroup.Text = Caption;
+
+            // The function list offers the function pages in place of the grid; each opens as a launch button does.
+            if (Id == PagesId.PageFunctionList)
+            {
+                gridParams.Visible = false;
+                buttonGroup.Visible = false;
+                var list = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Name = "functionList" };
+                foreach (string page in new[] { PagesId.PageFunctionFollowigError, PagesId.PageFunctionLoadVibration, PagesId.PageFunctionResonance, PagesId.PageFunctionExternalDisturbance, PagesId.PageFunctionFriction, PagesId.PageFunctionTwoGains, PagesId.PageFunctionPositionCommand })
+                {
+                    var button = new DevExpress.XtraEditors.SimpleButton { Name = page, Text = GetPageCaption(page), AutoSize = true };
+                    button.Click += (sender, e) => ActivateLaunchButtonRequest(page);
+                    list.Controls.Add(button);
+                }
+
+                parameterGroup.Controls.Add(list);
+            }
         }
 
         /// <summary>
@@ -336,6 +352,10 @@ namespace Omron.Controls.AutoTune.G5Pages
                     HelpTitle = Resources.Control_AutoTune_resFunctionPositionCommandCaption;
                     HelpContents = Resources.Control_AutoTune_resFunctionPositionCommandHelpContent;
                     FunctionHelpHint = Resources.Control_AutoTune_resFunctionPositionCommandHelpHint;
+                    break;
+                case "PageName.FunctionList":
+                    Caption = Resources.Control_AutoTune_resAutoTuneFunctions;
+                    HelpTitle = Caption;
                     break;
                 case "PageName.Inertia":
                     // Inertia and BasicGains are numbered wizard steps, so their caption carries
