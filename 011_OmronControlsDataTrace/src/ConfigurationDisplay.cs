@@ -101,6 +101,11 @@ namespace Omron.Controls.DataTrace
         private bool allowColumnMove = true;
 
         /// <summary>
+        /// Whether focus is being handed to the selected page.
+        /// </summary>
+        private bool focusingPage;
+
+        /// <summary>
         /// Reference variable for <see cref="ShowRoCursorsShortcutKey"/>
         /// </summary>
         private Keys showRoShortCutKey = Keys.H | Keys.Control;
@@ -793,13 +798,22 @@ namespace Omron.Controls.DataTrace
         private void TabControlFocus(object sender, EventArgs e)
         {
             // When the control gains focus, focus is handed to the selected page so keyboard input
-            // reaches its grid.
+            // reaches its grid. Under Mono, selecting the page raises Enter on this control again;
+            // that nested call returns at once.
             TabPage tabPage = this.tabControl1.SelectedTab;
 
-            if (tabPage != null)
+            if (tabPage != null && !this.focusingPage)
             {
-                tabPage.Select();
-                tabPage.Focus();
+                this.focusingPage = true;
+                try
+                {
+                    tabPage.Select();
+                    tabPage.Focus();
+                }
+                finally
+                {
+                    this.focusingPage = false;
+                }
             }
         }
 

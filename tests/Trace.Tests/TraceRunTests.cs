@@ -13,6 +13,7 @@ namespace Trace.Tests
     using Omron.Controls.DataTrace;
     using Omron.Drives.Framework;
     using Omron.Drives.Views.DataTrace;
+    using Omron.Drives.Views.ParameterEditor;
     using Xunit;
 
     public class TraceRunTests
@@ -117,6 +118,32 @@ namespace Trace.Tests
                 Assert.Equal(0, trace.CurrentTraceCapture.Traces.Last().NumberOfTraceItems);
                 Assert.True(Button(view, "btnStart").Enabled);
                 form.SetOnline(false);
+            }
+        }
+
+        [Fact]
+        public void TraceViewOpenedAfterAnotherViewHandsFocusToItsSettingsPage()
+        {
+            using (MainForm form = Shell.Open(Shell.G5, 0))
+            {
+                form.OpenView(new ParameterEditorView());
+                var view = (Control)form.OpenView(new DataTraceView());
+                var settings = (TabControl)Find<GridGeneralSettings>(view).Parent.Parent;
+
+                // Mono raises Enter on the view a second time while the settings hand focus to their page; a
+                // handler that re-entered itself would raise it without end.
+                var entered = 0;
+                view.Enter += (s, e) =>
+                {
+                    if (++entered > 2)
+                    {
+                        throw new InvalidOperationException("The settings' focus handler re-entered itself.");
+                    }
+                };
+                settings.Focus();
+                Application.DoEvents();
+
+                Assert.True(settings.SelectedTab.ContainsFocus);
             }
         }
 
