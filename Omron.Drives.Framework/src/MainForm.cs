@@ -371,6 +371,8 @@ namespace Omron.Drives.Framework
 				return false;
 			}
 
+			// Focus leaves the view first, so a cell still in edit ends (and asks what it asks) while its page is shown.
+			this.tabs.Focus();
 			var serializable = view as ISettingsSerializable;
 			if (serializable != null)
 			{
