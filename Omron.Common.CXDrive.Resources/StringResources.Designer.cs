@@ -98,7 +98,7 @@ namespace Omron.Common.CXDrive.Resources
 		}
 
 		/// <summary>
-		/// Looks up a localized string similar to Group box status
+		/// Looks up a localized string similar to Copy progress
 		/// </summary>
 		public static string CopySets_GroupBox_Status
 		{

@@ -1434,7 +1434,7 @@ namespace Omron.Common.Resources
 		}
 
 		/// <summary>
-		/// Looks up a localized string similar to Delete graph message.
+		/// Looks up a localized string similar to The current trace data will be deleted. Continue?
 		/// </summary>
 		public static string Control_DataTrace_DeleteGraphMessage
 		{
@@ -3082,7 +3082,7 @@ namespace Omron.Common.Resources
 		}
 
 		/// <summary>
-		/// Looks up a localized string similar to Alarm: {0}
+		/// Looks up a localized string similar to Alarm: {0}. Reset the alarm?
 		/// </summary>
 		public static string Core_TextBoxAlarm
 		{
@@ -3090,7 +3090,7 @@ namespace Omron.Common.Resources
 		}
 
 		/// <summary>
-		/// Looks up a localized string similar to Text box alarm reset
+		/// Looks up a localized string similar to The alarm has been reset.
 		/// </summary>
 		public static string Core_TextBoxAlarmReset
 		{
@@ -3098,7 +3098,7 @@ namespace Omron.Common.Resources
 		}
 
 		/// <summary>
-		/// Looks up a localized string similar to Text box no alarm
+		/// Looks up a localized string similar to No alarm is active. Reset the alarms anyway?
 		/// </summary>
 		public static string Core_TextBoxNoAlarm
 		{
@@ -3106,7 +3106,7 @@ namespace Omron.Common.Resources
 		}
 
 		/// <summary>
-		/// Looks up a localized string similar to Text boxnot clear alarm
+		/// Looks up a localized string similar to The alarm could not be reset.
 		/// </summary>
 		public static string Core_TextBoxnotClearAlarm
 		{
