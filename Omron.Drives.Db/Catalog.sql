@@ -11,7 +11,7 @@ BEGIN TRANSACTION;
 -- Version (UpgradeManager)
 CREATE TABLE DatabaseVersion (Major INTEGER NOT NULL, Minor INTEGER NOT NULL);
 CREATE TABLE Upgrades (UpgradeID INTEGER NOT NULL);
-INSERT INTO DatabaseVersion VALUES (1, 0);
+INSERT INTO DatabaseVersion VALUES (1, 1);
 
 -- Texts: names in each language (Languages.LanguageFieldID)
 CREATE TABLE Texts (NameID INTEGER NOT NULL, Language TEXT NOT NULL, Text TEXT NOT NULL, PRIMARY KEY (NameID, Language));
@@ -199,11 +199,11 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	(2107, 2, 'M', 'Tun31', 210, '4031', '45110000', 1, 2000, 0, 0, 'AUTOTUNESTATUS31', 1, 4, 0),
 	(2108, 2, 'M', 'Tun32', 211, '4032', '45120000', 1, 2000, 0, 0, 'AUTOTUNESTATUS32', 1, 4, 0),
 	(2109, 2, 'M', 'Tun33', 212, '4033', '45130000', 1, 2000, 0, 0, 'AUTOTUNESTATUS33', 1, 4, 0);
--- The one drive rule (text the script engine compiles): the speed loop gain is kept at or above the position loop gain.
+-- The one drive rule (text the script engine compiles): the speed loop gain (Hz) is kept at or above half the position
+-- loop gain (1/s), as the defaults are. It raises the value and sets no limit, which Reset all (values only) would leave.
 UPDATE Parameters SET ValidationRule = 'SUB RULE
-SET Pn101.MIN := VAL Pn100.VALUE
-IF VAL Pn101.VALUE < VAL Pn101.MIN THEN
-SET Pn101.VALUE := VAL Pn101.MIN
+IF VAL Pn101.VALUE < VAL Pn100.VALUE / 2 THEN
+SET Pn101.VALUE := VAL Pn100.VALUE / 2
 ENDIF
 ENDSUB' WHERE ParameterID = 2004;
 -- The commit writes "save" (0x65766173) to object 1010:01. EtherCAT addresses are IIIISS00: index, subindex, flags.

@@ -91,11 +91,9 @@ namespace Device.Tests
 
 			Assert.Throws<CAException>(() => speedGain.CurrentValue = 3276.8);
 
-			// The catalog's rule on Pn100 keeps Pn101 at or above it: the minimum follows, the value is raised.
+			// The catalog's rule on Pn100 keeps Pn101 at or above half of it: the value is raised.
 			positionGain.CurrentValue = 100;
-			Assert.Equal(100, speedGain.Minimum);
-			Assert.Equal(100, speedGain.CurrentValue);
-			Assert.Throws<CAException>(() => speedGain.CurrentValue = 50);
+			Assert.Equal(50, speedGain.CurrentValue);
 			catalog.Close();
 		}
 
@@ -110,7 +108,7 @@ namespace Device.Tests
 			ICADevice clone = factory.Clone(g5);
 			Assert.NotSame(g5, clone);
 			Assert.Equal(100, clone.Parameters["Pn100"].CurrentValue);
-			Assert.Equal(100, clone.Parameters["Pn101"].Minimum);
+			Assert.Equal(50, clone.Parameters["Pn101"].CurrentValue);
 
 			// A drive of another family is refused.
 			ICADeviceConnection linear = catalog.FindConnectionByPlateName("R88D-KN01H-ECT-L", 4112, ProtocolType.EtherCat_Tcp_MPI);

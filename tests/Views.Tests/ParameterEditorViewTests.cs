@@ -99,6 +99,28 @@ namespace Views.Tests
 		}
 
 		[Fact]
+		public void ResetAllThenDownloadAllWritesEveryParameterAndCompareFindsNoDifference()
+		{
+			using (Server server = new Server(Drive.FromCatalog(Shell.Database, "R88D-KN01H-ECT", null), 0))
+			using (MainForm form = Shell.OpenG5(server.Port, new ScriptedMessages()))
+			{
+				ScriptedMessages messages = (ScriptedMessages)form.Device.Messages;
+				Control view = (Control)form.OpenView(new ParameterEditorView());
+				// The drive rule raises Pn101's minimum with Pn100; Reset all puts back the catalog's defaults.
+				Edit(view, form.Device.Parameters["Pn100"], 55);
+				Shell.Click(form, "Action", "Parameter.ResetAll");
+				form.SetOnline(true);
+				Shell.Find<ToolStrip>(view, t => t.Items.ContainsKey("m_downloadAllButton")).Items["m_downloadAllButton"].PerformClick();
+				Assert.DoesNotContain("out of range", OutputText(form));
+
+				form.Properties["Application"] = ApplicationType.ADVANCED;
+				Shell.Find<ToolStrip>(view, t => t.Items.ContainsKey("m_compareParams")).Items["m_compareParams"].PerformClick();
+				Assert.Equal("Not found differences", messages.Texts.Last());
+				form.SetOnline(false);
+			}
+		}
+
+		[Fact]
 		public void EditIsExportedAsParametersOnlyXmlAndImportedBack()
 		{
 			using (MainForm form = Shell.OpenG5(9600, new ScriptedMessages()))
