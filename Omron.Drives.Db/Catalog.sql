@@ -605,6 +605,14 @@ INSERT INTO Options (OptionID, OptionNumber, OptionOrder, Text) VALUES (21, 0, 0
 	(21, 2, 2, 'High frequency'), (21, 3, 3, 'Permanent magnet motor');
 INSERT INTO Texts (NameID, Language, Text) VALUES (126, 'English', 'Inverter mode monitor'),
 	(127, 'English', 'Document inverter mode'), (128, 'English', 'Dual rating selection');
+-- MX2 alarm history clear (parameter group 1): the initialization selection b084 (1 clears the alarm history) and the
+-- initialization trigger b180 (1 runs it).
+INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
+	ParameterRole, ControlDependence, "Default") VALUES
+	(1204, 1, 'C', 'b084', 129, '1354', '33540000', 4, 'INITIALIZATION_MODE2', 1, '0'),
+	(1205, 1, 'C', 'b180', 130, '13B4', '33B40000', 1, 'INITIALIZATION_RUN', 1, '0');
+INSERT INTO Texts (NameID, Language, Text) VALUES (129, 'English', 'Initialization selection'),
+	(130, 'English', 'Initialization trigger');
 
 -- G5 status and absolute-encoder monitors: the status manager serves the G5 over NEX (G5Nex, 80), the encoder manager
 -- over EtherCAT (EtherCat, 64, through the FINS tunnel as EtherCat_Tcp_MPI); FuncID 11 is the encoder. Status: the

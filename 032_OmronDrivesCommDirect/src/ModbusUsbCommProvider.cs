@@ -29,6 +29,11 @@ namespace Omron.Drives.Comm.Direct
         private const int ModelRegisters = 8;
 
         /// <summary>
+        /// The register of the save to EEPROM (the catalog's SAVE parameter, address 1010).
+        /// </summary>
+        private const long SaveRegister = 0x1010;
+
+        /// <summary>
         /// Only the four basic alarm operations exist for this provider, matching the four commands
         /// registered in SetListOfCommandsSupported.
         /// </summary>
@@ -242,11 +247,12 @@ namespace Omron.Drives.Comm.Direct
         }
 
         /// <summary>
-        /// Gets the CommitCommand command.
+        /// Gets the CommitCommand command: 1 written to the register of the catalog's save-to-EEPROM parameter (SAVE,
+        /// role DBL_SAVE_TO_EEPROM), high byte first as the other written values.
         /// </summary>
         protected override IBaseCommand GetCommitCommand()
         {
-            return new ModbusUsbCommand(ModbusCommandCode.WriteParameterEeprom, slaveNumber);
+            return new ModbusUsbCommand(ModbusCommandCode.WriteParameterEeprom, slaveNumber, SaveRegister, new byte[] { 0, 1 }, 1);
         }
 
         #region Private methods

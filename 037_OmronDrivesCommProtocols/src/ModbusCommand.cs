@@ -146,6 +146,14 @@ namespace Omron.Drives.Comm.Protocols
                     this.CommandByteData.Add(this.ByteCount);
                     this.CommandByteData.AddRange(this.Values);
                     break;
+                case ModbusCommandCode.WriteParameterEeprom:
+                    this.CommandByteData.Add(this.Slavenumber);
+                    // Function 0x06 writes a single register: slave, function, the register
+                    // address, then its value (two bytes).
+                    this.CommandByteData.Add(0x06);
+                    this.CommandByteData.AddRange(this.ParameterAddress);
+                    this.CommandByteData.AddRange(this.Values);
+                    break;
                 default:
                     break;
             }

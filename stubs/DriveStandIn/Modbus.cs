@@ -1,8 +1,10 @@
 // Stand-in for a drive's USB port that speaks Modbus (the MX2's, as ModbusUsbCommProvider and ModbusUsbCommand frame
 // it): each transfer is a three-byte USB header, a Modbus RTU request and its CRC. The drive answers the diagnostic
-// echo, the read of holding registers and the write of multiple registers on its registers, which hold the catalog
-// parameters by their Modbus addresses and the drive's model and firmware at the registers the catalog's Modbus
-// connection gives for them; any other function gets the Modbus "illegal function" exception.
+// echo, the read of holding registers and the write of a single or of multiple registers on its registers, which hold
+// the catalog parameters by their Modbus addresses and the drive's model and firmware at the registers the catalog's
+// Modbus connection gives for them; any other function gets the Modbus "illegal function" exception. Its alarm
+// history (the registers of role ALARMHISTORY) is cleared by the initialization that clears it (INITIALIZATION_RUN
+// written 1 while INITIALIZATION_MODE2 holds 1).
 namespace DriveStandIn
 {
 	using System;
@@ -21,6 +23,7 @@ namespace DriveStandIn
 		// Modbus function codes and the exception the drive answers to others.
 		public const byte Diagnostics = 0x08;
 		public const byte ReadHoldingRegisters = 0x03;
+		public const byte WriteSingleRegister = 0x06;
 		public const byte WriteMultipleRegisters = 0x10;
 		public const byte IllegalFunction = 0x01;
 		public const byte IllegalDataValue = 0x03;
@@ -29,6 +32,9 @@ namespace DriveStandIn
 		public const int ModelRegisters = 8;
 
 		private readonly Dictionary<int, byte[]> registers = new Dictionary<int, byte[]>();
+
+		// The role of each catalog parameter's register.
+		private readonly Dictionary<int, string> roles = new Dictionary<int, string>();
 
 		/// <summary>
 		/// The holding registers by Modbus address: two bytes each, in the order the program sends them (low byte
@@ -46,15 +52,20 @@ namespace DriveStandIn
 		/// </summary>
 		public void LoadRegisters(SqliteCommand command)
 		{
-			command.CommandText = "SELECT p.Address, p.DefaultCM0, p.Precision, p.Mask FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID JOIN DeviceVariations v ON v.VariationGroupID = f.VariationGroupID AND v.FirmwareNumber = f.FirmwareNumber JOIN Parameters p ON p.ParameterGroupID = v.ParameterGroupID WHERE m.ModelName = @model AND f.FirmwareNumber = @firmware";
+			command.CommandText = "SELECT p.Address, p.DefaultCM0, p.Precision, p.Mask, p.ParameterRole FROM Models m JOIN Firmwares f ON f.DeviceModelID = m.DeviceModelID JOIN DeviceVariations v ON v.VariationGroupID = f.VariationGroupID AND v.FirmwareNumber = f.FirmwareNumber JOIN Parameters p ON p.ParameterGroupID = v.ParameterGroupID WHERE m.ModelName = @model AND f.FirmwareNumber = @firmware";
 			using (var reader = command.ExecuteReader())
 			{
 				while (reader.Read())
 				{
 					int address;
 					double value;
-					if (reader.GetString(0).Length != 4 || !int.TryParse(reader.GetString(0), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out address)
-						|| !double.TryParse(reader.GetString(1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+					if (reader.GetString(0).Length != 4 || !int.TryParse(reader.GetString(0), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out address))
+					{
+						continue;
+					}
+
+					this.roles[address] = reader.GetString(4);
+					if (!double.TryParse(reader.GetString(1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 					{
 						continue;
 					}
@@ -130,17 +141,49 @@ namespace DriveStandIn
 				}
 
 				reply.AddRange(request.Skip(2).Take(4));
+				this.Initialize();
+			}
+			else if (request[1] == WriteSingleRegister && request.Length == 6)
+			{
+				// The reply to a single register's write is the request itself.
+				this.registers[address] = new[] { request[4], request[5] };
+				reply = new List<byte>(request);
+				this.Initialize();
 			}
 			else
 			{
 				reply[1] |= 0x80;
-				reply.Add(request[1] == ReadHoldingRegisters || request[1] == WriteMultipleRegisters ? IllegalDataValue : IllegalFunction);
+				reply.Add(request[1] == ReadHoldingRegisters || request[1] == WriteMultipleRegisters || request[1] == WriteSingleRegister ? IllegalDataValue : IllegalFunction);
 			}
 
 			var answer = new List<byte>(frame.Take(UsbHeaderLength));
 			answer.AddRange(reply);
 			answer.AddRange(Crc(reply));
 			return answer.ToArray();
+		}
+
+		/// <summary>
+		/// Runs the initialization written: INITIALIZATION_RUN 1 with INITIALIZATION_MODE2 1 empties the alarm history.
+		/// </summary>
+		private void Initialize()
+		{
+			if (this.RegisterOf("INITIALIZATION_RUN") == 1 && this.RegisterOf("INITIALIZATION_MODE2") == 1)
+			{
+				foreach (int register in this.roles.Where(r => r.Value == "ALARMHISTORY").Select(r => r.Key))
+				{
+					this.registers[register] = new byte[2];
+				}
+			}
+		}
+
+		/// <summary>
+		/// The value of the register of a role (low byte first); -1 for a role no register has.
+		/// </summary>
+		private int RegisterOf(string role)
+		{
+			byte[] value;
+			int[] found = this.roles.Where(r => r.Value == role).Select(r => r.Key).ToArray();
+			return found.Length == 0 ? -1 : this.registers.TryGetValue(found[0], out value) ? BitConverter.ToUInt16(value, 0) : 0;
 		}
 
 		/// <summary>

@@ -42,6 +42,7 @@ namespace Online.Tests
 			var catalog = new CatalogManager(DataProviderType.SQLite, LanguageType.English) { Database = Database };
 			catalog.Open();
 			catalog.CurrentZone = catalog.FindZone(ZoneType.Europe);
+			catalog.CurrentApplication = catalog.FindApplication(ApplicationType.CXDrive);
 			catalog.GetDevices();
 			return catalog;
 		}
@@ -200,6 +201,42 @@ namespace Online.Tests
 				Environment.SetEnvironmentVariable("DRIVE_USB_PORT", usb.Port.ToString(System.Globalization.CultureInfo.InvariantCulture));
 				Assert.Throws<WrongDeviceModelException>(() => mx2.IsOnline = true);
 				Assert.False(mx2.IsOnline);
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
+		public void Mx2OverUsbDownloadsAndSavesStaysOnlineAndClearsItsAlarmHistory()
+		{
+			CatalogManager catalog = OpenCatalog();
+			ICADevice mx2 = Create(catalog, catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.USB), 0);
+			Drive drive = Drive.FromCatalog(Database, "3G3MX2-AB001", null);
+			using (var usb = new UsbServer(drive, 0, drive.AnswerModbus))
+			{
+				Environment.SetEnvironmentVariable("DRIVE_USB_PORT", usb.Port.ToString(System.Globalization.CultureInfo.InvariantCulture));
+				mx2.IsOnline = true;
+				mx2.Messages = new YesMessages();
+				mx2.Parameters["A003"].CurrentValue = 55;
+				mx2.Parameters["A004"].CurrentValue = 120;
+				mx2.ParameterManager.DownloadParameter(new[] { "A003", "A004" }, null);
+
+				// Each write is saved (1 in the register of the catalog's SAVE, 1010), and the drive stays online.
+				Assert.True(mx2.IsOnline);
+				Assert.Equal(1, BitConverter.ToInt16(drive.Registers[0x1010], 0));
+				mx2.Parameters["A003"].CurrentValue = 60;
+				mx2.Parameters["A004"].CurrentValue = 60;
+				mx2.ParameterManager.UploadParameter(new[] { "A003", "A004" }, null);
+				Assert.Equal(55, mx2.Parameters["A003"].CurrentValue);
+				Assert.Equal(120, mx2.Parameters["A004"].CurrentValue);
+
+				// Three faults in the drive's history (d080); Clear history, as the Alarms view's button does, empties it.
+				drive.Registers[0x0011] = new byte[] { 3, 0 };
+				Assert.True(mx2.AlarmManager.IsHistoryClearable);
+				mx2.AlarmManager.ClearAlarmHistory();
+				mx2.AlarmManager.UpdateAlarmHistoryTrace();
+				Assert.Equal(0, mx2.AlarmManager.AlarmHistory.Single().Value);
+				mx2.IsOnline = false;
 			}
 
 			catalog.Close();
