@@ -11,7 +11,7 @@ BEGIN TRANSACTION;
 -- Version (UpgradeManager): the drives made from the catalog are cached under it, so a change of their rows raises it.
 CREATE TABLE DatabaseVersion (Major INTEGER NOT NULL, Minor INTEGER NOT NULL);
 CREATE TABLE Upgrades (UpgradeID INTEGER NOT NULL);
-INSERT INTO DatabaseVersion VALUES (1, 3);
+INSERT INTO DatabaseVersion VALUES (1, 4);
 
 -- Texts: names in each language (Languages.LanguageFieldID)
 CREATE TABLE Texts (NameID INTEGER NOT NULL, Language TEXT NOT NULL, Text TEXT NOT NULL, PRIMARY KEY (NameID, Language));
@@ -168,9 +168,10 @@ INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, Name
 	(1102, 1, 'M', 'd002', 122, '1003', '20030000', 2, 9999, 0, 0, 'MONITORINGS', 6, 4, 0),
 	(1103, 1, 'M', 'd081', 123, '0012', '20120000', 0, 255, 0, 20, 'SERROR1', 0, 5, 0),
 	(1104, 1, 'M', 'd080', 124, '0011', '20110000', 0, 65535, 0, 0, 'ALARMHISTORY', 0, 5, 0);
+-- The reset writes its default (1).
 INSERT INTO Parameters (ParameterID, ParameterGroupID, Kind, ParameterCode, NameID, Address, DVNetAddress, RangeUpper,
-	ParameterRole, ControlDependence) VALUES
-	(1201, 1, 'C', 'RST', 125, '0003', '20000000', 1, 'RESET_ALARMS', 1);
+	ParameterRole, ControlDependence, "Default") VALUES
+	(1201, 1, 'C', 'RST', 125, '0003', '20000000', 1, 'RESET_ALARMS', 1, '1');
 
 -- G5 EtherCAT servo (parameter group 2): editor, monitor, alarms, motor setup and damping (the filter selection and
 -- frequencies Pn213-Pn220, and the auto-tune monitors of the vibration frequency and of those parameters)

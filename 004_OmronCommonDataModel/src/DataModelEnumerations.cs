@@ -137,12 +137,13 @@ namespace Omron.Common.DataModel
 	}
 
 	/// <summary>
-	/// Kind of an alarm; X6 is the communication alarm raised when a command gets no answer.
+	/// Kind of an alarm; X6 is the communication alarm raised when a command gets no answer. None and NoAlarm are one
+	/// value: the inverter managers and the comm manager name no alarm None, the alarm manager base NoAlarm.
 	/// </summary>
 	public enum AlarmType
 	{
 		None = 0,
-		NoAlarm,
+		NoAlarm = None,
 		Alarm,
 		UndefinedAlarm,
 		X6,

@@ -283,11 +283,15 @@ namespace Omron.Drives.Core
                     this.GetAlarmIndex(res);
 
                     // Any value that differs from the parameter default counts as an alarm; the
-                    // caption is cleared so that ResolveAlarm fills it in.
+                    // caption is cleared so that ResolveAlarm fills it in. The default is no alarm.
                     if (param.DefaultValue != param.DriveValue)
                     {
                         res.Type = AlarmType.Alarm;
                         res.Caption = null;
+                    }
+                    else
+                    {
+                        res.Type = AlarmType.NoAlarm;
                     }
 
                     // analyze and resolve the alarm

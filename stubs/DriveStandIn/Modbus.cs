@@ -4,7 +4,7 @@
 // the catalog parameters by their Modbus addresses and the drive's model and firmware at the registers the catalog's
 // Modbus connection gives for them; any other function gets the Modbus "illegal function" exception. Its alarm
 // history (the registers of role ALARMHISTORY) is cleared by the initialization that clears it (INITIALIZATION_RUN
-// written 1 while INITIALIZATION_MODE2 holds 1).
+// written 1 while INITIALIZATION_MODE2 holds 1), and its trip (SERROR1) by the reset (RESET_ALARMS written 1).
 namespace DriveStandIn
 {
 	using System;
@@ -141,14 +141,14 @@ namespace DriveStandIn
 				}
 
 				reply.AddRange(request.Skip(2).Take(4));
-				this.Initialize();
+				this.Initialize(address, count);
 			}
 			else if (request[1] == WriteSingleRegister && request.Length == 6)
 			{
 				// The reply to a single register's write is the request itself.
 				this.registers[address] = new[] { request[4], request[5] };
 				reply = new List<byte>(request);
-				this.Initialize();
+				this.Initialize(address, 1);
 			}
 			else
 			{
@@ -163,10 +163,19 @@ namespace DriveStandIn
 		}
 
 		/// <summary>
-		/// Runs the initialization written: INITIALIZATION_RUN 1 with INITIALIZATION_MODE2 1 empties the alarm history.
+		/// Runs what was written: INITIALIZATION_RUN 1 with INITIALIZATION_MODE2 1 empties the alarm history, and the
+		/// reset (RESET_ALARMS written 1) clears the trip (the register of role SERROR1).
 		/// </summary>
-		private void Initialize()
+		private void Initialize(int first, int count)
 		{
+			if (Enumerable.Range(first, count).Any(r => this.roles.ContainsKey(r) && this.roles[r] == "RESET_ALARMS") && this.RegisterOf("RESET_ALARMS") == 1)
+			{
+				foreach (int register in this.roles.Where(r => r.Value == "SERROR1").Select(r => r.Key).ToList())
+				{
+					this.registers[register] = new byte[2];
+				}
+			}
+
 			if (this.RegisterOf("INITIALIZATION_RUN") == 1 && this.RegisterOf("INITIALIZATION_MODE2") == 1)
 			{
 				foreach (int register in this.roles.Where(r => r.Value == "ALARMHISTORY").Select(r => r.Key))

@@ -2,12 +2,14 @@
 // EtherCAT CoE SDO reads and writes, as TJ2SocketCommProvider sends them) on a loopback address,
 // keeping written values in memory and recording data traces from them, and running a servo's auto-tuning trials and FFT
 // (Tuning.cs). It is no drive: it runs no motor and raises no alarms of its own; an alarm it is given (4001:00) goes into
-// its alarm history when it is cleared.
+// its alarm history when it is cleared, and a trip it is given (the object of role SERROR1) is cleared by the reset
+// (the object of role RESET_ALARMS written non-zero).
 namespace DriveStandIn
 {
 	using System;
 	using System.Collections.Generic;
 	using System.Globalization;
+	using System.Linq;
 	using System.Net;
 	using System.Net.Sockets;
 	using System.Text;
@@ -147,6 +149,9 @@ namespace DriveStandIn
 		private static readonly Dictionary<byte, int> TraceSources = new Dictionary<byte, int> { { 0, 0x606C00 }, { 4, 0x607700 } };
 
 		private readonly Dictionary<int, byte[]> objects = new Dictionary<int, byte[]>();
+
+		// The role of each catalog parameter's object.
+		private readonly Dictionary<int, string> objectRoles = new Dictionary<int, string>();
 		private readonly byte[][] trace = { new byte[2 * TracePoints], new byte[2 * TracePoints], new byte[2 * TracePoints], new byte[2 * TracePoints] };
 		private readonly string[] identity;
 		private readonly DateTime powerOn = DateTime.UtcNow;
@@ -203,13 +208,19 @@ namespace DriveStandIn
 
 						string address = reader.GetString(0);
 						double value;
-						if (address.Length != 8 || !double.TryParse(reader.GetString(1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+						if (address.Length != 8)
 						{
 							continue;
 						}
 
 						// IIIISSxx: index, subindex and the program's flags.
 						int key = (int)(long.Parse(address, NumberStyles.HexNumber, CultureInfo.InvariantCulture) >> 8);
+						drive.objectRoles[key] = role;
+						if (!double.TryParse(reader.GetString(1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+						{
+							continue;
+						}
+
 						drive.objects[key] = BitConverter.GetBytes((int)Math.Round(value * Math.Pow(10, Convert.ToInt32(reader.GetValue(2), CultureInfo.InvariantCulture))));
 					}
 				}
@@ -315,7 +326,16 @@ namespace DriveStandIn
 			var data = new byte[length];
 			Array.Copy(request, start, data, 0, length);
 			this.objects[key] = data;
-			if (key == TraceStart)
+			string written;
+			if (this.objectRoles.TryGetValue(key, out written) && written == "RESET_ALARMS" && data.Any(b => b != 0))
+			{
+				// The reset written clears the trip (the object of role SERROR1).
+				foreach (int trip in this.objectRoles.Where(r => r.Value == "SERROR1").Select(r => r.Key).ToList())
+				{
+					this.objects[trip] = new byte[2];
+				}
+			}
+			else if (key == TraceStart)
 			{
 				this.Record();
 			}

@@ -269,6 +269,58 @@ namespace Online.Tests
 
 			catalog.Close();
 		}
+
+		[Fact]
+		public void Mx2OverUsbResetsItsTripOnlyWhenTheUserSaysYes()
+		{
+			CatalogManager catalog = OpenCatalog();
+			ICADevice mx2 = Create(catalog, catalog.FindConnection("3G3MX2-AB001", "10611060", ProtocolType.USB), 0);
+			Drive drive = Drive.FromCatalog(Database, "3G3MX2-AB001", null);
+			using (var usb = new UsbServer(drive, 0, drive.AnswerModbus))
+			{
+				Environment.SetEnvironmentVariable("DRIVE_USB_PORT", usb.Port.ToString(System.Globalization.CultureInfo.InvariantCulture));
+				mx2.IsOnline = true;
+				var messages = new RecordedMessages(CADialogResult.No);
+				mx2.Messages = messages;
+
+				// Trip 5 (overload) in d081; No keeps it, Yes resets it and the program says so.
+				drive.Registers[0x0012] = new byte[] { 5, 0 };
+				Assert.Equal(5, mx2.AlarmManager.CurrentAlarm.Value);
+				mx2.AlarmManager.ClearAlarm();
+				Assert.Equal(new byte[] { 5, 0 }, drive.Registers[0x0012]);
+				messages.Answer = CADialogResult.Yes;
+				mx2.AlarmManager.ClearAlarm();
+				Assert.Equal(new byte[] { 0, 0 }, drive.Registers[0x0012]);
+				Assert.Equal(Omron.Common.Resources.Resources.Core_TextBoxAlarmReset, messages.Texts.Last());
+				mx2.IsOnline = false;
+			}
+
+			catalog.Close();
+		}
+	}
+
+	/// <summary>The user's answers to the program's questions, and the texts it showed.</summary>
+	internal sealed class RecordedMessages : ICAMessageBox
+	{
+		public RecordedMessages(CADialogResult answer)
+		{
+			this.Answer = answer;
+		}
+
+		public CADialogResult Answer { get; set; }
+
+		public System.Collections.Generic.List<string> Texts { get; } = new System.Collections.Generic.List<string>();
+
+		public CADialogResult Show(string title, string text, CAMessageBoxButtons buttons, CAMessageBoxIcon icon)
+		{
+			return this.Show(title, text, buttons, icon, null);
+		}
+
+		public CADialogResult Show(string title, string text, CAMessageBoxButtons buttons, CAMessageBoxIcon icon, CADialogResult? defaultResult)
+		{
+			this.Texts.Add(text);
+			return buttons == CAMessageBoxButtons.YesNo ? this.Answer : CADialogResult.OK;
+		}
 	}
 
 	/// <summary>The user's answer to the clear-alarm question: yes.</summary>
