@@ -325,8 +325,8 @@ namespace calc {
 
                     mScanFreq = (int)freq;
 
-                    prop_gain = (int)Math.Round(propGainBase * mScanFreq / 100.0); // reduce propgain
-                    inte_gain = (int)Math.Round(inteGainBase * mScanFreq / 100.0); // reduce integain
+                    prop_gain = (int)Math.Round((double)propGainBase * mScanFreq / 100.0); // reduce propgain
+                    inte_gain = (int)Math.Round((double)inteGainBase * mScanFreq / 100.0); // reduce integain
                 } // !電圧飽和を防ぐため電流制御帯域を大幅に引き上げ電圧目標振幅と電流指令振幅のゲインを下げる
 
                 // !飽和防止
