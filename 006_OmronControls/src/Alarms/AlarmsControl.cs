@@ -154,6 +154,7 @@ namespace Omron.Controls.Alarms
             get { return Omron.Common.Resources.Resources.Culture; }
             set
             {
+                Omron.Common.Resources.Resources.Culture = value;
                 this.LoadStrings();
                 this.Refresh();
             }
@@ -267,7 +268,7 @@ namespace Omron.Controls.Alarms
 
         private void InitializeGrid()
         {
-            this.ShowConcurrenceInfo = false;
+            this.ShowConcurrenceInfo = this.alarmManager.HasConcurrencyInfo;
             this.ShowLifeInfo = false;
             this.ShowAlarmsUnits = false;
             this.ShowOccurrenceInfo = this.alarmManager.HasOccurrenceInfo;
@@ -284,7 +285,6 @@ namespace Omron.Controls.Alarms
                 historyOccurrence.HeaderText = Omron.Common.Resources.Resources.Alarm_Occurrence_Text;
                 historyOccurrence.MinimumWidth = 100;
                 this.historyDataGridView.Columns.Add(historyOccurrence);
-                this.ShowConcurrenceInfo = true;
 
             }
 
