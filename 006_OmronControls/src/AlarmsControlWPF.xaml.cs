@@ -182,6 +182,7 @@ namespace Omron.Controls
 
          set
          {
+            Omron.Common.Resources.Resources.Culture = value;
             this.LoadStrings();
             System.Action updatingMessage = delegate
             {
