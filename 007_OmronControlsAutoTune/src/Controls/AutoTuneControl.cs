@@ -53,6 +53,7 @@ namespace Omron.Controls.AutoTune.Controls
             {
                 // Strings are reloaded whenever the culture is set, so overrides of LoadStrings
                 // must handle being called at design time.
+                Resources.Culture = value;
                 this.LoadStrings();
             }
         }
