@@ -195,6 +195,7 @@ namespace Omron.Controls.AutoTune.Controls
                                 // on; choosing Cancel stops the action before anything is
                                 // transferred or refreshed.
                                 if (tuneManager.Device != null && tuneManager.Device.Messages != null &&
+                                    tuneManager.Device.ParameterManager != null &&
                                     tuneManager.Device.ParameterManager.EnableTransferWarning &&
                                     tuneManager.Device.Messages.Show(
                                         Resources.Core_NotifyRestartTitle,
@@ -228,6 +229,7 @@ namespace Omron.Controls.AutoTune.Controls
                             if (tuneManager != null)
                             {
                                 if (tuneManager.Device != null && tuneManager.Device.Messages != null &&
+                                    tuneManager.Device.ParameterManager != null &&
                                     tuneManager.Device.ParameterManager.EnableTransferWarning &&
                                     tuneManager.Device.Messages.Show(
                                         Resources.Core_NotifyRestartTitle,
