@@ -96,7 +96,7 @@ namespace Omron.Controls.AutoTune.G5Pages
 
             // This copies the current online state once; OnOnlineChanged keeps the three grids in
             // step after that.
-            if (this.tuneManager != null)
+            if (this.tuneManager != null && this.tuneManager.Device != null)
             {
                 this.gridParamsFilters.Online = this.tuneManager.Device.IsOnline;
                 this.gridParamsGains.Online = this.tuneManager.Device.IsOnline;
