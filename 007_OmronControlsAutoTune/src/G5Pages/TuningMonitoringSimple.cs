@@ -33,9 +33,9 @@ namespace Omron.Controls.AutoTune.G5Pages
         /// Row indexes of the interval rows that show a Min/Max magnitude instead of a single
         /// value.
         /// </summary>
-        int indexRowInstructSpeed;
-        int indexRowMotorSpeed;
-        int indexRowTorque;
+        int indexRowInstructSpeed = -1;
+        int indexRowMotorSpeed = -1;
+        int indexRowTorque = -1;
         private ICAParameter instructSpeedMax;
         private ICAParameter instructSpeedMin;
         private bool monitoringsLoaded;
