@@ -262,7 +262,7 @@ namespace Omron.Controls.BaseWizard
         }
 
         /// <summary>
-        /// Only step buttons in the last group are restyled, matching where AddPage puts them.
+        /// Step buttons in every group are restyled so only the current page is highlighted.
         /// </summary>
         private void ChangeStepButtonsAppearance()
         {
@@ -291,7 +291,7 @@ namespace Omron.Controls.BaseWizard
                 return;
             }
 
-            foreach (object uiObject in pageStackPanel.Children)
+            foreach (object uiObject in this.keyStackPanel.Children.OfType<Expander>().Select(g => g.Content).OfType<StackPanel>().SelectMany(p => p.Children.Cast<object>()))
             {
                 System.Windows.Controls.Button stepButton = uiObject as System.Windows.Controls.Button;
                 if (stepButton != null)
