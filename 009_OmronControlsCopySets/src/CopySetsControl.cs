@@ -266,7 +266,7 @@ namespace Omron.Controls.CopySets
         private void BackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             // complete operation
-            OnCopyFinished((bool)e.Result);
+            OnCopyFinished(e.Error != null || (bool)e.Result);
             //If we are online, update the selection.
             if (manager.IsOnline)
             {
