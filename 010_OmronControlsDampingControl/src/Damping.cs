@@ -220,7 +220,8 @@ namespace Omron.Controls.DampingControl
                 // Removing with a new delegate works because delegates compare equal when target
                 // and method match.
                 tuneManager.MonitorResultsChanged -= new System.EventHandler<ParameterChangedEventArgs>(ParameterManager_ParameterMonitorChanged);
-                tuneManager.Device.ParameterManager.ParameterChanged -= new System.EventHandler<ParameterChangedEventArgs>(ParameterManager_ParameterChanged);
+                if (tuneManager.Device.ParameterManager != null)
+                    tuneManager.Device.ParameterManager.ParameterChanged -= new System.EventHandler<ParameterChangedEventArgs>(ParameterManager_ParameterChanged);
             }
 
             defaultApplicationStyle.LookAndFeel.StyleChanged -= new System.EventHandler(LookAndFeel_StyleChanged);
@@ -258,7 +259,7 @@ namespace Omron.Controls.DampingControl
         /// </summary>
         public void RestoreDefaultValues()
         {
-            if (tuneManager.Device.ParameterManager != null)
+            if (tuneManager != null && tuneManager.Device.ParameterManager != null)
             {
                 // The result must be a List<ICAParameter>, otherwise the cast throws. Values are
                 // set on the parameters only; no explicit download is issued here.
