@@ -186,6 +186,11 @@ namespace Omron.Controls.DampingControl
                 return;
             }
 
+            if (this.style == null)
+            {
+                return;
+            }
+
             if (this.style.UseWindowsXPTheme)
             {
                 this.ChangeLookAndFeel("noskin");
