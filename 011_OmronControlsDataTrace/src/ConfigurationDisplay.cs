@@ -729,14 +729,15 @@ namespace Omron.Controls.DataTrace
 
                 if (trace == null)
                 {
-                    int normalizedTraceId = traceid;
+                    int normalizedTraceId = traceid - this.dataTraceManager.CurrentTraceCapture.Traces.Count;
                     foreach (var traceCapture in this.dataTraceManager.TraceCaptureCollection)
                     {
-                        normalizedTraceId -= traceCapture.Traces.Count;
                         if (normalizedTraceId >= 0 && normalizedTraceId < traceCapture.Traces.Count)
                         {
                             trace = traceCapture.Traces[normalizedTraceId];
                         }
+
+                        normalizedTraceId -= traceCapture.Traces.Count;
                     }
                 }
             }
