@@ -30,6 +30,7 @@ namespace Omron.Controls.DataTrace
         private readonly CursorElement cursor2;
         private readonly DataGridViewRow row;
         private readonly XAxisProperties xaxisProperties;
+        private readonly TraceEventAggregator aggregator;
         private bool manualCellValueChange = false;
 
         private double value1 = 0.0;
@@ -61,6 +62,7 @@ namespace Omron.Controls.DataTrace
             this.cursor1 = cursor1;
             this.cursor2 = cursor2;
             this.xaxisProperties = properties;
+            this.aggregator = aggregator;
 
             // Both cursors must be non-null. They are dereferenced here and in Dispose without a
             // check.
@@ -630,6 +632,11 @@ namespace Omron.Controls.DataTrace
                 if (this.TracePlot != null)
                 {
                     this.TracePlot.PropertyChanged -= this.OnTracePlotPropertyChanged;
+                }
+
+                if (this.aggregator != null)
+                {
+                    this.aggregator.PropertyChanged -= this.OnTracePlotPropertyChanged;
                 }
             }
         }
