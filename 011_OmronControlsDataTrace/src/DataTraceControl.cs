@@ -277,6 +277,7 @@ namespace Omron.Controls.DataTrace
 
             set
             {
+                Omron.Common.Resources.Resources.Culture = value;
                 this.LoadStrings();
             }
         }
