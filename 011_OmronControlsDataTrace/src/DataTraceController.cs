@@ -1118,9 +1118,12 @@ namespace Omron.Controls.DataTrace
                 }
 
                 // If there are history traces are loaded we handle the event.
-                foreach (var tracePlot in this.dataManager.TraceCaptureCollection[0].Traces)
+                if (this.dataManager.TraceCaptureCollection.Count > 0)
                 {
-                    this.EventAggregator.AggregateEvent(tracePlot);
+                    foreach (var tracePlot in this.dataManager.TraceCaptureCollection[0].Traces)
+                    {
+                        this.EventAggregator.AggregateEvent(tracePlot);
+                    }
                 }
 
                 // Handlers are attached after the plots are aggregated, so the PropertyChanged and
