@@ -47,13 +47,9 @@ namespace Omron.Controls.DataTrace
 
         public int GetHashCode(DisplayRange obj)
         {
-            var minimumAsString = obj.Minimum.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            var maximumAsString = obj.Maximum.ToString(System.Globalization.CultureInfo.InvariantCulture);
-
-            var concatenationOfMinimumAndMaximum = string.Concat(minimumAsString, maximumAsString);
-
-            var hashCode = concatenationOfMinimumAndMaximum.GetHashCode();
-            return hashCode;
+            // Equals uses a tolerance, which no bucketing of the bounds can follow exactly, so all
+            // ranges share one hash code and Equals alone decides.
+            return 0;
         }
     }
 }
