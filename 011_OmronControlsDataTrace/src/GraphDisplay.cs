@@ -2077,7 +2077,10 @@ namespace Omron.Controls.DataTrace
         void DisposeGraphElements()
         {
             // Sliders and cursors are reset before their elements are disposed.
-            ClearPlotArea();
+            if (cursor1 != null && cursor2 != null)
+            {
+                ClearPlotArea();
+            }
             if (graphList != null)
             {
                 foreach (GraphElement element in graphList)
