@@ -413,9 +413,10 @@ using Omron.Common.Resources;
                         bool displayBarLessThanMin = this.xaxisProperties.DisplayAxisRange.Minimum < newFirstPointXValue;
                         if (requestPoints && displayBarLessThanMin)
                         {
+                            double timeOffset = this.xaxisProperties.DisplayType != AxisDisplayType.AbsoluteRelative ? 0 : this.MinimumTimeGetter();
                             this.Trace.RequestPoints(
-                                this.xaxisProperties.DisplayAxisRange.Minimum, 
-                                this.xaxisProperties.DisplayAxisRange.Maximum);
+                                this.xaxisProperties.DisplayAxisRange.Minimum + timeOffset, 
+                                this.xaxisProperties.DisplayAxisRange.Maximum + timeOffset);
                         }
                     }
 
