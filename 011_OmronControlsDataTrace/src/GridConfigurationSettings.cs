@@ -271,7 +271,7 @@ namespace Omron.Controls.DataTrace
                 foreach (ICAParameter param in this.parameters)
                 {
                     this.PopulateRow(param);
-                    if (param.Index == this.paramSmooth.Index)
+                    if (this.paramSmooth != null && param.Index == this.paramSmooth.Index)
                     {
                         // Records the grid row that holds smoothing, taken right after that row is
                         // added. The default of 3 matches the fourth position used when all four
