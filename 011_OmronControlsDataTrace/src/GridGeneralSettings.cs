@@ -158,6 +158,12 @@ namespace Omron.Controls.DataTrace
                 }
             }
 
+            if (this.view != null && this.view.EventAggregator != null)
+            {
+                this.view.EventAggregator.CollectionChanged -= this.OnTracePlotCollectionChanged;
+                this.view.EventAggregator.PropertyChanged -= this.TraceStylePropertyChanged;
+            }
+
             this.gridView.Rows.Clear();
             this.gridView.Update();
         }
@@ -1456,9 +1462,8 @@ namespace Omron.Controls.DataTrace
                     // (only 1 trace is allowwed for left Y Axis).
                     foreach (ICATracePlot traceInfo in this.traceInfos)
                     {
-                        // Deselection compares SignalName, so other traces with the same name as
-                        // the chosen one keep their flag.
-                        if (traceInfo.SignalName != plot.SignalName)
+                        // Every trace other than the chosen one loses its flag.
+                        if (traceInfo != plot)
                         {
                             traceInfo.Style.IsSelectedLeft = false;
                         }
@@ -1509,8 +1514,8 @@ namespace Omron.Controls.DataTrace
                     // (only 1 trace is allowed for right Y Axis).
                     foreach (ICATracePlot traceInfo in this.traceInfos)
                     {
-                        // Traces sharing the chosen SignalName keep their right flag.
-                        if (traceInfo.SignalName != plot.SignalName)
+                        // Every trace other than the chosen one loses its right flag.
+                        if (traceInfo != plot)
                         {
                             traceInfo.Style.IsSelectedRight = false;
                         }
