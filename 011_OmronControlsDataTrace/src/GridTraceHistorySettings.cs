@@ -157,6 +157,11 @@ namespace Omron.Controls.DataTrace
 			// index mapping intact.
 			ClearSettings();
 			PopulateParameters();
+
+			if (controller != null && controller.EventAggregator != null)
+			{
+				controller.EventAggregator.PropertyChanged += TracePlotPropertyChanged;
+			}
 		}
 
 		/// <summary>
@@ -374,6 +379,11 @@ namespace Omron.Controls.DataTrace
 
 				if (find)
 				{
+					if (!scaleCell.Items.Contains(Resources.Control_DataTrace_Full))
+					{
+						scaleCell.Items.Insert(0, Resources.Control_DataTrace_Full);
+					}
+
 					// A matching default scale is shown as "Full"; any other matching scale is
 					// shown as its current-culture text.
 					scaleCell.Value = param.Scale == param.ScaleDefault ? Resources.Control_DataTrace_Full : param.Scale.ToString(CultureInfo.CurrentCulture);
@@ -666,7 +676,7 @@ namespace Omron.Controls.DataTrace
 				DataGridViewRow row = gridView.Rows[i];
 				DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)row.Cells[columnScale.Index];
 				double scale = param.Style.Scale;
-				string value = scale.ToString(CultureInfo.InvariantCulture);
+				string value = scale.ToString(CultureInfo.CurrentCulture);
 				// A non-default scale that is missing from the list is kept as one custom entry at
 				// index 0. It is inserted ahead of "Full" when "Full" is first; otherwise it
 				// replaces the earlier custom entry. Example: [Full, 1, 2] with scale 3.5 becomes
