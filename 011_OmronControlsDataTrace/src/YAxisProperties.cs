@@ -84,7 +84,7 @@ namespace Omron.Controls.DataTrace
                 double verticalOffset = Math.Abs(this.AxisMinimum) / this.NormalizedActualScale;
 
                 long offsetMaximum = (long)(this.NumberOfDivisions + verticalOffset);
-                if (!GeneralConstants.AreAlmostEqual(0, Math.IEEERemainder(offsetMaximum, 1)))
+                if (!GeneralConstants.AreAlmostEqual(0, Math.IEEERemainder(this.NumberOfDivisions + verticalOffset, 1)))
                 {
                     offsetMaximum++;
                 }
@@ -268,11 +268,11 @@ namespace Omron.Controls.DataTrace
             this.DisplayAxisRange = new DisplayRange(axisRange.Minimum - extraRange, axisRange.Maximum + extraRange);
 
             // update offset
-            long offset = Offset + (int)((this.DisplayAxisRange.Interval / newScale - NumberOfDivisions) / 2);
-            Offset = offset;
-            this.NotifyPropertyChanged(DisplayAxisRangeProperty);
-            // Scale is set after the offset, so the offset above is computed from the old scale.
+            long offset = (long)Math.Round(-1 * this.DisplayAxisRange.Minimum / newScale, MidpointRounding.AwayFromZero);
+            // Scale is set before the offset, so the range is rebuilt in the new scale.
             Scale = newScale;
+            this.NotifyPropertyChanged(DisplayAxisRangeProperty);
+            Offset = offset;
             this.NotifyPropertyChanged(DisplayAxisRangeProperty);
         }
 
