@@ -41,6 +41,7 @@ namespace Omron.Controls.DiagramEditor.CommonGraphicElements
             : base(that as Omron.Controls.DiagramEditor.InterfaceImplementations.DiagramElement)
         {
             this.Alignment = that.Alignment;
+            this.VerticalAlignment = that.VerticalAlignment;
             // The source font is disposed right after being assigned, so the setter must store its
             // own copy, or the new element would hold a disposed font.
             Font f = that.Font;
