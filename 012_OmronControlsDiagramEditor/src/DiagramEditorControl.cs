@@ -2196,10 +2196,10 @@ namespace Omron.Controls.DiagramEditor
             IDiagramConnector connection = element as IDiagramConnector;
             if (connection != null)
             {
-                // Connects only when the contacts accept each other and the from contact has no
-                // connectors yet. A connection already in place is therefore never added twice.
+                // Connects only when the contacts accept each other and the from contact does not
+                // already hold this connector. A connection already in place is therefore never added twice.
                 if (connection.FromContact.CanConnect(connection.ToContact) &&
-                    connection.FromContact.Connectors.Count == 0)
+                    !connection.FromContact.Connectors.Contains(connection))
                 {
                     connection.FromContact.MakeConnection(connection.ToContact);
                 }
@@ -2615,10 +2615,15 @@ namespace Omron.Controls.DiagramEditor
             : this()
         {
             // This runs after the parameterless constructor, which has already copied background
-            // colour and grid values into Properties from the default settings. Only later reads
-            // of Settings see the supplied object, such as spacing, the ReadOnly background and
-            // the next Initialise.
-            this.mSettings = diagramSettings;
+            // colour and grid values into Properties from the default settings. They are copied
+            // again here from the supplied object; a null argument keeps the default settings.
+            this.Settings = diagramSettings;
+            mProperties.ElementChangedEvent -= new DiagramElementChangedEventHandler(properties_ElementChangedEvent);
+            this.Properties.BackColor = mSettings.BackColor;
+            this.Properties.ShowGrid = mSettings.ShowGrid;
+            this.Properties.SnapToGrid = mSettings.SnapToGrid;
+            this.Properties.GridSize = mSettings.GridSize;
+            mProperties.ElementChangedEvent += new DiagramElementChangedEventHandler(properties_ElementChangedEvent);
 
         }
 
