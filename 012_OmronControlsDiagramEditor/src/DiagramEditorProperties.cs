@@ -265,11 +265,9 @@ namespace Omron.Controls.DiagramEditor
 				if(value != null)
 				{
 					MemoryStream memStream = new MemoryStream(value);
-					// Bitmap normally needs its source stream kept open for its lifetime, and this
-					// stream is disposed two lines later.
+					// Bitmap needs its source stream kept open for its lifetime, so the stream is
+					// left to the bitmap rather than disposed here.
 					backgroundImage = new Bitmap(memStream);
-					memStream.Dispose();
-					memStream = null;
 				}
 				else
 				{
