@@ -159,7 +159,7 @@ namespace Omron.Controls.DiagramEditor
                 {
                     foreach (IDiagramContact contact in el.Contacts)
                     {
-                        if (contact.ID == con.FromContact.ID)
+                        if (con.FromContact != null && contact.ID == con.FromContact.ID)
                         {
                             int index = el.Contacts.
                                 IndexOf(contact as DiagramContact);
@@ -168,7 +168,7 @@ namespace Omron.Controls.DiagramEditor
                             fromContact = relatedElement.Contacts[index];
                             FilledFromContact = true;
                         }
-                        else if (contact.ID == con.ToContact.ID)
+                        else if (con.ToContact != null && contact.ID == con.ToContact.ID)
                         {
                             int index = el.Contacts.
                                 IndexOf(contact as DiagramContact);
@@ -187,7 +187,7 @@ namespace Omron.Controls.DiagramEditor
 
                 //copy the actual connection with the new endpoints
                 if (fromContact != null && toContact != null &&
-                    relatedElement != null)
+                    relatedElement != null && FilledToContact)
                 {
                     IDiagramConnector newconnector = fromContact.MakeConnection(toContact);
                     if (newconnector != null)
