@@ -175,9 +175,9 @@ namespace Omron.Controls.DiagramEditor
         public override bool ShouldSerializeValue(object component)
         {
             object val = this.GetValue(component);
-            // A null default or a null current value is never persisted, even when the other one
-            // is not null.
-            if (item.DefaultValue == null || val == null)
+            // A null current value is never persisted; a non-null value is persisted when it
+            // differs from the default, including when there is no default.
+            if (val == null)
             {                
                 return false;
             }
