@@ -152,10 +152,10 @@ namespace Omron.Controls.DiagramEditor
 
         internal void ResizeElementsToGrid(Size gridSize, Point thisPoint, ref Point lastPoint, GrabHandle hitHandle)
         {
-            // Acts only when the cursor has moved exactly one grid cell since lastPoint. Smaller
+            // Acts only when the cursor has moved at least one grid cell since lastPoint. Smaller
             // moves build up until a full cell is reached; lastPoint is moved only when a step is
             // applied.
-            if (Math.Abs(thisPoint.X - lastPoint.X) == gridSize.Width)
+            if (Math.Abs(thisPoint.X - lastPoint.X) >= gridSize.Width)
             {
                 switch (hitHandle)
                 {
@@ -176,7 +176,7 @@ namespace Omron.Controls.DiagramEditor
                 lastPoint.X = thisPoint.X;
             }
 
-            if (Math.Abs(thisPoint.Y - lastPoint.Y) == gridSize.Height)
+            if (Math.Abs(thisPoint.Y - lastPoint.Y) >= gridSize.Height)
             {
                 switch (hitHandle)
                 {
@@ -781,6 +781,8 @@ namespace Omron.Controls.DiagramEditor
             // Only relocatable shapes are ordered, so the Count check above can pass while Ordered
             // holds fewer items.
             ArrayList Ordered = SortLocation(XComparer);
+            if (Ordered.Count < 2)
+                return false;
 
             IDiagramElement el1 = (IDiagramElement)Ordered[0];
             IDiagramElement el2 = (IDiagramElement)Ordered[Ordered.Count - 1];
@@ -850,12 +852,13 @@ namespace Omron.Controls.DiagramEditor
             IDiagramElement el2 = null;
             int pos = el.Location.X;
             // Shapes before the anchor are packed leftward from its left edge, each ending where
-            // the next begins. This loop does not check Locked or Pinned.
+            // the next begins. Locked or pinned shapes stay in place.
             while (i >= 0)
             {
                 el2 = (IDiagramElement)Ordered[i--];
-                el2.Location = new Point(pos - el2.Size.Width, el2.Location.Y);
-                pos = el2.Location.X;
+                if (!el2.Locked && !el2.Pinned)
+                    el2.Location = new Point(pos - el2.Size.Width, el2.Location.Y);
+                pos -= el2.Size.Width;
             }
 
             i = index + 1;
@@ -890,7 +893,8 @@ namespace Omron.Controls.DiagramEditor
             while (i >= 0)
             {
                 el2 = (IDiagramElement)Ordered[i--];
-                el2.Location = new Point(el2.Location.X - pos, el2.Location.Y);
+                if (!el2.Locked && !el2.Pinned)
+                    el2.Location = new Point(el2.Location.X - pos, el2.Location.Y);
                 pos += delta;
             }
 
@@ -995,8 +999,9 @@ namespace Omron.Controls.DiagramEditor
             while (i >= 0)
             {
                 el2 = (IDiagramElement)Ordered[i--];
-                el2.Location = new Point(el2.Location.X, pos - el2.Size.Height);
-                pos = el2.Location.Y;
+                if (!el2.Locked && !el2.Pinned)
+                    el2.Location = new Point(el2.Location.X, pos - el2.Size.Height);
+                pos -= el2.Size.Height;
             }
 
             i = index + 1;
@@ -1029,7 +1034,8 @@ namespace Omron.Controls.DiagramEditor
             while (i >= 0)
             {
                 el2 = (IDiagramElement)Ordered[i--];
-                el2.Location = new Point(el2.Location.X, el2.Location.Y - pos);
+                if (!el2.Locked && !el2.Pinned)
+                    el2.Location = new Point(el2.Location.X, el2.Location.Y - pos);
                 pos += delta;
             }
 
