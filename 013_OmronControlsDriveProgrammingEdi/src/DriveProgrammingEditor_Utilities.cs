@@ -59,10 +59,10 @@ namespace Omron.Controls.DriveProgrammingEditor
                     if (itemsSource != null)
                     {
                         // Items holds data objects as well as elements, so a non-DependencyObject
-                        // item makes this cast throw. The item containers generated for data items
+                        // item is passed on as null and skipped. The item containers generated for data items
                         // are not visited.
-                        foreach (DependencyObject collection in itemsSource.Items)
-                            FindChild(collection, childType, list);
+                        foreach (object collection in itemsSource.Items)
+                            FindChild(collection as DependencyObject, childType, list);
                     }
                     else if(child.GetType() != childType)
                     {
@@ -118,11 +118,16 @@ namespace Omron.Controls.DriveProgrammingEditor
                     if (!string.IsNullOrEmpty(childName))
                     {
                         FrameworkElement frameworkElement = child as FrameworkElement;
-                        // A child of the right type with another name is skipped without searching
-                        // beneath it, so a same-typed descendant under it is never found.
+                        // A child of the right type with another name is not returned, but the
+                        // search continues beneath it for a same-typed descendant.
                         if (frameworkElement == null || frameworkElement.Name != childName)
                         {                           
-                            continue;
+                            foundChild = FindChild(child, childName, childType);
+                            if (foundChild == null)
+                            {
+                                continue;
+                            }
+                            break;
                         }
                         else
                         {
