@@ -599,7 +599,7 @@ namespace Omron.Controls.DriveProgrammingEditor
         {
             // SelectionChanged also bubbles up from nested selectors, and it fires when the
             // selection is cleared. Both cases are ignored here.
-            if (!(((TabControl) sender).SelectedItem is TabItem))
+            if ((e.OriginalSource != sender) || !(((TabControl) sender).SelectedItem is TabItem))
             {
                 return;
             }
