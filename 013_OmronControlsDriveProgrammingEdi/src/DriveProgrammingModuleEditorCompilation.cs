@@ -914,6 +914,7 @@ namespace Omron.Controls.DriveProgrammingEditor
                                         if (this.CompilerManager != null)
                                         {
                                             compileErrors = this.CompilerManager.Compile(programUnit, Module, nextNumber, out nextNumber);
+                                            allErrors.AddRange(compileErrors);
                                         }
 
                                         allErrors.AddRange(errors);
@@ -1140,8 +1141,11 @@ namespace Omron.Controls.DriveProgrammingEditor
                     logMessage += this.BytecodeSizeMessage();
                 }
 
-                // Unlike LogCompilationResult, this line needs Logger to be set.
-                Logger.LogInfo(this.ComponentName, logMessage);
+                // Like LogCompilationResult, this line is skipped when no Logger is set.
+                if (Logger != null)
+                {
+                    Logger.LogInfo(this.ComponentName, logMessage);
+                }
 
                 System.Windows.Input.Mouse.OverrideCursor = null;
 
@@ -1282,13 +1286,14 @@ namespace Omron.Controls.DriveProgrammingEditor
             {
                 try
                 {
-                    // Any exception from compiling counts as not compiled. Only the general case
-                    // also clears the cursor and logs the exception.
+                    // Any exception from compiling counts as not compiled and clears the cursor.
+                    // Only the general case also logs the exception.
                     result = this.Compile();
                 }
                 catch (DriveProgrammingException)
                 {
                     result = false;
+                    System.Windows.Input.Mouse.OverrideCursor = null;
                 }
                 catch (Exception ex)
                 {
