@@ -196,6 +196,8 @@ namespace Omron.Controls.DriveProgrammingEditor
             // The cache is rebuilt from the module's units in module order. Non-text units are
             // left out, and their presence cancels the whole job below.
             this.cachePrint.Clear();
+            this.printStreams.Clear();
+            this.currentPrintStream = null;
             // put all the program unit to teh Cache
             foreach (var compilationUnit in icaModule.Units)
             {
@@ -357,13 +359,14 @@ namespace Omron.Controls.DriveProgrammingEditor
                 // ReadLine consumes the stream, so after a page break the next page starts at the
                 // first unprinted line. Room is checked only before each code line, not before the
                 // title.
-                while ((line = currentPrintStream.Code.ReadLine()) != null)
+                while (currentPrintStream.Code.Peek() != -1)
                 {
                     if (currentLine >= lineNumber)
                     {
                         e.HasMorePages = true;
                         return;
                     }
+                    line = currentPrintStream.Code.ReadLine();
 
                     SizeF rectangleF = g.MeasureString(line, this.Font);
                     // Calculate the size to print
