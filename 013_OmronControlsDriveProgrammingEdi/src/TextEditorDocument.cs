@@ -3308,7 +3308,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             // Returns the word around the index, with spaces and tabs as delimiters and the index
             // clamped into the line. Example: "MOVE 10" gives "MOVE" for index 1 and "10" for
             // index 6.
-            line = line.Trim();
+            line = line.TrimEnd();
             int charIndex = charOffset - startOffset;
             charIndex = Math.Min(line.Length - 1, charIndex);
             charIndex = Math.Max(0, charIndex);
