@@ -73,6 +73,20 @@ namespace Omron.Controls.Flowchart.Elements
 		public ArrowConnector(ArrowConnector that)
 			: base(that)
 		{
+			this.diagramFlow = that.diagramFlow;
+			this.showLabel = that.showLabel;
+			this.dashed = that.dashed;
+			this.contactColor = that.contactColor;
+			this.startPoint = that.startPoint;
+			this.startCapPoint = that.startCapPoint;
+			this.endCapPoint = that.endCapPoint;
+			this.endPoint = that.endPoint;
+			this.middleLineFromPoint = that.middleLineFromPoint;
+			this.middleLineToPoint = that.middleLineToPoint;
+			this.middlePoint = that.middlePoint;
+			this.defaultRoute = that.defaultRoute;
+			this.dragOrientation = that.dragOrientation;
+			this.mustRecalculateRoute = that.mustRecalculateRoute;
 		}
 
 		/// <summary>Gets the region.</summary>
