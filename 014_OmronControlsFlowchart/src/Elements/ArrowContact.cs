@@ -199,15 +199,15 @@ namespace Omron.Controls.Flowchart.Elements
         {
             if (Orientation == ContactOrientation.Horizontal)
             {
-                Orientation = ContactOrientation.Vertical;
+                this.orientation = ContactOrientation.Vertical;
             }
             else
             {
-                Orientation = ContactOrientation.Horizontal;
+                this.orientation = ContactOrientation.Horizontal;
             }
 
-            // The Orientation setter has already swapped the size, so this second swap puts the
-            // original dimensions back; the net size stays as it was.
+            // The field is assigned directly, bypassing the Orientation setter, so the size is
+            // swapped only once here.
             this.Size = new Size(Size.Height, Size.Width);
         }
 
