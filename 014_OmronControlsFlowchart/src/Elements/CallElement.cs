@@ -74,16 +74,17 @@ namespace Omron.Controls.Flowchart.Elements
 
             set
             {
-                // When the first block is assigned, the cached destination is written to
-                // base.Block before base.Block itself is set.
+                // When the first block is assigned, a cached destination is written to
+                // base.Block after base.Block itself is set; without one (-1) the block keeps its
+                // own destination.
                 if (base.Block != value)
                 {
-                    if (base.Block == null)
+                    bool wasNull = base.Block == null;
+                    base.Block = value;
+                    if (wasNull && this.destination != -1)
                     {
                         this.SetDestinationArgument();
                     }
-
-                    base.Block = value;
                 }
             }
         }
@@ -94,9 +95,13 @@ namespace Omron.Controls.Flowchart.Elements
         {
             get
             {
-                // The getter reads the block argument and overwrites the cached field, giving -1
-                // when no block or DESTINATION_NO argument exists.
-                this.destination = this.GetDestinationArgument();
+                // When a block is assigned, the getter reads the block argument and overwrites the
+                // cached field, giving -1 when no DESTINATION_NO argument exists.
+                if (this.Block != null)
+                {
+                    this.destination = this.GetDestinationArgument();
+                }
+
                 return this.destination;
             }
 
