@@ -23,6 +23,7 @@ namespace Omron.Controls.Flowchart.Elements
             FlowchartContact gotoContact = new FlowchartContact();
             gotoContact.Initialise(FunctionIOType.Input, ContactOrientation.Horizontal, this);
             gotoContact.LayoutHint = ContactLayoutHint.North;
+            gotoContact.ContactType = ContactType.GoToLabelContact;
             this.Contacts.Add(gotoContact);
         }
 
@@ -79,8 +80,8 @@ namespace Omron.Controls.Flowchart.Elements
                 FlowchartContact gotoContact = new FlowchartContact();
                 gotoContact.Initialise(FunctionIOType.Input, ContactOrientation.Horizontal, this);
                 gotoContact.LayoutHint = ContactLayoutHint.North;
-                // Only contacts added while loading are marked as goto label contacts; the
-                // constructor leaves this setting unchanged.
+                // Contacts added while loading are marked as goto label contacts, as in the
+                // constructor.
                 gotoContact.ContactType = ContactType.GoToLabelContact;
                 this.Contacts.Add(gotoContact);
             }
