@@ -654,7 +654,10 @@ namespace Omron.Controls.Flowchart.Elements
                 {
                     // The block is updated first so Invariant's block.Descriptor == descriptor
                     // check holds. A null value leaves the caption unchanged.
-                    block.Descriptor = value;
+                    if (block != null)
+                    {
+                        block.Descriptor = value;
+                    }
                     descriptor = value;
                     if (descriptor != null)
                     {
