@@ -79,13 +79,16 @@ namespace Omron.Controls.Flowchart.Elements
                 if (base.Block != value)
                 {
                     // Initialize the name if it hasn't been set yet.
-                    if (String.IsNullOrEmpty(value.Label) && base.Block == null)
+                    if (value != null && String.IsNullOrEmpty(value.Label) && base.Block == null)
                     {
                         value.Label = this.label;
                     }
 
                     base.Block = value;
-                    this.label = value.Label;
+                    if (value != null)
+                    {
+                        this.label = value.Label;
+                    }
                 }
             }
         }
