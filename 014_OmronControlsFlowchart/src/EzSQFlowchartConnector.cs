@@ -148,12 +148,17 @@ namespace Omron.Controls.Flowchart
         }
 
         /// <summary>
-        /// Assumes an element with BlockNumber + 1 exists; a null result makes the Type access
-        /// throw, including after the last block.
+        /// Makes no link when no element with BlockNumber + 1 exists, such as after the last
+        /// block.
         /// </summary>
         private void ProcessNextElement(ElementManager manager, IEnumerable<FlowchartElement> elements, FlowchartElement currentElement)
         {
             FlowchartElement nextElement = FindElementByBlockNumber(elements, currentElement.BlockNumber + 1);
+            if (nextElement == null)
+            {
+                return;
+            }
+
             switch (nextElement.Descriptor.Type)
             {
             // A block right before Else ends the Then branch, so it jumps to the If's EndBlockID
