@@ -432,6 +432,9 @@ namespace Omron.Controls.Flowchart
                 throw new ArgumentNullException("flowchart");
             }
 
+            // Set before the elements are added so call destinations are not verified during load
+            LoadingFlowchart = true;
+
             // Initialize our internal structures from the given parser flowchart
             InitializeFromFlowchart(flowchart, model);
 
