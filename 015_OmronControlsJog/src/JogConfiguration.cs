@@ -283,7 +283,7 @@ namespace Omron.Controls.Jog
                 UpdateParameters();
 
                 // Turn the ServoOn again only if it was in that state before of the change
-                if (ServoOnFlag != MotorState.ServoOn)
+                if (ServoOnFlag == MotorState.ServoOn)
                 {
                     if (RestartServoOn)
                     {
@@ -322,7 +322,7 @@ namespace Omron.Controls.Jog
                 UpdateParameters();
 
                 // Turn the ServoOn again only if it was in that state before of the change
-                if (ServoOnFlag != MotorState.ServoOn)
+                if (ServoOnFlag == MotorState.ServoOn)
                 {
                     this.motorManager.ServoOn();
                 }
@@ -354,7 +354,7 @@ namespace Omron.Controls.Jog
                 UpdateParameters();
 
                 // Turn the ServoOn again only if it was in that state before of the change
-                if (ServoOnFlag != MotorState.ServoOn)
+                if (ServoOnFlag == MotorState.ServoOn)
                 {
                     if (RestartServoOn)
                     {
@@ -738,7 +738,10 @@ namespace Omron.Controls.Jog
         {
             if (this.jogDistParameter != null && this.spinRev.Enabled)
             {
+                Boolean wasEditingPulses = this.editingPulses;
+                this.editingPulses = true;
                 this.spinRev.Value = (Decimal)ConvertPulsesToRevolutions(this.jogDistParameter.CurrentValue);
+                this.editingPulses = wasEditingPulses;
             }
         }
 
