@@ -156,6 +156,7 @@ namespace Omron.Controls.Jog
             }
             set
             {
+                Omron.Common.Resources.Resources.Culture = value;
                 this.LoadStrings();
             }
         }
@@ -732,6 +733,7 @@ namespace Omron.Controls.Jog
                     }
                     if (this.jogDistParameter != null)
                     {
+                        this.spinEditStepDistance.Value = (decimal)this.jogDistParameter.CurrentValue;
                         this.spinEditStepDistance.Enabled = !this.radioButtonExternalMotion.Checked && this.jogDistParameter.IsEditable;
                     }
                 }
