@@ -48,6 +48,7 @@ namespace Omron.Controls.Jog
             get { return Resources.Culture; }
             set
             {
+                Resources.Culture = value;
                 LoadStrings();
             }
         }
