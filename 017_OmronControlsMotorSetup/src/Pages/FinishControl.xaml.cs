@@ -306,6 +306,10 @@ namespace Omron.Controls.MotorSetup.Pages
 						}));
 					}
 				}
+				Dispatcher.BeginInvoke((Action)(() =>
+				{
+					btnSaveMagneticPhase.IsEnabled = true;
+				}));
 			};
 
 			new Thread(start).Start();
