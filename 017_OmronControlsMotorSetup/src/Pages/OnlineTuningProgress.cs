@@ -78,7 +78,7 @@ namespace Omron.Controls.MotorSetup.Pages
                 return;
             }
 
-            // Working is set before the UI update and nothing shown here ever clears it.
+            // Working is set before the UI update and is cleared again by EndTask.
             this.Working = true;
             // Invoke blocks the calling worker thread until the UI thread has applied the new
             // range, so progress set later cannot arrive before the reset.
@@ -152,6 +152,8 @@ namespace Omron.Controls.MotorSetup.Pages
             {
                 return;
             }
+
+            this.Working = false;
 
             this.dispatcher.Invoke(
             (System.Action)(() =>
