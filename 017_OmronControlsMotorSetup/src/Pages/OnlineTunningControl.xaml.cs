@@ -203,7 +203,7 @@ namespace Omron.Controls.MotorSetup.Pages
 
         private void ParseDeviceStatus()
         {
-            bool isEn = this.Model.Device.IsOnline && this.Model.Device.DeviceState == DeviceStateType.Idle;
+            bool isEn = this.Model.Device != null && this.Model.Device.IsOnline && this.Model.Device.DeviceState == DeviceStateType.Idle;
             
             // While a tuning run is working, the buttons are left as they are, so a device state
             // change cannot re-enable Start mid-run. The null check is needed because the
