@@ -45,8 +45,10 @@ namespace Omron.Controls.MotorSetup.Pages {
         /// </summary>
         public TestRunPage() {
             InitializeComponent();
-            InitializeJogOperation();
-            this.LoadFormComponent();
+            if (this.Model != null) {
+                InitializeJogOperation();
+                this.LoadFormComponent();
+            }
         }
 
         /// <summary>
