@@ -338,6 +338,8 @@ namespace Omron.Controls.ParameterSetup
                         // by 0. The flag then makes ValidateSettings add an information line
                         // saying the value was reset.
                         paramVal = 0;
+                        ReadOnlyCollection<ErrorInfo> errors;
+                        this.driveModel.SetWizardParameterValue(this.driveModel.ControlModeParameterIndex, paramVal, out errors);
                         this.currentSelectedControlMode = null;
 
                         this.isControlModeChangedFromDoNotSet = true;
@@ -419,7 +421,7 @@ namespace Omron.Controls.ParameterSetup
                         this.view.absoluteEncoderOperationSwitchStackPanel.Children.Add(rb);
                     }
 
-                    // EnableAbsoluteEncoderSetting reads the same document value again and applies
+                    // EnableAbsoluteEncoderSetting re-checks the buttons from the wizard value and applies
                     // the enabled styles to the buttons just created.
                     this.EnableAbsoluteEncoderSetting();
                 }
@@ -437,7 +439,7 @@ namespace Omron.Controls.ParameterSetup
         private void EnableAbsoluteEncoderSetting()
         {
             double paramVal;
-            if (this.driveModel.TryGetParameterValue(this.driveModel.AbsoluteEncoderOperationSwitchIndex, ParameterValueType.CurrentDocument, out paramVal))
+            if (this.driveModel.TryGetParameterValue(this.driveModel.AbsoluteEncoderOperationSwitchIndex, ParameterValueType.Wizard, out paramVal))
             {
                 Style titleTextBlockStyle = this.view.FindResource("TitleTextBlockStyle") as Style;
                 Style textBlockStyle = this.view.FindResource("TextBlockStyle") as Style;
@@ -684,7 +686,7 @@ namespace Omron.Controls.ParameterSetup
             if (this.driveModel.ParameterRestrictions.TryGetValue(this.driveModel.AbsoluteEncoderOperationSwitchIndex, out restriction))
             {
                 // A restriction on the switch locks it to the restricted value. Without one, the
-                // buttons are re-enabled from the document value.
+                // buttons are re-enabled from the wizard value.
                 this.FixAbsoluteEncoderSetting(restriction.Value);
             }
             else
