@@ -166,6 +166,10 @@ namespace Omron.Controls.ParameterSetup
         {
             // This assumes Initialize has run, since peControl is created only in
             // LoadDriveDependentInformation.
+            this.view.Loaded -= new RoutedEventHandler(OnViewLoaded);
+            this.view.saveToEepromButton.Click -= new RoutedEventHandler(OnSaveToEepromButtonClick);
+            this.driveModel.WizardParameterModifiedByWizardOperation -= new EventHandler(OnWizardParameterChanged);
+            this.driveModel.ParametersUploaded -= new EventHandler(OnParametersUploaded);
             this.peControl.Dispose();
         }
 
