@@ -1101,7 +1101,7 @@ namespace Omron.Controls.ParameterSetup
                                 break;
 
                             case SignalLogic.NO:
-                                this.ModifySpecificSignalLogic(i, SignalLogic.NC, false, string.Empty);
+                                this.ModifySpecificSignalLogic(i, SignalLogic.NA, false, string.Empty);
                                 break;
 
                             default:
