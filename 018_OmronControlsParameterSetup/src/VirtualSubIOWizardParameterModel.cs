@@ -99,10 +99,13 @@ namespace Omron.Controls.ParameterSetup
 
         public void LoadDocumentParameterValue()
         {
+            var oldCurrentValue = ExtractParameterValue(parentWizardParameter.CurrentValue);
             parentWizardParameter.LoadDocumentParameterValue();
-            // This re-reads the byte after the parent reloads, so the old and new values are equal
-            // and no change event fires.
-            CurrentValue = ExtractParameterValue(parentWizardParameter.CurrentValue);
+            // This re-reads the byte after the parent reloads and compares it with the byte read
+            // before, so a change raises the change event.
+            var newCurrentValue = ExtractParameterValue(parentWizardParameter.CurrentValue);
+            if (oldCurrentValue != newCurrentValue && WizardParameterCurrentValueChanged != null)
+                WizardParameterCurrentValueChanged(this, new WizardParameterCurrentValueChangedEventArgs(newCurrentValue, oldCurrentValue));
         }
 
         /// <summary>
