@@ -156,7 +156,7 @@ namespace Omron.Controls.PE4NET {
     // Determine if parameter is hex
     static bool IsHexParameter(ICAParameter parameter) {
 
-      if (parameter.Unit == DefaultHexString) {
+      if (parameter.Unit == DefaultHexString || parameter.Unit == JapaneseHexString) {
         return true;
       } else {
         return false;
