@@ -88,7 +88,7 @@ namespace Omron.Controls.PE4NET
                 // before the bracket, which covers " Not([".
                 int andIndex = filterString.LastIndexOf("And", start, System.StringComparison.Ordinal);
 
-                if (andIndex < 0)
+                if (andIndex < 0 || start - andIndex > 8)
                 {
                     andIndex = filterString.LastIndexOf("Or", start, System.StringComparison.Ordinal);
                 }
@@ -143,9 +143,9 @@ namespace Omron.Controls.PE4NET
 
                 string oldValue = filterString.Substring(start, end - start);
                 
-                // Replace changes every occurrence of the old value text anywhere in the filter,
-                // not only in this term.
-                this.filterString = this.filterString.Replace(oldValue, " " + value + " ");
+                // Only the value text of this term is replaced; the closing bracket of a NotLike
+                // term is kept.
+                this.filterString = this.filterString.Remove(start, end - start).Insert(start, " " + value + (con == Condition.NotLike ? ") " : " "));
             }
             else
             {
@@ -182,16 +182,18 @@ namespace Omron.Controls.PE4NET
         }
 
         /// <summary>
-        /// Scans for the next And or Or from the term start, so a value containing either word cuts
-        /// the term short.
+        /// Scans for the next And or Or after the key of the term, so a value containing either word
+        /// cuts the term short.
         /// </summary>
         private int FindEnd(int startIdx)
         {
+            startIdx = filterString.IndexOf(']', startIdx);
             int end = filterString.IndexOf("And", startIdx, System.StringComparison.Ordinal);
+            int orEnd = filterString.IndexOf("Or", startIdx, System.StringComparison.Ordinal);
 
-            if (end < 0)
+            if (end < 0 || (orEnd >= 0 && orEnd < end))
             {
-                end = filterString.IndexOf("Or", startIdx, System.StringComparison.Ordinal);
+                end = orEnd;
             }
 
             if (end < 0)
