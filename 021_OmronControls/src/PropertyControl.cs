@@ -488,11 +488,12 @@ namespace Omron.Controls
 
                     if (argument != null)
                     {
-                        // For arguments, the description is read but the help pane is not updated
-                        // in this branch.
+                        // For arguments, the help pane shows the descriptor's long description.
                         desc = (row.Tag as ICABlockArgument).Descriptor.LongDescription;
                         selectedArgument = (row.Tag as ICABlockArgument);
                         FireBlockArgumentSelected();
+
+                        m_webBrowser.DocumentText = BuildHtmlHelp(desc);
                     }
                 }
                 catch (Exception)
@@ -857,9 +858,13 @@ namespace Omron.Controls
                                 par.Unit);
                         }
 
-                        // Parameters that have options skip validation and keep the value as
-                        // picked.
+                        // Parameters that have options are checked below only when text is typed.
                         return;
+                    }
+                    else if (!(e.Value is ICAOption))
+                    {
+                        double res = 0;
+                        e.Valid = double.TryParse(valueText, out res);
                     }
                 }
                 else if (editorRow.Tag is ICABlockArgument)
