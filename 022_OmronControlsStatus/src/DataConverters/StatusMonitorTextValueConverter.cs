@@ -128,9 +128,9 @@ namespace Omron.Controls.Status.DataConverters
             }
 
             bool signalActiveState = false;
-            // This conversion runs for every format, including Hex, so a Hex value that is not
-            // numeric throws here before it is formatted.
-            signalActiveState = System.Convert.ToInt32(value, CultureInfo.InvariantCulture) == 1;
+            // This conversion is skipped for Hex, which formats the value itself, so a Hex value
+            // that is not numeric still reaches its formatting.
+            signalActiveState = format != ParameterFormat.Hex && System.Convert.ToInt32(value, CultureInfo.InvariantCulture) == 1;
 
             switch (format)
             {
