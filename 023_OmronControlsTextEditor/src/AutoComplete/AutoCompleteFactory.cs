@@ -93,9 +93,9 @@ namespace Omron.Controls.TextEditor.AutoComplete
                 cacheParameters.Add(key, parmetersList);
             }
 
-            // The parameter lookup does not upper-case the token, while the stored names are
-            // upper-case; a parameter typed in lower case is therefore not matched here.
-            if (cacheParameters[key].Contains(request.Token))
+            // The parameter list holds upper-case names, so the token is upper-cased before the
+            // lookup.
+            if (cacheParameters[key].Contains(request.Token.ToUpperInvariant()))
             {
                 completeImplementation = Type.GetType(AssignCompleteImplementation);
                 request.Token = "=";
