@@ -271,11 +271,11 @@ namespace Omron.Controls.TextEditor.AutoComplete
                 return false;
             }
 
-            // However we limit the scope of lookup
-            int loop = Math.Min(position, splitTokenLine.Length);
-
             // Filter out empty tokens from the equation
             splitTokenLine = splitTokenLine.Where(w => w.Length > 0).ToArray();
+
+            // However we limit the scope of lookup
+            int loop = Math.Min(position, splitTokenLine.Length - 1);
 
             // Word j+1 is checked against slot j, because the first slot is key -1. For example,
             // "ADD D1 D2" split after the token gives D1 checked against key -1 and D2 against key
