@@ -116,10 +116,11 @@ namespace Omron.Controls.TextEditor.CodeCompletion
       else
       {
         strategy = this.cache[cacheToken];
-        // A cached strategy keeps the FunctionManager it was created with; only module and unit
-        // are replaced, so callers share and overwrite them.
+        // A cached strategy is reused; module, unit and FunctionManager are replaced,
+        // so callers share and overwrite them.
         strategy.DriveProgrammingModule = module;
         strategy.CurrentUnit = selectedUnit;
+        strategy.FunctionManager = functionManager;
       }
 
       return strategy;
