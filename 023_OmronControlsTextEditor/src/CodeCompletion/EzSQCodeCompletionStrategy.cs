@@ -528,6 +528,11 @@ namespace Omron.Controls.TextEditor.CodeCompletion
 
 					// The combined text is recorded, so IsEntryDefined matches it on the
 					// replacement word.
+					if (listOfEntries == null)
+					{
+						listOfEntries = new List<string>();
+					}
+
 					if (!listOfEntries.Contains(text))
 					{
 						listOfEntries.Add(text);
