@@ -67,9 +67,8 @@ namespace Omron.Controls.TextEditor.Diagnostics
       {
          // Make sure the TextView has created its visual lines before drawing.
          textView.EnsureVisualLines();
-         // errorList stays null until Refresh has run, so Refresh must be called before the view
-         // first draws.
-         if (errorList.Count == 0)
+         // errorList stays null until Refresh has run, and nothing is drawn until then.
+         if (errorList == null || errorList.Count == 0)
             return;
 
          foreach(var lineItem in textView.Document.Lines)
