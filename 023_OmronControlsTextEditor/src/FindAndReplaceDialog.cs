@@ -839,7 +839,7 @@ namespace Omron.Controls.TextEditor
             this.findSearchInAllDocuments.Items.Add(item3);
             this.findSearchInAllDocuments.Items.Add(item2);
 
-            this.findReplaceSearchInAllDocuments.SelectedItem = item1;
+            this.findReplaceSearchInAllDocuments.SelectedIndex = 0;
             this.findSearchInAllDocuments.SelectedItem = item1;
         }
         
