@@ -27,7 +27,7 @@ namespace Omron.Controls.TextEditor.Indentation
         /// </summary>
         private string currentIndentation = string.Empty;
         /// <summary>
-        /// Init does not reset numberOfTabs, currentIndentation or previousIndentationType, so they
+        /// Init resets numberOfTabs, currentIndentation and previousIndentationType, so they do not
         /// carry over between calls on the same instance.
         /// </summary>
         private int numberOfTabs;
@@ -138,6 +138,10 @@ namespace Omron.Controls.TextEditor.Indentation
 
             this.intrinsectString = false;
             this.verbatim = false;
+
+            this.currentIndentation = string.Empty;
+            this.numberOfTabs = 0;
+            this.previousIndentationType = IndentationType.None;
         }
 
         /// <summary>
@@ -228,7 +232,7 @@ namespace Omron.Controls.TextEditor.Indentation
                 // else is written one level out, and the depth is then restored. At depth 2, else
                 // goes at 1 and the following lines at 2.
                 numberOfTabs--;
-                indent.Append(Repeat(set.IndentString, numberOfTabs));
+                indent.Append(Repeat(set.IndentString, Math.Max(0, numberOfTabs)));
                 currentIndentation = indent.ToString();
                 doc.Text = currentIndentation + line;
                 numberOfTabs++;
