@@ -187,6 +187,7 @@ namespace Omron.Controls.TextEditor.Indentation
                 IndentationType previousLineAfterType = this.utilities.SearchTypeByToken(previousToken);
 
                 //// If double indent is needed, we will need to know which the last token is
+                this.endStatementsCounter = 0;
                 string indentationOpenToken = this.SearchLastTokenIndentation(document, previousLine);
 
                 // Every branch of SetIndentation inserts text at line.Offset, so calling this
