@@ -31,11 +31,14 @@ namespace Omron.Controls.TextEditor.SnippetsFolding
 
 		public IEnumerable<NewFolding> CreateNewFoldings(ITextSource document, out int firstErrorOffset)
 		{
-			var reader = new StringReader(document.Text);
+			string text = document.Text;
+			var reader = new StringReader(text);
 			var newFoldings = new List<NewFolding>();
+			foldingStack.Clear();
 
 			int startOffset = 0;
 			int previousLineLength = 0;
+			int previousDelimiterLength = 2;
 
 			while (true)
 			{
@@ -43,9 +46,9 @@ namespace Omron.Controls.TextEditor.SnippetsFolding
 
 				if (line == null) break;
 
-				// This assumes two-character CRLF line endings; with LF-only text every offset
-				// after the first line drifts by one per line.
-				startOffset = startOffset + previousLineLength + 2;
+				// Advance past the previous line and its actual line break (CRLF, CR or LF);
+				// startOffset stays two past the start of the current line.
+				startOffset = startOffset + previousLineLength + previousDelimiterLength;
 
 				if (EzSQIndentationTextUtilities.IsRegionStart(line))
 				{
@@ -67,6 +70,9 @@ namespace Omron.Controls.TextEditor.SnippetsFolding
 				}
 
 				previousLineLength = line.Length;
+				int lineEnd = startOffset - 2 + line.Length;
+				previousDelimiterLength = lineEnd >= text.Length ? 0
+					: (text[lineEnd] == '\r' && lineEnd + 1 < text.Length && text[lineEnd + 1] == '\n') ? 2 : 1;
 			}
 			reader.Close();
 			// Folds close innermost first, so sorting by start gives the ascending order the
