@@ -111,7 +111,16 @@ namespace Omron.Cxmw.Modules.Messaging
                 if (ex.Status == WebExceptionStatus.ProtocolError)
                 {
                     HttpWebResponse r = (HttpWebResponse)ex.Response;
-                    throw new HttpException(ex.Message + " " + HttpException.GetMessage(r.StatusCode), ex);
+                    string message;
+                    try
+                    {
+                        message = ex.Message + " " + HttpException.GetMessage(r.StatusCode);
+                    }
+                    finally
+                    {
+                        r.Close();
+                    }
+                    throw new HttpException(message, ex);
                 }
                 else
                 {
