@@ -435,6 +435,10 @@ namespace Omron.Drives.BaseClasses
                         this.fileSearchTree[this.fileSearchTree.Count - 1] = new FilePosition(this.FileWriter.BaseStream.Position, tracePoint.Timestamp);
                     }
                 }
+                else if (this.fileWriter == null)
+                {
+                    returnValue = false;
+                }
             }
             catch (Exception)
             {
@@ -535,7 +539,7 @@ namespace Omron.Drives.BaseClasses
             }
             catch (Exception exception)
             {
-                string.Format(CultureInfo.InvariantCulture, "Could not create file {0} due to error: {1}", this.FileName, exception.Message);
+                Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Could not create file {0} due to error: {1}", this.FileName, exception.Message));
             }
 
             // When reviewManager create a file the number of points in the file is zero.
@@ -897,12 +901,13 @@ namespace Omron.Drives.BaseClasses
             if (filePosition != -1)
             {
                 // Avoid reading slots that don't contain any points
-                int lastBufferPosition = this.fileSearchTree.Count - 1 - this.slotMultiplier;
+                int lastBufferPosition = Math.Max(0, this.fileSearchTree.Count - 1 - this.slotMultiplier);
 
                 if (filePosition <= lastBufferPosition)
                 {
-                    // The window starts one slot before the slot holding the time.
-                    this.currentSlot = filePosition - 1;
+                    // The window starts one slot before the slot holding the time, clamped at slot
+                    // 0.
+                    this.currentSlot = Math.Max(0, filePosition - 1);
                 }
                 else
                 {
