@@ -65,7 +65,7 @@ namespace Omron.Drives.BaseClasses
                     }
                     else if (x.Timestamp > y.Timestamp)
                     {
-                        theReturn = -1;
+                        theReturn = 1;
                     }
                 }
                 else if (x.Timestamp < y.Timestamp)
