@@ -111,6 +111,7 @@ namespace Omron.Drives.BaseClasses
             new_collection = new List<ICATracePoint>(collection);
          }
 
+         bool dropped = false;
          foreach (ICATracePoint item in new_collection)
          {
             if (this.list.Count < Capacity)
@@ -119,17 +120,23 @@ namespace Omron.Drives.BaseClasses
             }
             else
             {
+               // A full queue drops its oldest point, as a plot of the same capacity drops its
+               // own, so the Add below stays true; any other method discards the new point.
                if (used_method == ListInputMethod.QueueMethod)
                {
                   list.Enqueue(item);
                   list.Dequeue();
                }
+               else
+               {
+                  dropped = true;
+               }
             }
          }
 
-         // The queue was rebuilt, so listeners get Reset to drop their copy and then one Add
+         // The queue was rebuilt or new points were discarded, so listeners get Reset to drop their copy and then one Add
          // carrying the whole current contents.
-         if (order)
+         if (order || dropped)
          {
             this.NotifyCollectionChanged(NotifyCollectionChangedAction.Reset, null);
             this.NotifyCollectionChanged(NotifyCollectionChangedAction.Add,
