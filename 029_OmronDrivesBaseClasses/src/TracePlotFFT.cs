@@ -41,9 +41,9 @@ namespace Omron.Drives.BaseClasses
             if (smoothValue < 1)
                 return;
             int range = SamplingDataSets / 2;
-            // This check does not ensure the length reaches range, so OriginalData still needs at
-            // least SamplingDataSets/2 entries for the loop below.
-            if (OriginalData == null || OriginalData.Length < range - smoothValue)
+            // This check ensures OriginalData holds at least SamplingDataSets/2 entries for the
+            // loop below.
+            if (OriginalData == null || OriginalData.Length < range)
                 return;
             double[] temp = new double[SamplingDataSets];
             double[] smoothedData = new double[SamplingDataSets];
