@@ -431,7 +431,10 @@ namespace Omron.Drives.BaseClasses
                     // check.
                     ICATracePoint[] points = capturingBuffer.PopAllItems(block);
                     if (points.Length == 0)
+                    {
+                        needsPurge = false;
                         continue;
+                    }
 
                     ProcessPointList(points);
 
