@@ -205,8 +205,18 @@ namespace Omron.Drives.BaseClasses
          points.AddRange(collection);
          points.Sort();
 
-         List<ICATracePoint> unique_points =
-            new List<ICATracePoint>(points.Distinct(new TracePointComparer()));
+         // The points are sorted, so a duplicate lies next to the last point kept. Comparing with
+         // that one alone keeps the merge linear; TracePointComparer hashes every point alike, so
+         // Distinct would compare each point with all kept ones.
+         var comparer = new TracePointComparer();
+         List<ICATracePoint> unique_points = new List<ICATracePoint>(points.Count);
+         foreach (ICATracePoint point in points)
+         {
+            if (unique_points.Count == 0 || !comparer.Equals(unique_points[unique_points.Count - 1], point))
+            {
+               unique_points.Add(point);
+            }
+         }
 
          return unique_points;
       }

@@ -19,9 +19,9 @@ namespace Omron.Drives.BaseClasses
 
         public int GetHashCode(ICATracePoint obj)
         {
-            // Hashes the exact timestamp, so two points that Equals treats as equal can hash
-            // differently when their timestamps differ by less than the tolerance.
-            return obj.Timestamp.GetHashCode();
+            // Equality uses a tolerance on the timestamp, which no per-value hash can respect,
+            // so every point hashes the same and Equals decides the match.
+            return 0;
         }
 
         #endregion
