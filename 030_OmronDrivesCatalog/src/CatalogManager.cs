@@ -668,9 +668,8 @@ namespace Omron.Drives.Catalog
             {
                 var details = this.ModelIdentificator.GetCompatibleModel(modelCode);
 
-                // If no compatible model is found, details may be null, and dereferencing it here
-                // would throw.
-                ICADeviceModel deviceModel = this.FindModelByModelCode(details.Devices_ModelName, String.Empty);
+                // If no compatible model is found, details may be null, and no model is looked up.
+                ICADeviceModel deviceModel = details == null ? null : this.FindModelByModelCode(details.Devices_ModelName, String.Empty);
                 if (deviceModel != null)
                 {
                     result = deviceModel.Caption;
@@ -1001,14 +1000,22 @@ namespace Omron.Drives.Catalog
             if (connection == null)
             {
                 // The zone is swapped to id 0, "All", so ValidateMasks accepts every zone mask
-                // while the cache is rebuilt. It is restored afterwards, but not if the call
+                // while the cache is rebuilt. It is restored afterwards, even if the call
                 // throws.
                 ICAZone currentZoneTmp = this.currentZone;
-                // The cached Types list was built under the previous zone and Invalidate is not
-                // set here. This retry may therefore reuse that same filtered list.
+                // The cached Types list was built under the previous zone, so it is invalidated
+                // before the retry and again after the zone is restored.
                 this.currentZone = new Zone(0, "All");
-                connection = FindConnectionByPlateName(modelCode, firmware, protocol);
-                this.currentZone = currentZoneTmp;
+                try
+                {
+                    Invalidate = true;
+                    connection = FindConnectionByPlateName(modelCode, firmware, protocol);
+                }
+                finally
+                {
+                    this.currentZone = currentZoneTmp;
+                    Invalidate = true;
+                }
             }
 
             return connection;
@@ -1245,16 +1252,16 @@ namespace Omron.Drives.Catalog
             deviceConnection = this.GetConnection(model, details, protocol, firmware, true);
 
             // This fallback scans candidate models and takes the first one whose firmware number
-            // equals the request. Convert.ToInt32 throws when firmware is not a decimal integer.
-            if (deviceConnection == null)
+            // equals the request. It runs only when firmware is a decimal integer.
+            int firmwareNumber;
+            if (deviceConnection == null && int.TryParse(firmware, out firmwareNumber))
             {
                 List<ICompleteDeviceDetails> models = this.ModelIdentificator.GetCompatibleModels(modelCode);
 
                 foreach (ICompleteDeviceDetails potentialModel in models)
                 {
-                    // Convert.ToInt32 runs again on every iteration, so a bad firmware string
-                    // fails here only when at least one candidate exists.
-                    if (potentialModel.DeviceVariations_FirmwareNumber == Convert.ToInt32(firmware))
+                    // The firmware string is parsed once, before the loop.
+                    if (potentialModel.DeviceVariations_FirmwareNumber == firmwareNumber)
                     {
                         var potentialCaModel = this.FindModel(potentialModel.Devices_ModelName);
 
