@@ -401,12 +401,17 @@ namespace Omron.Drives.Comm.Direct
                 {
                     // Control is handed back before the transport is disposed, because the release
                     // travels over that transport.
-                    this.PerformExecutionRight(GCommand.ExecutionRightTypes.Release);
-
-                    // The provider is cleared even if the device rejects the release with a
-                    // non-middleware exception.
-                    this.MiddlewareProvider.Dispose();
-                    this.MiddlewareProvider = null;
+                    try
+                    {
+                        this.PerformExecutionRight(GCommand.ExecutionRightTypes.Release);
+                    }
+                    finally
+                    {
+                        // The provider is cleared even if the device rejects the release with a
+                        // non-middleware exception.
+                        this.MiddlewareProvider.Dispose();
+                        this.MiddlewareProvider = null;
+                    }
                 }
             }
             catch (MiddlewareProviderException ex)
