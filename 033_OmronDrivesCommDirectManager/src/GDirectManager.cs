@@ -114,6 +114,7 @@ namespace Omron.Drives.Comm.DirectManager
             if (result != G5Result.Ok)
                 throw new DirectException(string.Format(CultureInfo.InvariantCulture,
                                                         "Error closing G5DirectManager: {0}", result));
+            this.driveHandle = IntPtr.Zero;
         }
 
         public CommMessage SendMessageAndReceive(CommMessage message)
@@ -175,7 +176,7 @@ namespace Omron.Drives.Comm.DirectManager
             if (!this.disposed)
             {
                 // Close runs only on an explicit Dispose, since no finalizer is declared.
-                if (disposing)
+                if (disposing && this.driveHandle != IntPtr.Zero)
                 {
                     this.Close();
                 }
