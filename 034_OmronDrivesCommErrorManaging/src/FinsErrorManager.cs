@@ -67,7 +67,7 @@ namespace Omron.Drives.Comm.ErrorManaging
                     CultureInfo.CurrentCulture,
                     "Unknow FINS Error detected: {0}.\nFINS code: {1}.\nDevice details: {2}",
                     FinsErrMessage,
-                    Convert.ToInt16(jointErrorCode).ToString("X4", CultureInfo.InvariantCulture),
+                    jointErrorCode.ToString("X4", CultureInfo.InvariantCulture),
                     DeviceDetails));
          }
       }
