@@ -52,6 +52,11 @@ namespace Omron.Drives.Comm.MiddlewareProviders
         private int lastMessageId;
 
         /// <summary>
+        /// Message id of the last reply received from CXServer.
+        /// </summary>
+        private int lastReceivedMessageId;
+
+        /// <summary>
         /// Gets the id of the last sent message.
         /// </summary>
         public int LastMessageId
@@ -155,6 +160,7 @@ namespace Omron.Drives.Comm.MiddlewareProviders
         {
             this.dataReceivedFromMessage = data;
             this.lastErrorCode = errorCode;
+            this.lastReceivedMessageId = msgId;
             // The waiting sender reads the data and error code only after this Set, so they must
             // be stored first.
             this.waitForMessageReceived.Set();
@@ -226,7 +232,17 @@ namespace Omron.Drives.Comm.MiddlewareProviders
 
             // With TMO:2000; in the config string the provider waits 4000 ms; without TMO it also
             // waits the default 4000 ms.
-            if (!this.waitForMessageReceived.WaitOne(this.commandTimeout, false))
+            // A reply to an earlier send also sets the event; it is skipped and the wait goes on.
+            bool received;
+            int waitStart = Environment.TickCount;
+            do
+            {
+                int remaining = Math.Max(0, this.commandTimeout - (Environment.TickCount - waitStart));
+                received = this.waitForMessageReceived.WaitOne(remaining, false);
+            }
+            while (received && this.lastReceivedMessageId != this.lastMessageId);
+
+            if (!received)
             {
                 throw new ConnectionErrorException(string.Format(CultureInfo.CurrentCulture, "Can't get response from device. Configuration string: \n{0}", this.connection.ConfigString));
             }
