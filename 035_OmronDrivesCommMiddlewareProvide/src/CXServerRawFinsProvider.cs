@@ -51,6 +51,11 @@ namespace Omron.Drives.Comm.MiddlewareProviders
         private int lastErrorCode;
 
         /// <summary>
+        /// Message id of the last reply received from CXServer.
+        /// </summary>
+        private int lastReceivedMessageId;
+
+        /// <summary>
         /// Creates a new instance of the <see cref="CXServerRawFinsProvider"/> class.
         /// </summary>
         public CXServerRawFinsProvider()
@@ -165,6 +170,7 @@ namespace Omron.Drives.Comm.MiddlewareProviders
             // releases the waiting sender.
             this.dataReceivedFromMessage = data;
             this.lastErrorCode = errorCode;
+            this.lastReceivedMessageId = msgId;
             // Set is only valid after a send has created the event, because the event is null
             // until then.
             this.waitForMessageReceived.Set();
@@ -247,7 +253,16 @@ namespace Omron.Drives.Comm.MiddlewareProviders
 
             // The wait is TMO plus 2000 ms, or 4000 ms if the config string has no TMO. With
             // TMO:2000; the provider gives up after 4000 ms.
-            if (!this.waitForMessageReceived.WaitOne(this.commandTimeout, false))
+            bool received;
+            int waitStart = Environment.TickCount;
+            do
+            {
+                int remaining = Math.Max(0, this.commandTimeout - (Environment.TickCount - waitStart));
+                received = this.waitForMessageReceived.WaitOne(remaining, false);
+            }
+            while (received && this.lastReceivedMessageId != this.LastMessageId);
+
+            if (!received)
             {
                 throw new ConnectionErrorException(string.Format(CultureInfo.CurrentCulture, "Can't get response from device. Configuration string: \n{0}", this.connection.ConfigString));
             }
