@@ -85,8 +85,7 @@ namespace Omron.Drives.Comm.MiddlewareProviders
 
             this.ProtocolType = (Int32)command.ProtocolType;
 
-            // Codes that are not listed leave CommandOperation at its previous value, or 0 (Read)
-            // on a fresh parser.
+            // Codes that are not listed are rejected with an ArgumentException.
             switch (code)
             {
                 case FinsCommandCode.NOp:
@@ -110,6 +109,9 @@ namespace Omron.Drives.Comm.MiddlewareProviders
                 case FinsCommandCode.RelaseAccessRight: 
                     this.CommandOperation = (Int32)CXServerOperationType.ReleaseAccessRight;
                     break;
+                default:
+                    throw new ArgumentException
+                        ("FinsCxServerCommandParser.ParseCommand() does not support Fins command code " + code + ".");
             }
         }
 
