@@ -60,9 +60,9 @@ namespace Omron.Drives.Comm.Protocols
     public enum ModbusFunctionCode : byte
     {
         /// <summary>
-        /// ReadCoils is 0x00 here, not the standard 0x01.
+        /// ReadCoils uses the standard 0x01.
         /// </summary>
-        ReadCoils                          = 0x00,
+        ReadCoils                          = 0x01,
         ReadDiscreteInput                  = 0x02,
         ReadHoldingRegisters               = 0x03,
         ReadInputRegisters                 = 0x04,
