@@ -26,7 +26,7 @@ namespace Omron.Drives.Comm.Protocols
         public ModbusCommand(ModbusCommandCode commandCode, byte slaveNumber, long parameterAddress, byte[] values, int count)
         {
             this.Slavenumber = slaveNumber;
-            this.parameteraddress = BitConverter.GetBytes(Convert.ToInt16(parameterAddress));
+            this.parameteraddress = BitConverter.GetBytes(Convert.ToUInt16(parameterAddress));
             this.values = values;
             this.commandCode = commandCode;
             this.Count = Convert.ToInt16(count);
