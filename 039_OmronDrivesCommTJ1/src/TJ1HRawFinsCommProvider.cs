@@ -76,7 +76,7 @@ namespace Omron.Drives.Comm.TJ1
                 this.CheckCommProviderIsOpen();
                 FinsCommand finsCommand = new FinsCommand(FinsCommandCode.MELSEC, this.MasterNumber, this.DA2Number, this.SlaveNumber);
                 MLIICommand mLIITunnellingInCommand = new MLIICommand(MLIICommandCode.MLIITunnellingIn, false);
-                // Bytes are swapped in pairs before sending, and an odd trailing byte is dropped.
+                // Bytes are swapped in pairs before sending, and an odd trailing byte is kept as is.
                 // The count passed on is still values.Length.
                 var newValues = this.GetMLIIWriteValueBytes(values);
                 MLIICommand commandWriteParameter = new MLIICommand(MLIICommandCode.WriteParameters, new ReadOnlyCollection<byte>(newValues), (int)address, values.Length, true);
@@ -204,6 +204,10 @@ namespace Omron.Drives.Comm.TJ1
                 if (values.Length > i + 1)
                 {
                     dataBytes.Add(values[i + 1]);
+                    dataBytes.Add(values[i]);
+                }
+                else
+                {
                     dataBytes.Add(values[i]);
                 }
             }
