@@ -684,8 +684,7 @@ namespace Omron.Drives.Comm.TJ2
 															1));
 
 				MiddlewareProviderResponse response = MiddlewareProvider.Send(command);
-				ValidateResponse(response);
-				CheckErrors(response.ResponseData, typeof(EthercatCommand), MiddlewareProvider.GetType());
+				CheckResponse(response);
 			}
 			catch (MiddlewareProviderException ex)
 			{
