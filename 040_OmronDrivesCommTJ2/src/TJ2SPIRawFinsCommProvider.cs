@@ -312,7 +312,7 @@ namespace Omron.Drives.Comm.TJ2
 
             try
             {
-                // A command not handled in the switch, CommitConfigCommand included, returns null.
+                // A command not handled in the switch returns null.
                 retVal = null;
 
                 // master node = DA2, destination node = SlaveNumber
@@ -341,6 +341,10 @@ namespace Omron.Drives.Comm.TJ2
 
                     case CommProviderCommand.AlarmHistoryOccurrenceTimeReading: // TJ1 - MWAT2__READ__IA // CXDrive - DPRAM command written to FINS "Alarm history occurrence point read" (DPRAMc = 1, REQCMD = 8, OPRCODE = 5)
                         retVal = this.PerformAlarmHistoryOccurrences(commandToSend);
+                        break;
+
+                    case CommProviderCommand.CommitConfigCommand:
+                        Commit();
                         break;
                 }
 
