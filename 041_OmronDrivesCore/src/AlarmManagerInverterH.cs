@@ -201,7 +201,7 @@ namespace Omron.Drives.Core
                 // as a failed reset.
                 ICAAlarm readAlarm = this.ReadAlarmInverter();
 
-                if (readAlarm.Type != AlarmType.None)
+                if (readAlarm != null && readAlarm.Type != AlarmType.None)
                 {
                     throw new CommProviderException("Error sending command " + CommProviderCommand.ResetAlarms.ToString());
                 }
