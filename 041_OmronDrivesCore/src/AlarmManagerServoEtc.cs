@@ -517,7 +517,8 @@ namespace Omron.Drives.Core
 
                     // The value is shifted down by log2 of the mask. For example, mask 0x4 shifts
                     // by 2, so a single-bit mask yields 0 or 1.
-                    int aux = (value & mask) >> (int)Math.Log(mask, 2);
+                    uint unsignedMask = unchecked((uint)mask);
+                    int aux = (int)((unchecked((uint)value) & unsignedMask) >> (int)Math.Log(unsignedMask, 2));
                     this.AddAlarmInfoParameter(parameterSelected, aux, this.AlarmTrace);
                 }
             }
