@@ -192,6 +192,10 @@ namespace Omron.Drives.Core
                                 throw e;
                             }
                         }
+                        else
+                        {
+                            ConnectionState = ConnectionType.Offline;
+                        }
                     }
                     else
                     {
