@@ -306,27 +306,27 @@ namespace Omron.Drives.Core
 
             if (this.Provider != null)
             {
+                // The order matters. The timer is stopped first so that no new poll starts.
+                // The wait then lets a poll already running finish before the provider is
+                // closed under it.
+                if (this.timer.Enabled)
+                {
+                    this.timer.Enabled = false;
+                }
+
+                if (this.timerClosedEvent != null && !this.timerClosedEvent.SafeWaitHandle.IsClosed)
+                {
+                    if (this.IsOnline)
+                    {
+                        // The poll handler resets this event when it starts and sets it in its
+                        // finally. This wait therefore returns once no poll is running, or
+                        // after at most 10 s. It is skipped when already offline.
+                        this.timerClosedEvent.WaitOne(CloseProviderTimeout);
+                    }
+                }
+
                 lock (this.Provider)
                 {
-                    // The order matters. The timer is stopped first so that no new poll starts.
-                    // The wait then lets a poll already running finish before the provider is
-                    // closed under it.
-                    if (this.timer.Enabled)
-                    {
-                        this.timer.Enabled = false;
-                    }
-
-                    if (this.timerClosedEvent != null && !this.timerClosedEvent.SafeWaitHandle.IsClosed)
-                    {
-                        if (this.IsOnline)
-                        {
-                            // The poll handler resets this event when it starts and sets it in its
-                            // finally. This wait therefore returns once no poll is running, or
-                            // after at most 10 s. It is skipped when already offline.
-                            this.timerClosedEvent.WaitOne(CloseProviderTimeout);
-                        }
-                    }
-
                     // IsOnline goes false before the provider closes, so calls that take the lock
                     // afterwards see offline and skip the provider.
                     this.IsOnline = false;
@@ -1188,6 +1188,8 @@ namespace Omron.Drives.Core
                     // disabled, only the monitored parameters are read.
                     if (this.IsLoopbackEnabled && !this.Loopback())
                     {
+                        // This poll is ending, so Close need not wait for it.
+                        this.timerClosedEvent.Set();
                         this.Close();
                         return;
                     }
@@ -1427,10 +1429,11 @@ namespace Omron.Drives.Core
             // Every caller shown already holds lock(Provider) when it calls them.
             if (ByteConversionHelper.GetTypeSize(parameterType) == 1)
             {
-                // A single byte is returned as is, from 0 to 255, even when parameterType is
-                // sbyte. Wider types go through ByteConversionHelper.ByteConverter using
+                // A single byte is returned from 0 to 255, or from -128 to 127 when parameterType
+                // is sbyte. Wider types go through ByteConversionHelper.ByteConverter using
                 // GetTypeSize bytes.
-                return this.Provider.ReadParameter(addr, 1)[0];
+                byte singleByte = this.Provider.ReadParameter(addr, 1)[0];
+                return parameterType == typeof(sbyte) ? (long)(sbyte)singleByte : singleByte;
             }
 
             return ByteConversionHelper.ByteConverter(this.Provider.ReadParameter(addr, ByteConversionHelper.GetTypeSize(parameterType)), parameterType);
