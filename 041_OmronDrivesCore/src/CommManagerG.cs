@@ -64,7 +64,7 @@ namespace Omron.Drives.Core
                     if ((array != null) && (array.Length > 0))
                     {
                         // This is a 1-based position of the block for the parameter being decoded.
-                        // It advances only after a parameter is decoded without an exception.
+                        // It advances after each parameter, whether or not decoding it succeeds.
                         int parameterDataIndex = 1;
                         var values = new List<byte>(array);
                         parameters.ForEach(parameter =>
@@ -91,8 +91,6 @@ namespace Omron.Drives.Core
                                         var longValue = (long)value;
                                         parameter.DriveValue = ConvertLongToDouble(longValue, parameter.Precision);
                                     }
-
-                                    parameterDataIndex++;
                                 }
                                 catch (Exception e)
                                 {
@@ -100,6 +98,10 @@ namespace Omron.Drives.Core
                                     // with the others, and that parameter keeps its earlier
                                     // DriveValue.
                                     Trace.WriteLine(e.Message);
+                                }
+                                finally
+                                {
+                                    parameterDataIndex++;
                                 }
                             });
                     }
