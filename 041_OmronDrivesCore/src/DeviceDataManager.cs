@@ -178,6 +178,7 @@ namespace Omron.Drives.Core
             catch (CAException ex)
             {
                 this.Logger.LogError("DeviceDataManager", ex.Message, ex);
+                throw;
             }
             finally
             {
