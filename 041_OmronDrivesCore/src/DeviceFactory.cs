@@ -498,8 +498,8 @@ namespace Omron.Drives.Core
             // The cache is told the current database version and language before any lookup, so
             // those values are always set when Get or Put run.
             this.cache.DatabaseVersion = this.GetDatabaseVersion();
-            // Reads CatalogManager, which therefore must be set even for plain Create calls.
-            this.cache.CurrentLanguage = this.CatalogManager.CurrentLanguage.Caption;
+            // Uses the factory's CurrentLanguage, which was validated above.
+            this.cache.CurrentLanguage = this.CurrentLanguage.Caption;
 
             // Configure the scriptengine
 
