@@ -264,8 +264,8 @@ namespace Omron.Drives.Core
             ICAParameter jogCurrentError;
             Device.Parameters.TryGetValue("0006", out jogCurrentError);
 
-            // The speed parameter is optional. Without it, the deceleration-stop check in
-            // DoServoOn never triggers.
+            // The speed parameter is optional. Without it, DoServoOn turns the servo off the way
+            // a stopped motor's servo off goes, once the stop has been sent.
             this.motorSpeed = ((ParameterManager)Device.ParameterManager).FindParameterByRole("SPD_DATA");
 
             // The order here fixes how ProcessResponse maps response fields: position, speed, then
@@ -818,6 +818,13 @@ namespace Omron.Drives.Core
             if (decelerationStop && motorSpeed != null && motorSpeed.CurrentValue > -5 && motorSpeed.CurrentValue < 5)
             {
                 CallServoOff();
+                return;
+            }
+
+            // Without a speed reading, the stop sent by the previous tick is taken as done.
+            if (decelerationStop && motorSpeed == null && MotorStatus == MotorState.Stop)
+            {
+                ServoOff();
                 return;
             }
 
