@@ -109,9 +109,9 @@ namespace Omron.Drives.Core.OnlineMotorSetupManagers.Commands
             result = device.CommManager.SendCommand(CommProviderCommand.GainOperationStatus, arguments.ToArray());
 
             int counter = 1;
-            // Polling is judged against this.mode, not commandMode, so the Initialize run started
-            // by Undo is polled as if it were the original mode.
-            while (GainOperationHelper.GainOperationPooling(result, (byte)this.mode, counter))
+            // Polling is judged against commandMode, so the Initialize run started by Undo is
+            // polled as Initialize.
+            while (GainOperationHelper.GainOperationPooling(result, (byte)commandMode, counter))
             {
                 counter++;
                 System.Threading.Thread.Sleep(1000);
