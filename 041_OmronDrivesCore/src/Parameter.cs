@@ -962,8 +962,7 @@ namespace Omron.Drives.Core
                 return false;
             }
 
-            // Equality looks at the index alone, but GetHashCode also mixes in the description and
-            // value, so two equal parameters can hash differently.
+            // Equality looks at the index alone, as does GetHashCode.
             return p.Index.Equals(this.Index);
         }
 
@@ -975,9 +974,8 @@ namespace Omron.Drives.Core
         /// </returns>
         public override int GetHashCode()
         {
-            // A null ShortDescription or Index throws here, and the hash changes whenever Value
-            // changes.
-            return this.Index.GetHashCode() ^ this.ShortDescription.GetHashCode() ^ this.Value.GetHashCode();
+            // A null Index throws here.
+            return this.Index.GetHashCode();
         }
         #endregion                       
     }
