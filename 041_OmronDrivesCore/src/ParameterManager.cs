@@ -1050,7 +1050,7 @@ namespace Omron.Drives.Core
             {
                 // A WrongComparisonModeException from the pre-upload step aborts the read before
                 // any value is touched. The state is restored here because the rest of the method
-                // is skipped. SerializeMode and AllowOutOfRange stay forced to true on this path.
+                // is skipped, including SerializeMode and AllowOutOfRange.
                 this.PerformParameterStrategy(ParameterStrategyFunction.PreProcessUpload, ref pars, synchronizeValue);
             }
             catch (WrongComparisonModeException)
@@ -1060,6 +1060,8 @@ namespace Omron.Drives.Core
                     monitor.EndTask();
                 }
                 this.Device.ConnectionState = initialConnectionState;
+                this.SerializeMode = serializeMode;
+                this.AllowOutOfRange = allowOutOfRange;
                 throw;
             }
 
@@ -1125,6 +1127,8 @@ namespace Omron.Drives.Core
                             monitor.EndTask();
 
                             this.Device.ConnectionState = initialConnectionState;
+                            this.SerializeMode = serializeMode;
+                            this.AllowOutOfRange = allowOutOfRange;
                             this.RaiseParameterError(ex.Message);
                             throw ex;
                         }
@@ -1151,8 +1155,8 @@ namespace Omron.Drives.Core
                 }
             }
 
-            // These flags are restored only on the normal path. The rethrow path in the catch
-            // above leaves SerializeMode and AllowOutOfRange set to true.
+            // These flags are restored here on the normal path. The rethrow paths above restore
+            // SerializeMode and AllowOutOfRange before leaving.
             this.SerializeMode = serializeMode;
             this.AllowOutOfRange = allowOutOfRange;
 
