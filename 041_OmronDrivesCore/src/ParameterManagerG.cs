@@ -126,14 +126,21 @@ namespace Omron.Drives.Core
         }
         catch (Exception e)
         {
-          // With no monitor, an unexpected exception is swallowed and the loop goes on to the next
-          // block.
+          // With no monitor, an unexpected exception is logged and reported, and the loop goes on
+          // to the next block.
+          this.Device.Logger.LogError("ParameterManager", "Error reading parameter block", e);
           if (monitor != null)
           {
             monitor.EndTask();
+            this.SerializeMode = oldSerMode;
+            this.AllowOutOfRange = oldOutOfRange;
             this.Device.ConnectionState = oldConnectionState;
             RaiseParameterError(e.Message);
             throw e;
+          }
+          else
+          {
+            RaiseParameterError(e.Message);
           }
         }
 
