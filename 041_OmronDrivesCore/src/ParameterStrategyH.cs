@@ -466,10 +466,13 @@ namespace Omron.Drives.Core
                         int indexMinParameter = ParametersList.IndexOf(minParameter);
                         int indexMaxParameter = ParametersList.IndexOf(maxParameter);
 
-                        ParametersList.Remove(minParameter);
-                        ParametersList.Insert(indexMinParameter, maxParameter);
-                        ParametersList.Remove(maxParameter);
-                        ParametersList.Insert(indexMaxParameter, minParameter);
+                        if (indexMinParameter < indexMaxParameter)
+                        {
+                            ParametersList.Remove(minParameter);
+                            ParametersList.Insert(indexMinParameter, maxParameter);
+                            ParametersList.Remove(maxParameter);
+                            ParametersList.Insert(indexMaxParameter, minParameter);
+                        }
                     }
                 }
 
