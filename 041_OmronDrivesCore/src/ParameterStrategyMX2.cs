@@ -432,7 +432,9 @@ namespace Omron.Drives.Core
         /// </summary>
         private int GetDeviceInverterMode()
         {
-            InitializeInverterModeParameters();
+            // Read without catching, so a failed read stops the caller instead of a stale value
+            // deciding.
+            this.Device.CommManager.ReadParameter(this.paramDriveIM);
             IParameter param = paramDriveIM;
             return (int)param.DriveValue;
         }
