@@ -353,10 +353,10 @@ namespace Omron.Drives.Core
                     break;
 
                 case TriggerCondition.Fall:
-                    // Fall evaluates to true when the signal strictly decreased and the new sample
-                    // is still at or above the level. With level 10: old 15 and new 12 gives true,
-                    // and old 12 and new 8 gives false.
-                    selectionOK = oldValue >= value && value >= triggerLevelValue && oldValue > value;
+                    // Fall needs the level to lie between the previous and the current sample, and
+                    // the signal must strictly decrease. With level 10: old 12 and new 8 gives
+                    // true, and old 15 and new 12 gives false.
+                    selectionOK = oldValue >= triggerLevelValue && triggerLevelValue >= value && oldValue > value;
                     break;
 
                 case TriggerCondition.Equal:
