@@ -1006,8 +1006,8 @@ namespace Omron.Drives.Core
             if ((!(this.NotReset && isuserReset)) && (!(this.IsDefault(controlmode))))
             {
                 // Value treats its input as display scale and multiplies it by 10^precision again.
-                // GetDefaultValue returns a value already at stored scale.
-                this.Value = GetDefaultValue(controlmode);
+                // GetDefaultValue returns a value already at stored scale, so it is unscaled first.
+                this.Value = ConvertValue(GetDefaultValue(controlmode));
             }
         }
 
@@ -1278,9 +1278,8 @@ namespace Omron.Drives.Core
 
             foreach (ICAParameter p in this.Device.Parameters.Values)
             {
-                // Tests this parameter's own value instead of p's, so the result depends only on
-                // whether the current value is 0 and whether any user-only parameter exists.
-                if (p.IsUserOnly && this.currentValue == 0)
+                // A user-only parameter with a nonzero value counts as an assigned user constant.
+                if (p.IsUserOnly && ((BaseParameterDataManager)((Parameter)p).ParameterDataManager).Value != 0)
                 {
                     toReturn = false;
                     break;
@@ -1382,6 +1381,10 @@ namespace Omron.Drives.Core
 
                 //let gui use option order for calling configured register for specific syntronous control
                 ICAOption op = ((List<ICAOption>)options).Find(op1 => op1.Value == controlMethodValue);
+                if (op == null)
+                {
+                    return -1;
+                }
                 return ((Option)op).OptionOrder;
             }
             return -1;
@@ -1403,6 +1406,10 @@ namespace Omron.Drives.Core
 
                 //Find the option id from the drop down list selection
                 ICAOption op = ((List<ICAOption>)options).Find(op1 => op1.Value == accesslevelValue);
+                if (op == null)
+                {
+                    return -1;
+                }
 
                 return ((Option)op).OptionOrder;
             }
