@@ -38,9 +38,9 @@ namespace Omron.Drives.Dbl
             }
 
             // find the option and remove.
-            int optionStrtIndex = cnfgStr.IndexOf(option + ":", optionIndex);
-            // The search from optionIndex is not bounded by the next section, so an option with
-            // the same name in a later section can match and be removed instead.
+            int optionStrtIndex = FindOption(cnfgStr, option, optionIndex);
+            // The search from optionIndex is bounded by the next section and only matches whole
+            // option names.
             if (optionStrtIndex >= 0)
             {
                 int optionEndIndex = cnfgStr.IndexOf(';', optionStrtIndex);
@@ -85,7 +85,7 @@ namespace Omron.Drives.Dbl
             }
 
             // find the option and remove.
-            int optionStrtIndex = cnfgStr.IndexOf(option + ":", optionIndex);
+            int optionStrtIndex = FindOption(cnfgStr, option, optionIndex);
             if (optionStrtIndex >= 0)
             {
                 int optionEndIndex = cnfgStr.IndexOf(';', optionStrtIndex);
@@ -120,6 +120,30 @@ namespace Omron.Drives.Dbl
                     cnfgStr = cnfgStr.Remove(sectionIndex);
                 }
             }
+        }
+
+        private static int FindOption(string cnfgStr, string option, int optionIndex)
+        {
+            int sectionEnd = cnfgStr.IndexOf('[', optionIndex);
+            if (sectionEnd < 0)
+            {
+                sectionEnd = cnfgStr.Length;
+            }
+            int index = optionIndex;
+            while (index < sectionEnd)
+            {
+                index = cnfgStr.IndexOf(option + ":", index, sectionEnd - index);
+                if (index < 0)
+                {
+                    return -1;
+                }
+                if (index == optionIndex || cnfgStr[index - 1] == ';')
+                {
+                    return index;
+                }
+                index++;
+            }
+            return -1;
         }
     }
 }
