@@ -151,6 +151,7 @@ namespace Omron.Drives.Dialogs
     private void LoadConnections()
     {
       m_connectionComboBox.Items.Clear();
+      connection = null;
       ICADeviceFamily family = m_familyComboBox.SelectedItem as ICADeviceFamily;
       foreach (ICADeviceModel model in family.Models)
       {
