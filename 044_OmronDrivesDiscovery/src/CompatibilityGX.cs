@@ -53,7 +53,7 @@ namespace Omron.Drives.Discovery
 
             // This pattern is unanchored, so it matches when the database name appears anywhere
             // inside the device string.
-            var insideMatch = string.Format(CultureInfo.InvariantCulture, "({0})", databaseDetailString);
+            var insideMatch = string.Format(CultureInfo.InvariantCulture, "({0})", databaseDetailString.Replace(@"+", @"\+"));
 
             // An exact match in either direction goes to the exact list. A containment-only match
             // goes to the non-exact list. Each candidate is scored against the device firmware
