@@ -67,8 +67,14 @@ namespace Omron.Drives.Discovery
                 if (firmware.Model.Family.Code.StartsWith("CIMR-G7", StringComparison.InvariantCulture))
                 {
                     //For this G7 series the caption in the models is 20nnn (opening the box of the device 10nnn). But the discovery doesn't add the 20
-                    string plus20FirmwareNumber = (20000 + Convert.ToInt64(fw)).ToString();
-                    // fw must be numeric here, or Convert.ToInt64 throws. Example: "1020" is
+                    long fwNumber;
+                    if (!long.TryParse(fw, out fwNumber))
+                    {
+                        return false;
+                    }
+
+                    string plus20FirmwareNumber = (20000 + fwNumber).ToString();
+                    // A non-numeric fw never matches. Example: "1020" is
                     // compared against caption "21020".
                     return plus20FirmwareNumber == firmware.Caption;
                 }
