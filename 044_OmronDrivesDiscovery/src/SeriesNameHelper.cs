@@ -39,7 +39,7 @@ namespace Omron.Drives.Discovery
                 return "3G3RX";
             }
 
-            if (devstring.Contains("R88D-KN"))
+            if (devstring.Contains("R88D-KN") || devstring.Contains("R88DKN"))
             {
                 // Inside R88D-KN the suffix picks the variant. Both the dashed ("ECT-L") and
                 // dashless ("R88DKNL") spellings are accepted, and plain "R88D-KN" is the
