@@ -33,7 +33,7 @@ namespace Omron.Drives.Discovery
            bool success = false;
             if (string.IsNullOrEmpty(devFirmwareString))
             {
-                success = false;
+                return false;
             }
             else if (devFirmwareString.Length < 8)
             {
