@@ -130,7 +130,7 @@ namespace Omron.Drives.Discovery
                 currentModelSettings.SeriesName = "3G3MX2";
                 currentModelSettings.TypeOption = RetrieveGroupValue(match, "TypeOption");
                 currentModelSettings.Voltage = RetrieveGroupValue(match, "Voltage");
-                currentModelSettings.Specifications = RetrieveGroupValue(match, "Specifications");
+                currentModelSettings.Specifications = RetrieveGroupValue(match, "Specification");
                 currentModelSettings.Specialspecifications = string.Empty;
                 // A failed parse leaves capacity at 0, but the regex only accepts three digits.
                 Int32.TryParse(RetrieveGroupValue(match, "Capacity"), out currentModelSettings.Capacity);
