@@ -142,9 +142,15 @@ namespace Omron.Drives.FunctionBlocks
         /// </summary>
         public object Clone()
         {
-            // The copy keeps only name, descriptor and block number. Arguments, Id,
-            // FixedBlockNumber, Label and ProgramInternalLine are not carried over.
-            return new AtomicBlock(this.Name, this.Descriptor, this.BlockNumber);
+            // The copy keeps name, descriptor, block number, Id, FixedBlockNumber, Label,
+            // ProgramInternalLine and the same argument instances.
+            AtomicBlock copy = new AtomicBlock(this.Name, this.Descriptor, this.BlockNumber);
+            copy.Id = this.Id;
+            copy.FixedBlockNumber = this.FixedBlockNumber;
+            copy.Label = this.Label;
+            copy.ProgramInternalLine = this.ProgramInternalLine;
+            copy.blockArguments.AddRange(this.blockArguments);
+            return copy;
         }
 
         #region IFormattable Members
