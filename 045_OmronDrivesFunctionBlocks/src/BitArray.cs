@@ -54,9 +54,8 @@ namespace Omron.Drives.FunctionBlocks
         public BitArray(int length)
         {
             this.length = length;
-            // Integer division drops a partial byte: 12 bits gives 1 byte, so bits 8 to 11 cannot
-            // be stored.
-            this.bits = new byte[length / 8];
+            // A partial byte is rounded up: 12 bits gives 2 bytes, so bits 8 to 11 can be stored.
+            this.bits = new byte[(length + 7) / 8];
         }
 
         /// <summary>
@@ -299,8 +298,8 @@ namespace Omron.Drives.FunctionBlocks
             byte bytePos = (byte)(bitOffs / 8);
             byte bitNum = (byte)(bitOffs % 8 % 8);
             byte byteValue = (byte)(value ? 1 : 0);
-            // False never clears a bit, so Set(n, false) leaves an existing 1 in place.
-            this.bits[bytePos] |= (byte)(byteValue << bitNum);
+            // The bit is cleared first, so Set(n, false) turns an existing 1 into 0.
+            this.bits[bytePos] = (byte)((this.bits[bytePos] & ~(1 << bitNum)) | (byteValue << bitNum));
         }
 
         /// <summary>
@@ -353,9 +352,8 @@ namespace Omron.Drives.FunctionBlocks
                 decimal argumentValue = args[patternNumber];
                 int start = pos;
 
-                // A run that begins at the pattern's first character moves start to -1 and
-                // indexing throws.
-                while (pattern[start] == '#')
+                // A run that begins at the pattern's first character stops with start at -1.
+                while (start >= 0 && pattern[start] == '#')
                 {
                     start--;
                 }
@@ -366,7 +364,7 @@ namespace Omron.Drives.FunctionBlocks
                 // 2.
                 this.Set(dPos, length, argumentValue);
                 patternNumber++;
-                pos = pattern.LastIndexOf('#', start - 1);
+                pos = start > 0 ? pattern.LastIndexOf('#', start - 1) : -1;
             }
         }
     }
