@@ -46,11 +46,13 @@ namespace Omron.Drives.FunctionBlocks
         public Boolean IsCustomValue { get; set; }
 
         /// <summary>
-        /// The clone shares the same parameter instance and gets a new descriptor; IsCustomValue
-        /// and a locally held value are not copied.
+        /// The clone shares the same parameter instance and gets a new descriptor (without a
+        /// parameter it shares the existing descriptor); IsCustomValue and a locally held value
+        /// are not copied.
         /// </summary>
         public object Clone()
         {
+            if (parameter == null) return new BlockArgument { Descriptor = descriptor };
             return new BlockArgument(parameter);
         }
     }
