@@ -688,20 +688,25 @@ namespace Omron.Drives.FunctionBlocks
       // program.
       passwordManager.Reset();
       
-      code = device.FunctionCommunicationManager.Upload();
-
-      // compiled follows whether the drive returned any bytecode.
-      compiled = code != null;
-
-      // If previously the password was in the device and has been cleared, it should be explicitly restored.
-      if (clearPasswordInDevice && !string.IsNullOrEmpty(devicePassword))
+      try
       {
-        // The password is stored in the document before being written back to the device. This
-        // runs whenever transfer is not allowed and a password was given, even if the device had
-        // none.
-        passwordManager.Change(devicePassword, true);
-        if (!passwordManager.SetDevicePassword(devicePassword))
-          throw new DriveProgrammingException(StringResources.FunctionBlocks_PasswordErrorRestoringPassword);
+        code = device.FunctionCommunicationManager.Upload();
+
+        // compiled follows whether the drive returned any bytecode.
+        compiled = code != null;
+      }
+      finally
+      {
+        // If previously the password was in the device and has been cleared, it should be explicitly restored.
+        if (clearPasswordInDevice && !string.IsNullOrEmpty(devicePassword))
+        {
+          // The password is stored in the document before being written back to the device. This
+          // runs whenever transfer is not allowed and a password was given, even if the device had
+          // none.
+          passwordManager.Change(devicePassword, true);
+          if (!passwordManager.SetDevicePassword(devicePassword))
+            throw new DriveProgrammingException(StringResources.FunctionBlocks_PasswordErrorRestoringPassword);
+        }
       }
 
       ICAModule programModule = null;
