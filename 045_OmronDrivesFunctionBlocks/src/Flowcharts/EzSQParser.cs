@@ -20,6 +20,9 @@ namespace Omron.Drives.FunctionBlocks.Flowcharts
 		private ICAFlowchartParseElement previousCase;
 		private ICAFlowchartParseElement previousSelect;
 
+		[ThreadStatic]
+		private static List<ICAProgramUnit> callPath;
+
 		public EzSQParser()
 		{
 			IsEntryAndExitRequired = true;
@@ -903,10 +906,26 @@ namespace Omron.Drives.FunctionBlocks.Flowcharts
 							if (callUnit != null)
 							{
 								// Calls are followed into the called unit, carrying the current
-								// depth, so nesting adds up across subroutine calls. Self-calls
-								// are not guarded here; a subroutine calling itself recurses
-								// without end unless the depth limit is reached first.
-								level = ProcessIndentationLevel(module, callUnit, level);
+								// depth, so nesting adds up across subroutine calls. A unit that
+								// is already being followed on the current call path is not
+								// entered again.
+								if (callPath == null)
+								{
+									callPath = new List<ICAProgramUnit>();
+								}
+								if (callPath.Contains(callUnit))
+								{
+									break;
+								}
+								callPath.Add(callUnit);
+								try
+								{
+									level = ProcessIndentationLevel(module, callUnit, level);
+								}
+								finally
+								{
+									callPath.Remove(callUnit);
+								}
 								if (level > MaxIdentLevel)
 								{
 									return level;
