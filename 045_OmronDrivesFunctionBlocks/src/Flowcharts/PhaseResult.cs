@@ -61,9 +61,9 @@ namespace Omron.Drives.FunctionBlocks.Flowcharts
         /// <param name="message">The message that will be associated with the element</param>
         public void AddError(ICAFlowchartParseElement element, bool exitParse, SeverityType severity, string message, int unitNumber)
         {
-            // This overwrites ExitParse, so adding a non-fatal error after a fatal one clears the
-            // flag.
-            ExitParse = exitParse;
+            // Once a fatal error has been added, ExitParse stays set; a later non-fatal error does
+            // not clear the flag.
+            ExitParse = ExitParse || exitParse;
             ICACompilationResult result = new CompilationResult(element.Block, null, message, severity, unitNumber);
             errors.Add(result);
             element.AddCompilationError(result);
