@@ -29,7 +29,11 @@ namespace Omron.Drives.FunctionBlocks
                 {
                     List<ICABlock> blocks = unit.Blocks as List<ICABlock>;
                     blocks.Sort(delegate(ICABlock x, ICABlock y)
-                        { return (x as ICAAtomicBlock).BlockNumber.CompareTo((y as ICAAtomicBlock).BlockNumber); });
+                        {
+                            int xNumber = x is ICAAtomicBlock ? ((ICAAtomicBlock)x).BlockNumber : int.MaxValue;
+                            int yNumber = y is ICAAtomicBlock ? ((ICAAtomicBlock)y).BlockNumber : int.MaxValue;
+                            return xNumber.CompareTo(yNumber);
+                        });
 
                     int lastIdx = -1;
 
