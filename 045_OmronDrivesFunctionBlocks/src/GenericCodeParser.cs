@@ -97,8 +97,8 @@ namespace Omron.Drives.FunctionBlocks
                     AtomicBlock nb = new AtomicBlock(block.Name, block, blockNumber);
                     this.SetFixedBlockNumber(nb, previousBlock);
                     
-                    // Block lengths are in bits; dividing by 8 truncates any leftover bits. A
-                    // block too close to the end of the code makes Array.Copy throw.
+                    // Block lengths are in bits; dividing by 8 truncates any leftover bits. Only
+                    // blocks that fit in the remaining code are found.
                     byte[] data = new byte[block.Length / 8];
                     Array.Copy(code, ofs, data, 0, block.Length / 8);
 
@@ -179,6 +179,11 @@ namespace Omron.Drives.FunctionBlocks
             foreach (ICABlockDescriptor block in supportedFunctions)
             {
                 blockLength = block.Length / 8;
+                if (blockLength > code.Length - ofs)
+                {
+                    continue;
+                }
+
                 data = new byte[blockLength];
                 Array.Copy(code, ofs, data, 0, blockLength);
                 arr = new BitArray(data, true);
@@ -208,7 +213,12 @@ namespace Omron.Drives.FunctionBlocks
             // Checks whether the first bytes at the offset are all zero.
             byte[] empty = new byte[4];
 
-            // Reads 4 bytes, so fewer than 4 bytes left at the offset makes Array.Copy throw.
+            // Fewer than 4 bytes left at the offset are no empty block, so parsing ends there.
+            if (code.Length - ofs < empty.Length)
+            {
+                return false;
+            }
+
             byte[] data = new byte[empty.Length];
             Array.Copy(code, ofs, data, 0, empty.Length);
 
