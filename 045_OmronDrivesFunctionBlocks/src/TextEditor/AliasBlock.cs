@@ -303,9 +303,8 @@ namespace Omron.Drives.FunctionBlocks.TextEditor
         /// <returns>A hash code for the object.</returns>
         public override int GetHashCode()
         {
-            // Includes Target, which Equals ignores, and compares Replacement case-sensitively,
-            // while Equals ignores case.
-            return Replacement.GetHashCode() ^ Target.GetHashCode() ^ Scope.GetHashCode() ^ Unit.GetHashCode();
+            // Uses only the Replacement, without regard to case, and the Scope, as Equals does.
+            return (Replacement == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(Replacement)) ^ Scope.GetHashCode();
         }
 
         /// <summary>
