@@ -57,7 +57,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
 
     public override bool Equals(object obj)
     {
-      return (obj is ElseStatement) || true;
+      return (obj is ThenStatement);
     }
     #endregion Methods
   }
