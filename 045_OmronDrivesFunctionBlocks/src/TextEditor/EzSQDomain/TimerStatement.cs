@@ -70,7 +70,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
             }
             else if (node.GetChild(0).Type == 50)
             {
-                // The off form changes Token, which is the only field Equals compares.
+                // The off form changes Token, which Equals compares along with the other fields.
                 this.Token = "TimerOff";
                 this.Timer = NormalizeVariable(node.GetChild(1).GetChild(0).Text);
             }
@@ -89,9 +89,8 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
                 return false;
             }
 
-            // Only Token is compared, so any two set statements are equal whatever their timer or
-            // argument.
-            if (ts.Token == this.Token)
+            // Token, timer and argument are all compared.
+            if (ts.Token == this.Token && ts.Timer == this.Timer && ts.ArgumentType == this.ArgumentType && ts.ArgumentData == this.ArgumentData)
             {
                 return true;
             }
@@ -114,8 +113,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
         /// <returns>A hash code for this instance, suitable for use in hashing algorithms and data structures like a hash table.</returns>
         public override int GetHashCode()
         {
-            // The hash includes timer and argument while Equals ignores them, so equal instances
-            // can hash differently.
+            // The hash includes timer and argument, which Equals also compares.
             return ToString().GetHashCode();
         }
     }
