@@ -89,9 +89,9 @@ namespace Omron.Drives.FunctionBlocks.TextEditor.EzSQDomain
                 return false;
             }
 
-            // Token and ArgumentOperation are not compared, so a WaitTime and a WaitCond with the
-            // same arguments are equal.
+            // Token is not compared.
             if ((compare.Argument1Data == this.Argument1Data) &&
+                (compare.ArgumentOperation == this.ArgumentOperation) &&
                 (compare.Argument1DataType == this.Argument1DataType) &&
                 (compare.Argument2Data == this.Argument2Data) &&
                 (compare.Argument2DataType == this.Argument2DataType))
