@@ -45,7 +45,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor
 		
 		public override int GetHashCode()
 		{
-			return this.Token.GetHashCode() ^ this.TokenType.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(this.Token) ^ this.TokenType.GetHashCode();
 		}
 
 		public override string ToString()
