@@ -896,11 +896,10 @@ namespace Omron.Drives.FunctionBlocks.TextEditor
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2208:InstantiateArgumentExceptionsCorrectly", Justification="Jordan Vale: Check method implementation")]
         public string FindTarget(string replacement, int line, Omron.Common.DataModel.ICAProgramUnit unit)
         {
-            // Global aliases are searched first and with a case-sensitive comparison, so a global
-            // name in a different case falls through to the local searches below.
+            // Global aliases are searched first, ignoring case like the local searches below.
             var globalSearch = from alias in listOfAlias
                                where
-                                   alias.Replacement.Equals(replacement, StringComparison.Ordinal)
+                                   alias.Replacement.Equals(replacement, StringComparison.OrdinalIgnoreCase)
                                    && alias.Scope == AliasScope.Global
                                select alias;
 
