@@ -149,13 +149,11 @@ namespace Omron.Drives.FunctionBlocks.TextEditor
         }
 
         /// <summary>
-        /// The hash uses the message, which Equals ignores. Equal entries with different messages
-        /// can therefore hash differently. UnitNumber is XORed twice, and for an int its hash is
-        /// the value itself, so those two terms cancel out.
+        /// The hash uses the same fields as Equals: unit number, severity, offset and line.
         /// </summary>
         public override int GetHashCode()
         {
-            return Message.GetHashCode() ^ UnitNumber.GetHashCode() ^ Offset.GetHashCode() ^ UnitNumber;
+            return UnitNumber.GetHashCode() ^ Severity.GetHashCode() ^ Offset.GetHashCode() ^ Line.GetHashCode();
         }
 
         public override string ToString()
