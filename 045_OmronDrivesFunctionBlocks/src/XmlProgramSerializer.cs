@@ -801,10 +801,12 @@ namespace Omron.Drives.FunctionBlocks
             if (xmlProgramUnit.Name == "TextEditor")
             {
                 XmlAttribute xmlAttrEncript = xmlProgramUnit.Attributes["Encrypted"];
-                if (xmlAttrEncript != null && !bool.TryParse(xmlAttrEncript.Value, out isEncrypted))
+                bool unitEncrypted = false;
+                if (xmlAttrEncript != null && !bool.TryParse(xmlAttrEncript.Value, out unitEncrypted))
                 {
                     throw new CAException(String.Format(CultureInfo.InvariantCulture, StringResources.FunctionBlocks_XMLFileXMLInvalidOption, new object[] { xmlAttrEncript.Name, xmlAttrEncript.Value }));
                 }
+                isEncrypted = isEncrypted || unitEncrypted;
             }
             return unit;
         }
