@@ -78,6 +78,17 @@ namespace Omron.Drives.Persistence
       catch (OperationCanceledException)
       {
         // it is ok, user cancel 
+        if (this.CreationZone != null)
+        {
+          this.DeviceFactory.CurrentZone = currentZone;
+          this.DeviceFactory.CatalogManager.CurrentZone = currentZone;
+        }
+        EndTask();
+        IParameterManager cancelledParamMgr = this.Device != null ? this.Device.ParameterManager as IParameterManager : null;
+        if (cancelledParamMgr != null)
+        {
+          cancelledParamMgr.SerializeMode = false;
+        }
         return null;
       }
 
