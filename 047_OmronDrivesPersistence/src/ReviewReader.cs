@@ -255,7 +255,7 @@ namespace Omron.Drives.Persistence
                 var finished = false;
                 while (!finished && Read())
                 {
-                    if (NodeType == XmlNodeType.Element)
+                    if (NodeType == XmlNodeType.Element && currentTraceCapture != null)
                     {
                         // If the node contains the review description, read the description and set it into trace capture
                         if (Name == XmlConstants.HistoryDescription)
