@@ -49,6 +49,7 @@ namespace Omron.Drives.Scripting
             }
 
             //Process and calculate all the dependent parameters
+            int unprocessedRun = 0;
             while (processingQueue.Count > 0)
             {
                 IScriptParameter par = processingQueue.Dequeue();
@@ -99,11 +100,17 @@ namespace Omron.Drives.Scripting
 
                     parentRef = par.Index.ToUpper(CultureInfo.InvariantCulture);
                     map[parentRef].Processed = true;
+                    unprocessedRun = 0;
                 }
                 else
                 {
                     // Requeued until all its callees are processed. If the calls form a cycle,
-                    // this loop never ends.
+                    // no queued parameter can progress and the calculation stops.
+                    unprocessedRun++;
+                    if (unprocessedRun > processingQueue.Count)
+                    {
+                        throw new ScriptException("Cyclic dependency found for parameter " + par.Index + ".");
+                    }
                     processingQueue.Enqueue(par);
                 }
             }
