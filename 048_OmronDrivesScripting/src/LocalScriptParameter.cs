@@ -165,9 +165,11 @@ namespace Omron.Drives.Scripting
         /// </param>
         public void ApplyUnitsFactor(double factor)
         {
-            // Only Value and Default are scaled; Min, Max, OldValue and Precision keep the
-            // original units, so range checks against scaled values compare mixed units.
+            // Value, Default, Min and Max are scaled; OldValue and Precision keep the
+            // original units.
             this.Value *= factor;
+            this.Min *= factor;
+            this.Max *= factor;
             // Each call multiplies again, so calling this twice applies the factor twice; for
             // example, a factor of 10 applied twice turns 1.5 into 150.
             this.Default *= factor;
