@@ -30,8 +30,8 @@ namespace Omron.Drives.Scripting
         }
 
         /// <summary>
-        /// Counts lines as newlines plus one. A '\n' at position 0 is not counted, since the loop
-        /// needs index &gt; 0.
+        /// Counts lines as newlines plus one. A '\n' at position 0 is not counted, since the search
+        /// starts at position 1.
         /// </summary>
         internal static int CountLines(String str)
         {
@@ -41,7 +41,7 @@ namespace Omron.Drives.Scripting
             }
 
             int count = 0;
-            int index = str.IndexOf('\n', 0);
+            int index = str.IndexOf('\n', Math.Min(1, str.Length));
 
             while (index > 0)
             {
