@@ -157,13 +157,13 @@ namespace Omron.Drives.Scripting
 
             script = builder.ToString().TrimEnd(new char[] { '\n', '\r', ' ', '\t' });
             // If the rule has no closing END SUB, one is added. With the interceptor on, the
-            // LEAVERULE text built above is appended directly, with no newline before it.
+            // LEAVERULE text built above is appended on a new line.
             var endSubRegex = new Regex(@"END[ ]*SUB\s*\r?$");
 
             if (!endSubRegex.IsMatch(script))
             {
                 script += SupportInterceptor
-                              ? beginText
+                              ? Environment.NewLine + beginText
                               : Environment.NewLine + "END SUB";
             }
 
@@ -318,6 +318,8 @@ namespace Omron.Drives.Scripting
                                                            {
                                                                newText += Environment.NewLine + "__INTERCEPTOR.ASSIGN(ME." + parName + ", \"UNITSFACTOR\")";
                                                            }
+
+                                                           index = index.ToUpper(CultureInfo.InvariantCulture).Replace("[", String.Empty).Replace("]", String.Empty);
 
                                                            if (!parameter.DependentParameters.Contains(index))
                                                            {
