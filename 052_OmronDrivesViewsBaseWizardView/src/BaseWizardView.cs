@@ -132,6 +132,7 @@ namespace Omron.Drives.Views.BaseWizardView
             manager = GetWizardManager();
 
             // Register to all pages action requests.
+            control.ActionRequested -= WizardControl_ActionRequested;
             control.ActionRequested += WizardControl_ActionRequested;
 
             // Update view.
