@@ -300,7 +300,7 @@ namespace Omron.Drives.Views.DataTrace
             // always proceeds and the handlers are detached without a prompt or veto.
             duringDispose = true;
 
-            if (disposing && (components != null))
+            if (disposing)
             {
                 //stop all processing
                 this.Enabled = false;
@@ -312,7 +312,10 @@ namespace Omron.Drives.Views.DataTrace
 
                 this.Close();
 
-                components.Dispose();
+                if (components != null)
+                {
+                    components.Dispose();
+                }
             }
             base.Dispose(disposing);
             duringDispose = false;
