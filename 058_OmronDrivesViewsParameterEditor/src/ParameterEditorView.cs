@@ -61,7 +61,7 @@ namespace Omron.Drives.Views.ParameterEditor
         /// These hold the Find Next state. The index points at the last hit.
         /// </summary>
         private string lastSearchString = string.Empty;
-        private int lastSearchIndex = 0;
+        private int lastSearchIndex = -1;
         private FindDialog findDialog = null;
 
         private ICACategory oldCategory = null;
@@ -94,7 +94,7 @@ namespace Omron.Drives.Views.ParameterEditor
         /// </summary>
         void OnFindDialogShown(object sender, EventArgs e)
         {
-            this.lastSearchIndex = 0;
+            this.lastSearchIndex = -1;
             this.m_peControl.UnselectAllParameters();
         }
 
@@ -151,13 +151,13 @@ namespace Omron.Drives.Views.ParameterEditor
             // Typing a different search string restarts the search from the beginning.
             if (searchString != this.lastSearchString)
             {
-                this.lastSearchIndex = 0;
+                this.lastSearchIndex = -1;
                 this.lastSearchString = searchString;
             }
             SearchCriteria criteria = (SearchCriteria)this.findDialog.SelectedLocation;
             this.m_peControl.UnselectAllParameters();            
             bool retry = false;
-            // The search resumes after the last hit. On a miss, the index is reset to 0 so the
+            // The search resumes after the last hit. On a miss, the index is reset to -1 so the
             // next press starts over.
             for (int i = this.lastSearchIndex + 1; i < this.m_peControl.ParameterCount; i++)
             {                
@@ -177,7 +177,7 @@ namespace Omron.Drives.Views.ParameterEditor
                 // string.Format.
                 message = message.Replace("%s", "{0}");
                 this.device.Messages.Show(caption, string.Format(message, this.findDialog.SearchString), CAMessageBoxButtons.OK, CAMessageBoxIcon.None);
-                this.lastSearchIndex = 0;
+                this.lastSearchIndex = -1;
             }            
         }
         #region IView Members        
