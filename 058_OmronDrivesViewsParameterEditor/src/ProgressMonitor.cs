@@ -104,7 +104,8 @@ namespace Omron.Drives.Views.ParameterEditor
             // AutoResetEvent is released by one wait only.
             closeEvent.Reset();
 
-            if (this.parent != null)
+            // When the call is passed to the UI thread below, the parent is notified there.
+            if (this.parent != null && !(total > 1 && this.view.InvokeRequired))
             {
                 parent.BeginTask(taskName, total);
             }
@@ -173,7 +174,7 @@ namespace Omron.Drives.Views.ParameterEditor
                 return;
             }
 
-            if (this.parent != null)
+            if (this.parent != null && !(this.view.AdvancedView && this.view.InvokeRequired))
             {
                 this.parent.Worked(unitsWorked);
             }
@@ -199,7 +200,7 @@ namespace Omron.Drives.Views.ParameterEditor
         /// </summary>
         public void EndTask()
         {
-            if (this.parent != null)
+            if (this.parent != null && !(this.view.AdvancedView && this.view.InvokeRequired))
             {
                 this.parent.EndTask();
             }
