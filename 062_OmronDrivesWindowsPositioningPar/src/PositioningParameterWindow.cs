@@ -109,6 +109,7 @@ namespace Omron.Drives.Windows.PositioningParameterWindow
             {
                 // With no device the panel is left empty.
                 m_propertyControl.RemoveAllParameters();
+                this.currentManager = null;
             }
         }
 
