@@ -14,6 +14,7 @@ namespace Omron.Drives.Windows.PropertiesWindow
 		private IContext context;
 		private IBlockListener listener;
 		private ICAAtomicBlock selectedBlock;
+		private INotifyPropertyChanged activeView;
 		private bool windowVisible;
 		private int languageId;
 
@@ -108,6 +109,11 @@ namespace Omron.Drives.Windows.PropertiesWindow
 			this.windowVisible = true;
 
 			INotifyPropertyChanged npc = view as INotifyPropertyChanged;
+			if (null != this.activeView)
+			{
+				this.activeView.PropertyChanged -= new PropertyChangedEventHandler(this.OnFlowchartViewPropertyChanged);
+			}
+			this.activeView = npc;
 			if (null != npc)
 			{
 				try
