@@ -443,7 +443,7 @@ namespace Omron.Drives.WizardEngine
                     this.removePagesFromGui(pages);
                 }
 
-                foreach (IWizardPage page in pages)
+                foreach (IWizardPage page in pages.ToList())
                 {
                     if (this.pages.Contains(page))
                     {
