@@ -934,6 +934,8 @@ namespace Omron.Controls.DiagramEditor
                 return false;
 
             ArrayList Ordered = SortLocation(YComparer);
+            if (Ordered.Count < 2)
+                return false;
 
             IDiagramElement el1 = (IDiagramElement)Ordered[0];
             IDiagramElement el2 = (IDiagramElement)Ordered[Ordered.Count - 1];
