@@ -1014,6 +1014,8 @@ namespace Omron.Controls.DriveProgrammingEditor
             }
             catch (DriveProgrammingException exception)
             {
+                // A compile that throws leaves its wait cursor set.
+                Mouse.OverrideCursor = null;
                 // Show an error if something goes wrong.
                 CXDriveMessageBoxDialog.Show(
                     new WinFormWpfInteropWindow(this),
@@ -1027,6 +1029,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             }
             catch (Exception exception)
             {
+                Mouse.OverrideCursor = null;
                 LogException(exception);
             }
         }
