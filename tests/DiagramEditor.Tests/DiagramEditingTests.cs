@@ -148,6 +148,20 @@ namespace DiagramEditor.Tests
         }
 
         [Fact]
+        public void LockedElementLeftOfTheAnchorIsNotMovedByConcatenation()
+        {
+            using (Editor editor = EditorWith(Box(10, 10, 40, "A"), Box(100, 60, 40, "B"), Box(200, 120, 40, "C")))
+            {
+                List<IDiagramElement> elements = editor.Elements;
+                elements[0].Locked = true;
+                // C is selected first, so it is the anchor the others are packed against.
+                editor.View.SetSelectedElements(new List<IDiagramElement> { elements[2], elements[0], elements[1] });
+                Assert.True(editor.ExecuteCmd(StandardCommands.HorizSpaceConcatenate));
+                Assert.Equal(new[] { 10, 160, 200 }, Xs(editor));
+            }
+        }
+
+        [Fact]
         public void ANewEditAfterUndoDropsTheRedo()
         {
             using (Editor editor = EditorWith(Box(10, 10, 40, "A"), Box(80, 60, 40, "B")))
