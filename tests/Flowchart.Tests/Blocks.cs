@@ -37,10 +37,11 @@ namespace Flowchart.Tests
 
     internal sealed class ArgumentDescriptor : ICABlockArgumentDescriptor
     {
-        public ArgumentDescriptor(string index, string name)
+        public ArgumentDescriptor(string index, string name, BlockArgumentType type = BlockArgumentType.Integer)
         {
             Index = index;
             Name = name;
+            Type = type;
         }
 
         public string Index { get; private set; }
@@ -53,7 +54,7 @@ namespace Flowchart.Tests
         public string Unit { get { return ""; } }
         public int BitLength { get { return 16; } }
         public int BitOffset { get { return 0; } }
-        public BlockArgumentType Type { get { return BlockArgumentType.Integer; } }
+        public BlockArgumentType Type { get; private set; }
         public string Role { get { return ""; } }
         public bool Visible { get { return true; } }
         public string Category { get { return ""; } }
