@@ -140,6 +140,24 @@ namespace Flowchart.Tests
         }
 
         [Fact]
+        public void DroppingABlockWithItsArrowButNotTheArrowsTargetLeavesTheTargetAlone()
+        {
+            using (Editor editor = new Editor())
+            {
+                FlowchartElement start = editor.Add(Blocks.Start);
+                FlowchartElement wait = editor.Add(Blocks.Wait);
+                editor.Connect(start.ContinueContact, wait.InputContact);
+                IDiagramElement arrow = editor.Elements.Single(e => e is IDiagramConnector);
+
+                editor.View.DropElements(new List<IDiagramElement> { start, arrow }, new Point(400, 300));
+
+                // The copy of the block comes without an arrow, as only one end of it was copied.
+                Assert.Equal(4, editor.Elements.Count);
+                Assert.Single(wait.InputContact.Connectors);
+            }
+        }
+
+        [Fact]
         public void BlockOfAFunctionTheDriveDoesNotSupportIsRefused()
         {
             using (Editor editor = new Editor())
