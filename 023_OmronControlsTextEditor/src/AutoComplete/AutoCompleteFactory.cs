@@ -104,7 +104,7 @@ namespace Omron.Controls.TextEditor.AutoComplete
 
             // The token before the cursor can also mark the context as a parameter, even when the
             // current token does not.
-            if (cacheParameters[key].Contains(request.LastToken))
+            if (cacheParameters[key].Contains(request.LastToken.ToUpperInvariant()))
             {
                 isParameter = true;
             }
