@@ -250,7 +250,7 @@ namespace Omron.Controls.TextEditor.Indentation
                 if (previousIndentationType != IndentationType.If)
                 {
                     numberOfTabs--;
-                    indent.Append(Repeat(set.IndentString, numberOfTabs));
+                    indent.Append(Repeat(set.IndentString, Math.Max(0, numberOfTabs)));
                     currentIndentation = indent.ToString();
                     previousIndentationType = IndentationType.If;
                 }
