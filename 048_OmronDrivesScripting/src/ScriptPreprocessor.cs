@@ -474,8 +474,10 @@ namespace Omron.Drives.Scripting
                                                          parName = ScriptHelper.ConvertIndexName(parIndex);
 
                                                          // Records each called parameter once, in the form
-                                                         // written in the script; DependencyCalculator reads
-                                                         // this list.
+                                                         // written in the script without brackets, as the SET
+                                                         // pass does; DependencyCalculator reads this list.
+                                                         parIndex = parIndex.Replace("[", String.Empty).Replace("]", String.Empty);
+
                                                          if (!parameter.CalledParameters.Contains(parIndex))
                                                          {
                                                              parameter.CalledParameters.Add(parIndex);
