@@ -420,8 +420,10 @@ namespace Omron.Drives.Scripting
 
                                                            // The call is placed right after the whole
                                                            // assignment line, so the interceptor sees the value
-                                                           // after it has been assigned.
-                                                           return "__INTERCEPTOR.ASSIGN(ME." + ScriptConstants.ParameterPrefix + parName
+                                                           // after it has been assigned; a last line with no
+                                                           // line break gets one first.
+                                                           return (match.Value.EndsWith("\n", StringComparison.Ordinal) ? String.Empty : Environment.NewLine)
+                                                                  + "__INTERCEPTOR.ASSIGN(ME." + ScriptConstants.ParameterPrefix + parName
                                                                   + ", \"" + property + "\")" + Environment.NewLine;
                                                        };
 
