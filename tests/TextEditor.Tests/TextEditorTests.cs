@@ -66,6 +66,28 @@ namespace TextEditor.Tests
 			Assert.Equal(document.Text.IndexOf("\r\nend"), folding.EndOffset);
 			Assert.Equal("#region Init...", folding.Name);
 		}
+
+		[Fact]
+		public void AutoFormatKeepsAnElseThatNoBlockOpened()
+		{
+			TextDocument document = new TextDocument { Text = "else\n  u(01) := 2\nendif\n" };
+
+			new EzsqIndentationStrategy(Functions()).IndentLines(document, 1, document.LineCount);
+
+			Assert.Equal("else\nu(01) := 2\nendif\n", document.Text);
+		}
+
+		[Fact]
+		public void RegionFoldsFromItsStartToItsEndWithLineFeedEndings()
+		{
+			TextDocument document = new TextDocument { Text = "#region Init\nu(00) := 1\nu(01) := 2\n#endregion\nend" };
+			int firstError;
+
+			NewFolding folding = new EzsqBraceFoldingStrategy().CreateNewFoldings(document, out firstError).Single();
+
+			Assert.Equal(0, folding.StartOffset);
+			Assert.Equal(document.Text.IndexOf("\nend"), folding.EndOffset);
+		}
 	}
 
 	/// <summary>
