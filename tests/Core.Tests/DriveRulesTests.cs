@@ -1,7 +1,9 @@
 namespace Core.Tests
 {
+	using System;
 	using System.Collections.Generic;
 	using System.Linq;
+	using System.Threading.Tasks;
 	using Omron.Drives.Scripting;
 	using Xunit;
 
@@ -46,6 +48,27 @@ namespace Core.Tests
 			public void ApplyUnitsFactor(double factor)
 			{
 				Value *= factor;
+			}
+		}
+
+		/// <summary>
+		/// Counts the rules that were left.
+		/// </summary>
+		private class LeaveCounter : IScriptInterceptor
+		{
+			public int Left { get; private set; }
+
+			public void EnterRule(IScriptParameter parameter)
+			{
+			}
+
+			public void Assign(IScriptParameter parameter, string propertyName)
+			{
+			}
+
+			public void LeaveRule(IScriptParameter parameter)
+			{
+				Left++;
 			}
 		}
 
@@ -134,6 +157,56 @@ namespace Core.Tests
 				rules.Validate("1.2");
 				Assert.Equal(10, broken.Max);
 				Assert.Equal(100, limit.Value);
+			}
+		}
+
+		[Fact]
+		public void RulesThatCallEachOtherStillFinishCompiling()
+		{
+			var first = new RuleParameter("1.1", 5, 10,
+				"SUB RULE",
+				"CALL 1.2",
+				"ENDSUB");
+			var second = new RuleParameter("1.2", 5, 10,
+				"SUB RULE",
+				"CALL 1.1",
+				"ENDSUB");
+
+			using (var engine = Engine(first, second))
+			{
+				Task<ScriptCompilerResults> compile = Task.Run(() => engine.Compile());
+
+				Assert.True(compile.Wait(TimeSpan.FromMinutes(2)), "Compile did not return.");
+				Assert.True(compile.Result.Success);
+			}
+		}
+
+		[Fact]
+		public void ARuleWithoutEndSubCompilesWithAnInterceptor()
+		{
+			var limit = new RuleParameter("1.1", 5, 10,
+				"SUB RULE",
+				"IF VAL 1.1.VALUE > 1 THEN",
+				"SET 1.1.MAX := 8",
+				"ENDIF");
+			var fixedMax = new RuleParameter("1.2", 5, 10,
+				"SUB RULE",
+				"SET 1.2.MAX := 9");
+			var interceptor = new LeaveCounter();
+
+			using (var engine = Engine(limit, fixedMax))
+			{
+				engine.Interceptor = interceptor;
+				ScriptCompilerResults results = engine.Compile();
+				Assert.Empty(results.Errors);
+
+				DriveRules rules = engine.Create(results.CompiledAssembly);
+				rules.Validate("1.1");
+				rules.Validate("1.2");
+
+				Assert.Equal(8, limit.Max);
+				Assert.Equal(9, fixedMax.Max);
+				Assert.Equal(2, interceptor.Left);
 			}
 		}
 	}
