@@ -735,22 +735,27 @@ namespace Omron.Drives.FunctionBlocks
           throw new DriveProgrammingException(StringResources.FunctionBlocks_PasswordTransferNotAllowed);
       }
 
-      // The current code is sent when either the drive has a document program or a compile
-      // succeeded; otherwise null is sent.
-      if (HasDocumentProgram || compiled)
+      try
       {
-        device.FunctionCommunicationManager.Download(code);
+        // The current code is sent when either the drive has a document program or a compile
+        // succeeded; otherwise null is sent.
+        if (HasDocumentProgram || compiled)
+        {
+          device.FunctionCommunicationManager.Download(code);
+        }
+        else
+        {
+          device.FunctionCommunicationManager.Download(null);
+        }
       }
-      else
+      finally
       {
-        device.FunctionCommunicationManager.Download(null);
-      }
-
-      // After the transfer, the document's password is written to the device.
-      if (clearPasswordInDevice && passwordManager.HasPasswordInDocument)
-      {
-        if (!passwordManager.SetDevicePassword(passwordManager.PasswordAsString))
-          throw new DriveProgrammingException(StringResources.FunctionBlocks_PasswordErrorSettingPassword);
+        // After the transfer, the document's password is written to the device.
+        if (clearPasswordInDevice && passwordManager.HasPasswordInDocument)
+        {
+          if (!passwordManager.SetDevicePassword(passwordManager.PasswordAsString))
+            throw new DriveProgrammingException(StringResources.FunctionBlocks_PasswordErrorSettingPassword);
+        }
       }
     }
 
@@ -770,13 +775,19 @@ namespace Omron.Drives.FunctionBlocks
           throw new DriveProgrammingException(StringResources.FunctionBlocks_PasswordTransferNotAllowed);
       }
 
-      ProgramsComparisonResult result = device.FunctionCommunicationManager.Compare();
-
-      // If previously the password was in the device and has been cleared, it should be explicitly restored.
-      if (forceUnlockPass && !string.IsNullOrEmpty(devicePassword))
+      ProgramsComparisonResult result;
+      try
       {
-        if (!passwordManager.SetDevicePassword(devicePassword))
-          throw new DriveProgrammingException(StringResources.FunctionBlocks_PasswordErrorRestoringPassword);
+        result = device.FunctionCommunicationManager.Compare();
+      }
+      finally
+      {
+        // If previously the password was in the device and has been cleared, it should be explicitly restored.
+        if (forceUnlockPass && !string.IsNullOrEmpty(devicePassword))
+        {
+          if (!passwordManager.SetDevicePassword(devicePassword))
+            throw new DriveProgrammingException(StringResources.FunctionBlocks_PasswordErrorRestoringPassword);
+        }
       }
 
       return result;
