@@ -205,7 +205,11 @@ namespace Omron.Drives.FunctionBlocks
                     // The blocks must be sorted by BlockNumber, because the byte offsets computed
                     // in preprocessing assume this same order.
                     blocks.Sort(delegate(ICABlock x, ICABlock y)
-                        { return (x as ICAAtomicBlock).BlockNumber.CompareTo((y as ICAAtomicBlock).BlockNumber); });
+                        {
+                            int xNumber = x is ICAAtomicBlock ? ((ICAAtomicBlock)x).BlockNumber : int.MaxValue;
+                            int yNumber = y is ICAAtomicBlock ? ((ICAAtomicBlock)y).BlockNumber : int.MaxValue;
+                            return xNumber.CompareTo(yNumber);
+                        });
 
                     //We need to reset the label count only when the translation of a new main 
                     //program unit starts (not when the subroutine's unit does it).
@@ -277,7 +281,12 @@ namespace Omron.Drives.FunctionBlocks
                 if (unit != null && unit.Blocks.Count > 0)
                 {
                     List<ICABlock> blocks = unit.Blocks as List<ICABlock>;
-                    blocks.Sort(delegate(ICABlock x, ICABlock y) { return (x as ICAAtomicBlock).BlockNumber.CompareTo((y as ICAAtomicBlock).BlockNumber); });
+                    blocks.Sort(delegate(ICABlock x, ICABlock y)
+                        {
+                            int xNumber = x is ICAAtomicBlock ? ((ICAAtomicBlock)x).BlockNumber : int.MaxValue;
+                            int yNumber = y is ICAAtomicBlock ? ((ICAAtomicBlock)y).BlockNumber : int.MaxValue;
+                            return xNumber.CompareTo(yNumber);
+                        });
 
                     if(unit.IsSubroutine)
                     {
