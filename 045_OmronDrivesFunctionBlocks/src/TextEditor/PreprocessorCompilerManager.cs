@@ -878,11 +878,11 @@ namespace Omron.Drives.FunctionBlocks.TextEditor
         /// <returns>True if exist as alias word</returns>
         public bool Exits(string replacement)
         {
-            // This uses case-sensitive ordinal comparison across all scopes and units, so "Speed"
-            // and "SPEED" differ here though the parser treats them as the same.
+            // This ignores case across all scopes and units, as the parser does, so "Speed" and
+            // "SPEED" are the same alias here.
             var filter = from a in listOfAlias
                          where
-                             a.Replacement.Equals(replacement)
+                             a.Replacement.Equals(replacement, StringComparison.OrdinalIgnoreCase)
                          select a;
 
             return filter.Count() > 0;
