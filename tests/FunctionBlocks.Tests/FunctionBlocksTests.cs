@@ -85,6 +85,16 @@ namespace FunctionBlocks.Tests
 		}
 
 		[Fact]
+		public void CodeEndingInAShortTailIsParsedUpToIt()
+		{
+			// Two blocks of two bytes each, then one byte too short for any block.
+			ICAModule module = new GenericCodeParser(CreateMX2()).Parse(new byte[] { 1, 0, 2, 0, 0 });
+
+			ICAProgramUnit task = module.Units.Cast<ICAProgramUnit>().Single();
+			Assert.Equal(new[] { 0, 1 }, task.Blocks.Cast<ICAAtomicBlock>().Select(b => b.BlockNumber));
+		}
+
+		[Fact]
 		public void ProgramPasswordFollowsTheDriveRules()
 		{
 			DeviceDependantPropertiesInitializer properties = new DeviceDependantPropertiesInitializer();
@@ -126,7 +136,7 @@ namespace FunctionBlocks.Tests
 		public override IMessage Invoke(IMessage msg)
 		{
 			IMethodCallMessage call = (IMethodCallMessage)msg;
-			object result = call.MethodName == "get_SupportedFunctions" ? functions : null;
+			object result = call.MethodName == "get_SupportedFunctions" ? functions : call.MethodName == "GenerateUnitNumber" ? (object)1 : null;
 			return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
 		}
 	}
