@@ -265,7 +265,8 @@ namespace Omron.Drives.Core
                     // The shift is the base-2 log of the mask, which gives the bit position for a
                     // single-bit mask: mask 0x20 gives (value & 0x20) >> 5, so 0 or 1. A mask of 0
                     // makes the log negative infinity, and the result of the cast is undefined.
-                    var val = (value & mask) >> (int)Math.Log(mask, 2);
+                    uint unsignedMask = unchecked((uint)mask);
+                    var val = (int)((unchecked((uint)value) & unsignedMask) >> (int)Math.Log(unsignedMask, 2));
                     this.AddAlarmInfoParameter(ioParam[i], val, this.AlarmTrace);
                 }
             }
