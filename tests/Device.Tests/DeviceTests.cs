@@ -98,6 +98,39 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public void AParameterIsStillFoundAsAKeyAfterItsValueChanges()
+		{
+			// As the tuning monitors keep their rows by parameter.
+			CatalogManager catalog = OpenCatalog();
+			ICADevice g5 = Factory(catalog).Create(G5(catalog), null, null);
+			ICAParameter positionGain = g5.Parameters["Pn100"];
+			var rows = new System.Collections.Generic.Dictionary<ICAParameter, string> { { positionGain, "row 1" } };
+
+			positionGain.CurrentValue = positionGain.CurrentValue + 1;
+			Assert.True(rows.ContainsKey(positionGain));
+			catalog.Close();
+		}
+
+		[Fact]
+		public void AFactoryGivenItsLanguageButNoCatalogCreatesADrive()
+		{
+			// As the drive factory of the drive library sets it up.
+			CatalogManager catalog = OpenCatalog();
+			DeviceFactory factory = Factory(catalog);
+			factory.CatalogManager = null;
+			try
+			{
+				Assert.True(factory.Create(G5(catalog), null, null).Parameters.ContainsKey("Pn100"));
+			}
+			finally
+			{
+				factory.CatalogManager = catalog;
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
 		public void CloneAndChangeCarryTheChangedValues()
 		{
 			CatalogManager catalog = OpenCatalog();
