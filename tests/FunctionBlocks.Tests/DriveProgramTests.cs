@@ -251,5 +251,30 @@ namespace FunctionBlocks.Tests
 			Assert.Equal(new[] { 0, 0.5 }, read.Select(p => p.Timestamp));
 			Assert.Equal(new[] { 1.5, -2 }, read.Select(p => p.Value));
 		}
+
+		[Fact]
+		public void TraceReviewWithMoreHistoriesThanTheOpenedDriveHasStillLoads()
+		{
+			// Two stored runs; a drive made afresh holds only one stored capture.
+			ICADevice saved = this.Create("R88D-KN01H-ECT", "4096", ProtocolType.EtherCat_Tcp_MPI);
+			ICADevice opened = this.Create("R88D-KN01H-ECT", "4096", ProtocolType.EtherCat_Tcp_MPI);
+			saved.DataTraceManager.CurrentTraceCapture.Traces.First().AddPoint(0, 1.5);
+			saved.DataTraceManager.TraceCaptureCollection.Add(new Omron.Drives.BaseClasses.TraceCapture { Description = "Second run" });
+			StringWriter text = new StringWriter();
+			using (XmlWriter xml = XmlWriter.Create(text, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+			{
+				new ReviewWriter(xml).WriteDevice(saved);
+			}
+
+			using (XmlReader xml = XmlReader.Create(new StringReader(text.ToString()), new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+			{
+				((IParameterManager)opened.ParameterManager).SerializeMode = true;
+				ReviewReader reader = new ReviewReader(xml);
+				reader.Read();
+				reader.ReadDevice(opened);
+			}
+
+			Assert.Equal(new[] { 1.5 }, opened.DataTraceManager.CurrentTraceCapture.Traces.First().Select(p => p.Value));
+		}
 	}
 }
