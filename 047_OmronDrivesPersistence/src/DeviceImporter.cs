@@ -60,10 +60,6 @@ namespace Omron.Drives.Persistence
         this.ReadFile();
 
         transaction.Commit();
-        if (pm != null)
-        {
-          pm.SerializeMode = false;
-        }
       }
       catch (OperationCanceledException)
       {
@@ -79,6 +75,11 @@ namespace Omron.Drives.Persistence
       }
       finally
       {
+        // Also after a cancel or an error, once the rollback has put the values back.
+        if (pm != null)
+        {
+          pm.SerializeMode = false;
+        }
         EndTask();
       }
     }
