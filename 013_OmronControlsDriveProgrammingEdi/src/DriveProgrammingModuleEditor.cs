@@ -373,8 +373,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             }
             options = null;
 
-            // The encrypted flag is overwritten by each text document, so only the last TextEditor
-            // node sets whether programming is enabled.
+            // Programming is disabled when any TextEditor node is encrypted.
             bool encrypted = false;
 
             bool parseAlias = false;
@@ -424,7 +423,9 @@ namespace Omron.Controls.DriveProgrammingEditor
                                 // sets Indentation Strategy in orden for each TextEditor to have the proper Syntax
                                 tmp.SetIndentationStrategy(functionManager);
                                 tmp.ModuleEditor = this;
-                                tmp.Deserialize(editorNode, out encrypted);
+                                bool unitEncrypted;
+                                tmp.Deserialize(editorNode, out unitEncrypted);
+                                encrypted |= unitEncrypted;
                                 FunctionManager.UpdateUnitNumber(tmp.ProgramUnit.UnitNumber);
                                 result.Add(tmp);
                                 parseAlias = true;
