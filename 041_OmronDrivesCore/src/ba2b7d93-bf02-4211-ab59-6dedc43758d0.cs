@@ -974,8 +974,9 @@ namespace Omron.Drives.Core
             // precision. With precision 1, 10.0 × 1.05 = 10.5, stored as 105.
             var tempCurrent = ConvertValue(this.currentValue) * factor;
             this.currentValue = ConvertValueWithoutPrecision(tempCurrent);
-            // Every default slot is scaled, including slots never set, where 0 stays 0. Min and
-            // Max are not scaled.
+            this.Min *= factor;
+            this.Max *= factor;
+            // Every default slot is scaled, including slots never set, where 0 stays 0.
             for (int i = 0; i < this.defaultvalues.Length; i++)
             {
                 var tempDefault = ConvertValue(this.defaultvalues[i]) * factor;
