@@ -60,6 +60,7 @@ namespace Omron.Controls.DampingControl
                 return Resources.Culture;
             }
             set {
+                Resources.Culture = value;
                 LoadStrings();
                 this.Refresh();
             }
