@@ -38,7 +38,7 @@ namespace Omron.Controls.AutoTune.G5Pages
             base.Initialize(autoTuneManager);
             tuneManager = autoTuneManager;
             LoadParameters();
-            if (tuneManager != null)
+            if (tuneManager != null && tuneManager.Device != null)
             {
                 gridParams.Online = tuneManager.Device.IsOnline;
             }
