@@ -70,7 +70,7 @@ namespace Omron.Controls.AutoTune.G5Pages
 
             // The online state is copied only when a manager is given. OnOnlineChanged keeps it in
             // step after that.
-            if (tuneManager != null)
+            if (tuneManager != null && tuneManager.Device != null)
                 gridParams.Online = tuneManager.Device.IsOnline;
 
             if (ParentContainer != null) ParentContainer.InitParamEdit(gridParams);
