@@ -41,8 +41,10 @@ namespace Dialogs.Tests
 			public bool IsAlarmClearable { get { return Current != null; } }
 			public bool IsHistoryClearable { get { return true; } }
 			public bool IsTraceClearable { get { return false; } }
-			public bool HasConcurrencyInfo { get { return false; } }
-			public bool HasOccurrenceInfo { get { return true; } }
+			public bool Concurrency;
+			public bool Occurrence = true;
+			public bool HasConcurrencyInfo { get { return Concurrency; } }
+			public bool HasOccurrenceInfo { get { return Occurrence; } }
 			public bool HasLifeInfo { get { return true; } }
 			public bool IsMonitoringEnabled { get; set; }
 			public void UpdateAlarmHistoryTrace() { }
@@ -112,6 +114,30 @@ namespace Dialogs.Tests
 				Field<Button>(control, "clearHistoryButton").PerformClick();
 				Assert.Empty(manager.AlarmHistory);
 				Assert.Equal(0, history.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+			}
+		}
+
+		[Fact]
+		public void ConcurrentAlarmsAreShownOnTheirTab()
+		{
+			// A drive that reports concurrent alarms but no occurrence times.
+			AlarmManager manager = new AlarmManager { Concurrency = true, Occurrence = false };
+			manager.AlarmConcurrency.Add(new Alarm { Index = "1", Description = "Overcurrent", Caption = "16" });
+			manager.AlarmConcurrency.Add(new Alarm { Index = "2", Description = "Overvoltage", Caption = "12" });
+			Drive drive = new Drive { IsOnline = true };
+			using (Form form = new Form())
+			{
+				AlarmsControl control = new AlarmsControl();
+				form.Controls.Add(control);
+				form.Show();
+				control.Initialize(drive, manager);
+
+				control.UpdateData();
+				TabControl tabs = Field<TabControl>(control, "tabControl");
+				Assert.Contains(Field<TabPage>(control, "concurrencyTabPage"), tabs.TabPages.Cast<TabPage>());
+				DataGridView concurrency = Field<DataGridView>(control, "concurrencyDataGridView");
+				Assert.Equal(new[] { "Overcurrent", "Overvoltage" },
+					concurrency.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[1].Value));
 			}
 		}
 	}
