@@ -101,6 +101,24 @@ namespace Controls.Tests
 		}
 
 		[Fact]
+		public void DampingClosesOnADriveWithoutAutoTuning()
+		{
+			using (Form form = new Form())
+			using (Damping damping = new Damping { Dock = DockStyle.Fill })
+			{
+				form.Controls.Add(damping);
+				form.Show();
+				// As the damping view initializes it for a drive that has no auto-tune manager, and closes it.
+				damping.ParentApplication = ApplicationType.CXDrive;
+				damping.Language = 0;
+				damping.Initialize(null);
+
+				damping.OnClose();
+				Assert.True(damping.IsDisposed);
+			}
+		}
+
+		[Fact]
 		public void CopySetsControlListsTheCopiesOfTheSxDrive()
 		{
 			using (Form form = new Form())
