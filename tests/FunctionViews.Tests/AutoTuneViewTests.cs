@@ -184,6 +184,46 @@ namespace FunctionViews.Tests
 		}
 
 		[Fact]
+		public void SimpleTuningMonitorsTheTrialsOfADriveWithoutPeakValues()
+		{
+			using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))
+			using (MainForm form = Shell.Open(Shell.G5, server.Port, new YesMessages()))
+			{
+				// A drive that reports no speed and torque peaks: the monitoring page shows no peak rows.
+				foreach (string peak in new[] { "TUN08", "TUN09", "TUN10", "TUN11", "TUN12", "TUN13" })
+				{
+					form.Device.Parameters.Remove(peak);
+				}
+				form.SetOnline(true);
+				var view = (AutoTuneView)form.OpenView(new AutoTuneView());
+				var wizard = (StepAutoTuneControl)view.AutoTuneControl;
+				for (int i = 0; i < 3; i++)
+				{
+					Click(wizard, "nextButton");
+				}
+
+				((NumericUpDown)wizard.GetPage(PagesId.PageBehaviorConfiguration).Controls.Find("spinStabilizationTime", true).Single()).Value = 33;
+				Click(wizard, "nextButton");
+				AutoTuneStepPage monitor = wizard.GetPage(PagesId.PageTuningMonitoring);
+				Click(monitor, "btnStartAutoTune");
+				Control next = wizard.Controls.Find("nextButton", true).Single();
+				var watch = System.Diagnostics.Stopwatch.StartNew();
+				while (!next.Enabled && watch.Elapsed < TimeSpan.FromSeconds(60))
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(10);
+				}
+
+				// Each trial adds a column, whose first row shows the trial's number.
+				DataGridView results = (DataGridView)monitor.Controls.Find("dataGridSelectResults", true).Single();
+				Assert.True(results.ColumnCount > 1);
+				Assert.All(Enumerable.Range(1, results.ColumnCount - 1), c => Assert.InRange(Convert.ToDouble(results.Rows[0].Cells[c].Value), 1, 10));
+				Assert.True(form.CloseView(view));
+				form.SetOnline(false);
+			}
+		}
+
+		[Fact]
 		public void TuningPagesFollowTheTrialsStartAndStop()
 		{
 			using (var server = new Server(Drive.FromCatalog(Shell.Database, Shell.G5, null), 0))
