@@ -78,6 +78,7 @@ namespace Omron.Controls.Jog
             get { return Omron.Common.Resources.Resources.Culture; }
             set
             {
+                Omron.Common.Resources.Resources.Culture = value;
                 LoadStrings();                
             }
         }
