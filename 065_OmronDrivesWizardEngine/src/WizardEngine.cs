@@ -412,7 +412,7 @@ namespace Omron.Drives.WizardEngine
         {
             if (errors != null)
             {
-                foreach (IWizardError error in errors)
+                foreach (IWizardError error in errors.ToList())
                 {
                     if (this.errors.Contains(error))
                     {
