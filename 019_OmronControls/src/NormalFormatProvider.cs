@@ -114,7 +114,7 @@ namespace Omron.Controls.PE4NET
             {
                 // Non-option values go through Format, which appends a trailing space, so callers
                 // can add the unit after it; a NaN or infinite default becomes "---".
-                value = Format(parameter.DefaultValue, parameter.Precision, parameter.Unit, parameter.Unit == "Hex");
+                value = Format(parameter.DefaultValue, parameter.Precision, parameter.Unit, parameter.Unit == "Hex" || parameter.Unit == CAParameter.JapaneseHexString);
             }
 
             return value;
@@ -149,7 +149,7 @@ namespace Omron.Controls.PE4NET
             else
             {
                 // No unit here by design
-                value = Format(parameter.Minimum, parameter.Precision, string.Empty, parameter.Unit == "Hex");
+                value = Format(parameter.Minimum, parameter.Precision, string.Empty, parameter.Unit == "Hex" || parameter.Unit == CAParameter.JapaneseHexString);
             }
 
             return value;
@@ -183,7 +183,7 @@ namespace Omron.Controls.PE4NET
             }
             else
             {
-                value = Format(parameter.Maximum, parameter.Precision, parameter.Unit, parameter.Unit == "Hex");
+                value = Format(parameter.Maximum, parameter.Precision, parameter.Unit, parameter.Unit == "Hex" || parameter.Unit == CAParameter.JapaneseHexString);
             }
 
             return value;
@@ -293,7 +293,7 @@ namespace Omron.Controls.PE4NET
 
             // Any parameter with at least one option is shown through its options, even when the
             // value matches none of them.
-            return (par.Options.Count > 0) ? this.FormatOption(par, value) : Format(value, par.Precision, par.Unit, par.Unit == "Hex");
+            return (par.Options.Count > 0) ? this.FormatOption(par, value) : Format(value, par.Precision, par.Unit, par.Unit == "Hex" || par.Unit == CAParameter.JapaneseHexString);
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace Omron.Controls.PE4NET
             if (!isNan)
             {
                 // Didn't find an option so just return the value.
-                return Format((int)Math.Round(option), par.Precision, par.Unit, par.Unit == "Hex") + ":";
+                return Format((int)Math.Round(option), par.Precision, par.Unit, par.Unit == "Hex" || par.Unit == CAParameter.JapaneseHexString) + ":";
             }
 
             return ValueEmptry;
