@@ -42,8 +42,8 @@ namespace Omron.Controls.PE4NET {
       if (parameter.Options.Count > 0) {
         return FormatOption(parameter, value);
       }
-      // Hex is decided by the exact unit text "Hex"; the Japanese label is not recognised here.
-      return Format(value, parameter.Precision, parameter.Unit, parameter.Unit == "Hex");
+      // Hex is decided by the exact unit text "Hex" or the Japanese label.
+      return Format(value, parameter.Precision, parameter.Unit, parameter.Unit == "Hex" || parameter.Unit == CAParameter.JapaneseHexString);
     }
 
     private string FormatOption(ICAParameter par, Double option) {
@@ -58,7 +58,7 @@ namespace Omron.Controls.PE4NET {
       }
       if (!isEmptyValue) {
         // A value with no matching option is shown as the bare number followed by a colon.
-        return Format(val, par.Precision, string.Empty, par.Unit == "Hex") + ":";
+        return Format(val, par.Precision, string.Empty, par.Unit == "Hex" || par.Unit == CAParameter.JapaneseHexString) + ":";
       }
       return ValueEmpty;
     }
@@ -84,11 +84,11 @@ namespace Omron.Controls.PE4NET {
 
     public string FormatMinimum(ICAParameter parameter) {
       // The minimum is shown without unit so a range reads "min - max unit".
-      return Format(parameter.Minimum, parameter.Precision, string.Empty, parameter.Unit == "Hex");
+      return Format(parameter.Minimum, parameter.Precision, string.Empty, parameter.Unit == "Hex" || parameter.Unit == CAParameter.JapaneseHexString);
     }
 
     public string FormatMaximum(ICAParameter parameter) {
-      return Format(parameter.Maximum, parameter.Precision, parameter.Unit, parameter.Unit == "Hex");
+      return Format(parameter.Maximum, parameter.Precision, parameter.Unit, parameter.Unit == "Hex" || parameter.Unit == CAParameter.JapaneseHexString);
     }
 
     public string FormatAddress(ICAParameter parameter) {
