@@ -256,6 +256,11 @@ namespace Omron.Controls.MotorSetup.Pages
 						}));
 					}
 				}
+
+				this.Dispatcher.BeginInvoke(new System.Action(() =>
+				{
+					btnSaveToEeprom.IsEnabled = Model.Device.IsOnline;
+				}));
 			});
 
 			// A plain thread is not a background thread, so the process stays alive until the
