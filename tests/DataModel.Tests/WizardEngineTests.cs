@@ -112,5 +112,23 @@ namespace DataModel.Tests
 			Assert.False(state.IsForced);
 			Assert.Equal(2, this.guiUpdates);
 		}
+
+		[Fact]
+		public void RemovingAllOfItsOwnPagesAndErrorsEmptiesTheEngine()
+		{
+			var wizard = this.CreateEngine();
+			var group = new Group();
+			wizard.AddPages(new IWizardPage[] { new Page("Motor", group), new Page("Encoder", group), new Page("Summary", group) });
+			wizard.AddErrors(new IWizardError[] { new Error { Code = "E1" }, new Error { Code = "E2" } });
+			wizard.Navigate(wizard.Pages[0], NaviDirection.Direct);
+
+			// The engine's own read-only collections, as a wizard that closes all its pages passes them.
+			wizard.RemovePages(wizard.Pages);
+			wizard.RemoveErrors(wizard.Errors);
+
+			Assert.Empty(wizard.Pages);
+			Assert.Empty(wizard.Errors);
+			Assert.Null(wizard.CurrentPage);
+		}
 	}
 }
