@@ -7,6 +7,7 @@ using System.Xml;
 using DriveStandIn;
 using Microsoft.Win32;
 using Omron.Common.DataModel;
+using Omron.Controls;
 using Omron.Controls.PE4NET;
 using Omron.Drives.Framework;
 using Omron.Drives.Persistence;
@@ -173,6 +174,32 @@ namespace Views.Tests
 
 				Assert.Contains("Cannot download parameter", OutputText(form));
 				Assert.Contains("Help topic 505", OutputText(form));
+			}
+		}
+
+		[Fact]
+		public void FindNextFindsTheFirstParameterOfTheEditor()
+		{
+			using (MainForm form = Shell.OpenG5(9600, new ScriptedMessages()))
+			{
+				ScriptedMessages messages = (ScriptedMessages)form.Device.Messages;
+				Control view = (Control)form.OpenView(new ParameterEditorView());
+				string first = Shell.Find<PEControl>(view, c => true).GetParameter(0).Index;
+
+				Shell.Click(form, "Action", "Edit.Find");
+				FindDialog dialog = Application.OpenForms.OfType<FindDialog>().Single();
+				try
+				{
+					dialog.Controls.OfType<TextBox>().Single().Text = first;
+					dialog.Controls.OfType<Button>().Single(b => b.Text == "Find Next").PerformClick();
+
+					// No "not found" message: the first parameter is a match.
+					Assert.Empty(messages.Texts);
+				}
+				finally
+				{
+					dialog.Close();
+				}
 			}
 		}
 
