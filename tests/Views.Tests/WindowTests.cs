@@ -130,5 +130,38 @@ namespace Views.Tests
 				Assert.Equal(new ICABlock[] { block }, view.Changed);
 			}
 		}
+
+		[Fact]
+		public void PropertiesWindowLeavesAViewThatIsNoLongerActive()
+		{
+			using (MainForm form = Shell.OpenG5(9600, new ScriptedMessages()))
+			{
+				ICAParameter parameter = form.Device.Parameters["Pn100"];
+				AtomicBlock first = new AtomicBlock("Move1", new Descriptor(), 3);
+				first.Arguments.Add(new BlockArgument(parameter));
+				AtomicBlock second = new AtomicBlock("Move2", new Descriptor(), 4);
+				second.Arguments.Add(new BlockArgument(parameter));
+
+				Shell.Click(form, "View", "Function Block Properties");
+				PropertiesWindow window = Shell.Find<PropertiesWindow>(form, w => true);
+				FlowchartView old = new FlowchartView();
+				old.PropertyChanged += delegate { };
+				form.OpenView(old);
+				old.Select(first);
+				FlowchartView active = new FlowchartView();
+				form.OpenView(active);
+				active.Select(second);
+
+				// The view left behind changes its selection; the window keeps following the active one.
+				old.Select(first);
+				VGridControl grid = Shell.Find<VGridControl>(window, g => true);
+				Click(grid, 1);
+				grid.ActiveEditor.Text = "5";
+				Click(grid, 0);
+
+				Assert.Empty(old.Changed);
+				Assert.Equal(new ICABlock[] { second }, active.Changed);
+			}
+		}
 	}
 }
