@@ -166,6 +166,32 @@ namespace Controls.Tests
 			}
 		}
 
+		[Fact]
+		public void PropertyControlRefusesTextTypedForAParameterWithOptions()
+		{
+			using (Form form = new Form())
+			using (PropertyControl properties = new PropertyControl { Dock = DockStyle.Fill })
+			{
+				ICADevice g5 = CatalogDrives.Create(CatalogDrives.G5, 4096, 0);
+				ICAParameter mode = g5.Parameters.Values.First(p => p.Options.Count > 0 && p.IsEditable);
+				double before = mode.CurrentValue;
+				form.Controls.Add(properties);
+				form.Show();
+				properties.Language = Language.English;
+				List<ICAParameter> changed = new List<ICAParameter>();
+				properties.ParameterChanged += (s, e) => changed.Add(e.Parameter);
+				properties.AddParameter(new List<ICAParameter> { mode });
+
+				VGridControl grid = Find<VGridControl>(properties, "m_vGridControl");
+				Click(grid, 1);
+				grid.ActiveEditor.Text = "fast";
+				Click(grid, 0);
+
+				Assert.Equal(before, mode.CurrentValue);
+				Assert.Empty(changed);
+			}
+		}
+
 		/// <summary>Clicks a row's value cell of the grid, as the user does.</summary>
 		private static void Click(VGridControl grid, int row)
 		{
