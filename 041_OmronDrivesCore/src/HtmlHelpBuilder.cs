@@ -191,9 +191,9 @@ namespace Omron.Drives.Core
 
         foreach (Option optobj in this.Parameter.Options)
         {
-          // Hex units are formatted as hex and all other units as decimal, both padded to
+          // Hex units (also "16 進") are formatted as hex and all other units as decimal, both padded to
           // Precision digits; for example value 10 with precision 4 gives "000A" or "0010".
-          string value = (this.Parameter.Unit == "Hex") ? optobj.Value.ToString(("X" + this.Parameter.Precision)) : optobj.Value.ToString(("D" + this.Parameter.Precision));
+          string value = (this.Parameter.Unit == "Hex" || this.Parameter.Unit == "16 進") ? optobj.Value.ToString(("X" + this.Parameter.Precision)) : optobj.Value.ToString(("D" + this.Parameter.Precision));
 
           bld.Append(value);
           bld.Append(": ");
