@@ -270,6 +270,8 @@ namespace Omron.Drives.Catalog
                 }
 
                 currentZone = value; 
+                // The cached types were filtered by the previous zone.
+                Invalidate = true;
             }
         }
 
