@@ -67,5 +67,36 @@ namespace Catalog.Tests
 			Assert.Equal("3G3MX2-AB001", identificator.GetCompatibleModelName("3G3MX2-AB001"));
 			catalog.Close();
 		}
+
+		[Fact]
+		public void UnknownModelCodeHasAnEmptyName()
+		{
+			CatalogManager catalog = OpenCatalog();
+
+			Assert.Equal(string.Empty, catalog.FindModelName("XYZ-123"));
+			catalog.Close();
+		}
+
+		[Fact]
+		public void HexadecimalFirmwareOnALinkTheDriveLacksFindsNoConnection()
+		{
+			CatalogManager catalog = OpenCatalog();
+
+			// The MX2 has no connection of the G5's USB link, so the candidate models are scanned for the firmware.
+			Assert.Null(catalog.FindConnection("3G3MX2-AB001", "10AB10AA", ProtocolType.EtherCat_G5ControlDevice_Direct));
+			catalog.Close();
+		}
+
+		[Fact]
+		public void SevenGenFirmwareIsParsedOrRefusedWithoutThrowing()
+		{
+			SettingsProvider7Gen provider = new SettingsProvider7Gen();
+			CompleteFirmware firmware = new CompleteFirmware();
+
+			Assert.False(provider.GetFWSettings(null, DeviceFirmwareFormat.Decimal, ref firmware));
+			// A catalog firmware number passed back as text is shorter than the drive's eight digits.
+			Assert.True(provider.GetFWSettings("21020", DeviceFirmwareFormat.Decimal, ref firmware));
+			Assert.Equal(21020, firmware.FirmwareNumber);
+		}
 	}
 }
