@@ -64,6 +64,18 @@ namespace Comm.Tests
 			}
 		}
 
+		[Fact]
+		public void EndCodeWithTheRelayErrorBitIsReportedAsAConnectionError()
+		{
+			// Bit 15 of the end code flags a network relay error (here 0x8101, relayed local node not in network).
+			using (var drive = new Peer(request => Reply(request, 0x8101, 14)))
+			using (ICommProvider provider = CommProviderFactory.Instance.Create(new Connection(drive.Port), null))
+			{
+				var ex = Assert.ThrowsAny<ConnectionErrorException>(() => provider.Open());
+				Assert.Contains("8101", ex.Message);
+			}
+		}
+
 		private static ICommProvider Open(Peer drive)
 		{
 			ICommProvider provider = CommProviderFactory.Instance.Create(new Connection(drive.Port), null);
