@@ -65,6 +65,31 @@ namespace Dialogs.Tests
 		}
 
 		[Fact]
+		public void AnotherDriveTypeDropsTheConnectionChosenForThePreviousOne()
+		{
+			CatalogManager catalog = new CatalogManager(DataProviderType.SQLite, LanguageType.English);
+			catalog.Database = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalog.db");
+			catalog.Open();
+			catalog.CurrentZone = catalog.FindZone(ZoneType.Europe);
+			catalog.GetDevices();
+			using (Form form = new Form())
+			{
+				DriveSelectionView view = new DriveSelectionView { CatalogManager = catalog };
+				form.Controls.Add(view);
+				form.Show();
+
+				ComboBox types = Find<ComboBox>(view, "m_typeComboBox");
+				types.SelectedItem = types.Items.Cast<ICADeviceType>().Single(t => t.Caption == "Servo");
+				Find<ComboBox>(view, "m_connectionComboBox").SelectedIndex = 0;
+				Assert.Equal(200, view.DeviceConnection.Id);
+
+				types.SelectedItem = types.Items.Cast<ICADeviceType>().Single(t => t.Caption == "Inverter");
+				Assert.Null(view.DeviceConnection);
+			}
+			catalog.Close();
+		}
+
+		[Fact]
 		public void ExportProgramDialogFlagsEveryBadFieldAndClosesWhenAllPass()
 		{
 			using (ExportProgramDialog dialog = new ExportProgramDialog())
