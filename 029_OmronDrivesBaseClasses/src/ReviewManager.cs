@@ -381,7 +381,7 @@ namespace Omron.Drives.BaseClasses
             }
             catch (Exception exception)
             {
-                string.Format(CultureInfo.InvariantCulture, "Could not create file {0} due to error: {1}", this.FileName, exception.Message);
+                Trace.WriteLine(string.Format(CultureInfo.InvariantCulture, "Could not create file {0} due to error: {1}", this.FileName, exception.Message));
             }
         }
 
