@@ -24,7 +24,7 @@ namespace Trace.Tests
 
         public ICADevice Device { get { return null; } }
 
-        public TraceFunctionType TraceType { get { return TraceFunctionType.ADVANCED; } }
+        public TraceFunctionType TraceType { get; set; } = TraceFunctionType.ADVANCED;
 
         public ICATask TaskMonitor { get { return null; } }
 
@@ -45,6 +45,14 @@ namespace Trace.Tests
             return plot;
         }
 
+        /// <summary>Adds a plot to the history capture, the first of the collection.</summary>
+        public TracePlotDataTrace AddHistoryPlot(string index, string description, string unit)
+        {
+            var plot = new TracePlotDataTrace(new Signal(index, description, unit));
+            this.TraceCaptureCollection[0].Traces.Add(plot);
+            return plot;
+        }
+
         public void StartTrace() { }
 
         public void StopTrace() { }
@@ -57,7 +65,7 @@ namespace Trace.Tests
 
         public void Dispose() { }
 
-        private sealed class Signal : ICAParameter
+        internal sealed class Signal : ICAParameter
         {
             public Signal(string index, string description, string unit)
             {
