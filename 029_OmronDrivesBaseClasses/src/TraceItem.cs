@@ -107,9 +107,9 @@ namespace Omron.Drives.BaseClasses
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash comes from the formatted text, so it follows the exact timestamp and value
-            // digits.
-            return ToString().GetHashCode();
+            // Equals uses a tolerance on the timestamp and the value, which no per-value hash can
+            // respect, so every point hashes the same and Equals decides the match.
+            return 0;
         }
 
         /// <summary>
