@@ -105,10 +105,10 @@ namespace Omron.Drives.Comm.Protocols
         public GCommand(GCommandCode commandCode, byte slaveNumber, long parameterAddress, byte[] values)
         {
             this.Slavenumber = slaveNumber;
-            // Convert.ToInt16 throws for addresses outside the Int16 range. BitConverter yields
+            // Convert.ToUInt16 throws for addresses outside 0 to 0xFFFF. BitConverter yields
             // machine byte order, which is little-endian on the usual platforms, and the builders
             // below reverse it.
-            this.parameteraddress = BitConverter.GetBytes(Convert.ToInt16(parameterAddress));
+            this.parameteraddress = BitConverter.GetBytes(Convert.ToUInt16(parameterAddress));
             this.values = values;
             this.commandCode = commandCode;
             this.CreateCommand();
@@ -180,7 +180,7 @@ namespace Omron.Drives.Comm.Protocols
             // Each address is reversed to high byte first as it is collected, so block frames send
             // them in that order without a second reversal. Here the stored array holds two bytes
             // per address.
-            parametersAddresses.ForEach(x => byteParameterAddresses.AddRange(BitConverter.GetBytes(Convert.ToInt16(x)).Reverse()));
+            parametersAddresses.ForEach(x => byteParameterAddresses.AddRange(BitConverter.GetBytes(Convert.ToUInt16(x)).Reverse()));
 
             this.parameteraddress = byteParameterAddresses.ToArray();
         }
