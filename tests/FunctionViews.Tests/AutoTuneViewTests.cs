@@ -207,15 +207,15 @@ namespace FunctionViews.Tests
 				AutoTuneStepPage monitor = wizard.GetPage(PagesId.PageTuningMonitoring);
 				Click(monitor, "btnStartAutoTune");
 				Control next = wizard.Controls.Find("nextButton", true).Single();
+				DataGridView results = (DataGridView)monitor.Controls.Find("dataGridSelectResults", true).Single();
 				var watch = System.Diagnostics.Stopwatch.StartNew();
-				while (!next.Enabled && watch.Elapsed < TimeSpan.FromSeconds(60))
+				while ((!next.Enabled || results.ColumnCount < 2) && watch.Elapsed < TimeSpan.FromSeconds(60))
 				{
 					Application.DoEvents();
 					System.Threading.Thread.Sleep(10);
 				}
 
 				// Each trial adds a column, whose first row shows the trial's number.
-				DataGridView results = (DataGridView)monitor.Controls.Find("dataGridSelectResults", true).Single();
 				Assert.True(results.ColumnCount > 1);
 				Assert.All(Enumerable.Range(1, results.ColumnCount - 1), c => Assert.InRange(Convert.ToDouble(results.Rows[0].Cells[c].Value), 1, 10));
 				Assert.True(form.CloseView(view));
