@@ -1,6 +1,6 @@
 /* Stand-in for the native Windows fft.dll (UTY_* byte packing, FFT_* frequency response) called by calc (002 calc.Designer.cs). */
 /*
- * Built by 002_calc/calc.csproj: gcc -O2 -shared -fPIC -o libfft.so fft.c -lm
+ * Built by calc/calc.csproj: gcc -O2 -shared -fPIC -o libfft.so fft.c -lm
  * Mono finds it for the name fft.dll through calc.dll.config (dllmap).
  *
  * Received FFT data (FFT_BunRi): one 16-bit word per sample. Bits 15..1 (the word shifted right by one,
