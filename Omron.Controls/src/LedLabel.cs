@@ -237,10 +237,10 @@ namespace Omron.Controls
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
-            // Sizing runs before base.OnResize raises the Resize event, so handlers already see
-            // the resized LED panel.
-            this.SizeControls();
+            // Sizing runs after base.OnResize has laid out the docked panels, so the LED takes
+            // the new panel height.
             base.OnResize(e);
+            this.SizeControls();
         }
 
         /// <summary>
