@@ -4,6 +4,7 @@ namespace Omron.Controls.Jog {
     using System.Drawing;
     using System.Windows.Forms;
     using Omron.Common.DataModel;
+    using Omron.Controls.PE4NET;
 
     public class HtmlBrowser : UserControl {
         private IContainer components = null;
@@ -43,10 +44,12 @@ namespace Omron.Controls.Jog {
 
         public HtmlBrowser() {
             this.InitializeComponent();
+            this.formatProvider = new NormalFormatProvider(new PELogger());
         }
 
         /// <summary>
-        /// Only this constructor sets the provider that option formatting calls.
+        /// Sets the provider that option formatting calls; the parameterless constructor uses the
+        /// normal one, as the help popups do.
         /// </summary>
         public HtmlBrowser(ICAFormatProvider formatProvider) {
             this.InitializeComponent();
