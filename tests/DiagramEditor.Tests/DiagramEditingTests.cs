@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Omron.Controls.DiagramEditor;
@@ -107,6 +109,41 @@ namespace DiagramEditor.Tests
                     Assert.Equal(new[] { "A", "B", "C" }, loaded.Elements.Select(e => e.Caption).ToArray());
                     Assert.Equal(editor.Elements.Select(e => e.Location).ToArray(), loaded.Elements.Select(e => e.Location).ToArray());
                 }
+            }
+        }
+
+        [Fact]
+        public void CustomColourLoadsWhereTheListSeparatorIsNotAComma()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                RectangleGraphicElement box = Box(10, 10, 40, "A");
+                box.BackColor = Color.FromArgb(10, 20, 30);
+                using (Editor editor = EditorWith(box))
+                using (Editor loaded = new Editor())
+                {
+                    StringWriter text = new StringWriter();
+                    using (XmlWriter writer = XmlWriter.Create(text))
+                    {
+                        writer.WriteStartElement("Editor");
+                        editor.WriteXml(writer);
+                        writer.WriteEndElement();
+                    }
+
+                    using (XmlReader reader = XmlReader.Create(new StringReader(text.ToString())))
+                    {
+                        reader.MoveToContent();
+                        loaded.ReadXml(reader);
+                    }
+
+                    Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), loaded.Elements.Single().BackColor.ToArgb());
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

@@ -935,10 +935,10 @@ namespace Omron.Controls.DiagramEditor.InterfaceImplementations
         {
             Color c = Color.Red;
             TypeConverter converter = TypeDescriptor.GetConverter(c);
-            // The TypeConverter for Color decides the accepted text forms. A string it cannot
-            // parse throws here, which surfaces in the XmlBackColor and XmlForeColor setters
-            // during deserialization.
-            c = (Color)converter.ConvertFrom(color);
+            // The TypeConverter for Color decides the accepted text forms, read invariantly as
+            // GetXmlSerializeString writes them. A string it cannot parse throws here, which
+            // surfaces in the XmlBackColor and XmlForeColor setters during deserialization.
+            c = (Color)converter.ConvertFromInvariantString(color);
             return c;
         }
 
