@@ -20,13 +20,13 @@ namespace Omron.Controls.DiagramEditor
 		}
 		
 		/// <summary>
-		/// Copies each setting through its property. Font is a reference type, so the copy points
-		/// to the same Font object.
+		/// Copies each setting through its property. The copy gets its own clone of the Font, as
+		/// each settings object disposes its Font when it is finalized.
 		/// </summary>
 		public DiagramSettings(DiagramSettings that)
 		{
 			this.BackColor = that.BackColor;
-			this.Font = that.Font;
+			this.Font = that.Font == null ? null : (Font)that.Font.Clone();
 			this.GridSize = that.GridSize;
 			this.ShowGrid = that.ShowGrid;
 			this.SnapToGrid = that.SnapToGrid;
@@ -34,11 +34,14 @@ namespace Omron.Controls.DiagramEditor
 		}
 		
 		/// <summary>
-		/// Disposes whatever Font is assigned when the settings object is finalized.
+		/// Disposes whatever Font is assigned, if any, when the settings object is finalized.
 		/// </summary>
 		~DiagramSettings()
 		{
-			font.Dispose() ;
+			if (font != null)
+			{
+				font.Dispose() ;
+			}
 			font	=	null ;
 		}
 

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -144,6 +145,26 @@ namespace DiagramEditor.Tests
             finally
             {
                 Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static DiagramSettings CopyOfDroppedSettings()
+        {
+            return new DiagramSettings(new DiagramSettings());
+        }
+
+        [Fact]
+        public void CopiedSettingsKeepTheirFontAfterTheOriginalIsFinalized()
+        {
+            DiagramSettings copy = CopyOfDroppedSettings();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+
+            using (Bitmap page = new Bitmap(20, 20))
+            using (Graphics g = Graphics.FromImage(page))
+            {
+                Assert.True(g.MeasureString("Start", copy.Font).Width > 0);
             }
         }
 
