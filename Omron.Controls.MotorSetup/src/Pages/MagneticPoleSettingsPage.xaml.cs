@@ -261,8 +261,9 @@ namespace Omron.Controls.MotorSetup.Pages
 
         private void SetHelpImage()
         {
-            // Captions ending in "ECT-L" get one picture; every other model gets the other.
-            System.Drawing.Bitmap bitmapImage = this.Model.Device.Connection.Firmware.Model.Caption.EndsWith("ECT-L") ? ImageResources.CSExplanation_KNETCL : ImageResources.CSExplanation_KTL;
+            // Captions ending in "ECT-L" get one picture; every other model, and no model (the
+            // parameterless constructor), gets the other.
+            System.Drawing.Bitmap bitmapImage = this.Model != null && this.Model.Device.Connection.Firmware.Model.Caption.EndsWith("ECT-L") ? ImageResources.CSExplanation_KNETCL : ImageResources.CSExplanation_KTL;
             // Converts the GDI+ bitmap into a WPF ImageSource at the bitmap's own pixel size.
             ImageSource imageSource = Imaging.CreateBitmapSourceFromHBitmap(bitmapImage.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(bitmapImage.Width, bitmapImage.Height));
             this.imgHelpMagneticPoleDetectionMethod.Source = imageSource;
