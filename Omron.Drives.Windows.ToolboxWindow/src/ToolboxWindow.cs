@@ -81,8 +81,9 @@ namespace Omron.Drives.Windows.ToolboxWindow
             }
             else
             {
-                // Without a device the toolbox is emptied, but windowVisible and currentManager
-                // are left unchanged.
+                // Without a device the toolbox is emptied and the manager forgotten, so the next
+                // view with a device loads its blocks again. windowVisible is left unchanged.
+                this.currentManager = null;
                 flowChartToolbox.DeleteAllTabs ();
                 flowChartToolbox.Clear ();
             }

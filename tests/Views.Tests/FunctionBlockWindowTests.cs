@@ -76,6 +76,23 @@ namespace Views.Tests
 		}
 
 		[Fact]
+		public void ToolboxLoadsTheBlocksAgainWhenTheDriveIsBackAfterAViewWithoutIt()
+		{
+			using (MainForm form = OpenMX2())
+			{
+				ToolboxWindow window = (ToolboxWindow)form.ShowWindow(new ToolboxWindow());
+				FlowchartToolbox toolbox = Shell.Find<FlowchartToolbox>(window, t => true);
+				Assert.NotEqual(0, toolbox.TabCount);
+
+				// A host tells the window its active view has no device, then activates a view of the same drive.
+				window.OnActiveViewChanged(null, false);
+				Assert.Equal(0, toolbox.TabCount);
+				form.OpenView(new ProgramView());
+				Assert.NotEqual(0, toolbox.TabCount);
+			}
+		}
+
+		[Fact]
 		public void PositioningWindowListsTheFbvarParametersAndPassesAnEditOn()
 		{
 			using (MainForm form = OpenMX2())
