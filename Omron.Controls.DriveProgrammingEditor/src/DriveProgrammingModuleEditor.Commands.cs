@@ -800,7 +800,7 @@ namespace Omron.Controls.DriveProgrammingEditor
 
         /// <summary>
         /// Runs only once, because the disposed flag turns later calls into no-ops. The current
-        /// flowchart editor has its handlers removed before it is disposed.
+        /// flowchart editor, if a tab is current, has its handlers removed before it is disposed.
         /// </summary>
         private void Dispose(bool disposing)
         {
@@ -808,7 +808,7 @@ namespace Omron.Controls.DriveProgrammingEditor
             {
                 if (null != this.MainDocumentPane)
                 {
-                    if (CurrentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
+                    if (CurrentEditor != null && CurrentEditor.Type == DriveProgrammingEditorType.FlowchartEditor)
                     {
                         this.DeassigFlowchartEditorEvents(((FlowchartDocument)CurrentEditor).FlowchartEditor);
 
