@@ -16,10 +16,9 @@ namespace Omron.Drives.FunctionBlocks
     {
         private Char stringPadding = ' ';
         /// <summary>
-        /// Lowercase "mm" is minutes and "hh" is a 12-hour clock, so this default differs from the
-        /// EzSQProgram format, which sets its own.
+        /// Year, month, day and 24-hour time, e.g. 20240315143005; EzSQProgram sets the same format.
         /// </summary>
-        private String dateFormat = "yyyymmddhhmmss";
+        private String dateFormat = "yyyyMMddHHmmss";
 
         /// <summary>
         /// Only grows while building; placeholders overwrite in place and never change the count.

@@ -95,6 +95,15 @@ namespace FunctionBlocks.Tests
 		}
 
 		[Fact]
+		public void ProgramImageWritesADateAsYearMonthDayAndDayTime()
+		{
+			Omron.Drives.FunctionBlocks.Program image = new Omron.Drives.FunctionBlocks.Program();
+			image.AddDate(new DateTime(2024, 3, 15, 14, 30, 5));
+
+			Assert.Equal("20240315143005", System.Text.Encoding.ASCII.GetString(image.ToArray()));
+		}
+
+		[Fact]
 		public void ProgramPasswordFollowsTheDriveRules()
 		{
 			DeviceDependantPropertiesInitializer properties = new DeviceDependantPropertiesInitializer();
