@@ -104,6 +104,13 @@ namespace FunctionBlocks.Tests
 		}
 
 		[Fact]
+		public void StartWordOfALineIsUppercasedWithOrWithoutMoreWords()
+		{
+			Assert.Equal("END", TextEditorTextUtilities.StartWord("end"));
+			Assert.Equal("WAIT", TextEditorTextUtilities.StartWord("  wait 10"));
+		}
+
+		[Fact]
 		public void ProgramPasswordFollowsTheDriveRules()
 		{
 			DeviceDependantPropertiesInitializer properties = new DeviceDependantPropertiesInitializer();

@@ -15,8 +15,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor
         /// <returns></returns>
         public static string StartWord(string line)
         {
-            // Only a single-word line is uppercased; when the line has a space, the first word
-            // keeps its case. For example, "end" gives "END", but "end x" gives "end".
+            // The word is uppercased, so "end" and "end x" both give "END".
             line = line.Trim();
             if (line.Length == 0)
             {
@@ -25,7 +24,7 @@ namespace Omron.Drives.FunctionBlocks.TextEditor
             // Only spaces separate words here, so a tab-separated first word is not split off.
             if (line.IndexOf(' ') > -1)
             {
-                return line.Substring(0, line.IndexOf(' '));
+                return line.Substring(0, line.IndexOf(' ')).ToUpperInvariant();
             }
             else
             {
