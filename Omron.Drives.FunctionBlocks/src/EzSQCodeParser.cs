@@ -469,7 +469,7 @@ namespace Omron.Drives.FunctionBlocks
                         switch (arg.Descriptor.Type)
                         {
                             case BlockArgumentType.UnitNew:
-                                arg.CurrentValue = CalculateDestinationUnitNumber(unit.IsSubroutine ? unit.ParentUnitNumber : unit.UnitNumber, block, arg);
+                                arg.CurrentValue = CalculateDestinationUnitNumber(unit.IsSubroutine ? unit.ParentUnitNumber : unit.UnitNumber, unit.UnitNumber, block, arg);
                                 break;
                         }
                     }
@@ -492,7 +492,7 @@ namespace Omron.Drives.FunctionBlocks
                     switch (arg.Descriptor.Type)
                     {
                         case BlockArgumentType.BlockNew:
-                            arg.CurrentValue = CalculateDestinationBlockNumber(taskUnitNumber, block, arg);
+                            arg.CurrentValue = CalculateDestinationBlockNumber(taskUnitNumber, programUnit.UnitNumber, block, arg);
                             break;
                     }
                 }
@@ -727,15 +727,15 @@ namespace Omron.Drives.FunctionBlocks
             }
         }
 
-        private int CalculateDestinationBlockNumber(int taskUnitNumber, ICAAtomicBlock block, ICABlockArgument arg)
+        private int CalculateDestinationBlockNumber(int taskUnitNumber, int unitNumber, ICAAtomicBlock block, ICABlockArgument arg)
         {
-            var dest = GetDestinationArgument(taskUnitNumber, block, arg);
+            var dest = GetDestinationArgument(taskUnitNumber, unitNumber, block, arg);
             return dest.BlockNumber;
         }
 
-        private int CalculateDestinationUnitNumber(int taskUnitNumber, ICAAtomicBlock block, ICABlockArgument arg)
+        private int CalculateDestinationUnitNumber(int taskUnitNumber, int unitNumber, ICAAtomicBlock block, ICABlockArgument arg)
         {
-            var dest = GetDestinationArgument(taskUnitNumber, block, arg);
+            var dest = GetDestinationArgument(taskUnitNumber, unitNumber, block, arg);
             return dest.UnitNumber;
         }
 
@@ -743,7 +743,7 @@ namespace Omron.Drives.FunctionBlocks
         /// Maps a DESTBLOCKn argument to the offset record of the block its ADDRESSn argument
         /// points to. Relative addresses are taken from the current block's own offset.
         /// </summary>
-        private EzSQBlockToBytecodeInfo GetDestinationArgument(int taskUnitNumber, ICAAtomicBlock block, ICABlockArgument arg)
+        private EzSQBlockToBytecodeInfo GetDestinationArgument(int taskUnitNumber, int unitNumber, ICAAtomicBlock block, ICABlockArgument arg)
         {
             string role = string.Empty;
             if (arg.Descriptor.Role.Contains("FB_H_DESTBLOCK1"))
@@ -780,7 +780,7 @@ namespace Omron.Drives.FunctionBlocks
             {
                 // This looks up the block by its number after renumbering, so it has to run after
                 // PostprocessDeprecatedBlocks.
-                absoluteAddressOffset = this.blockToBytecodeInfos.Find(x => x.TaskUnitNumber == taskUnitNumber && x.BlockNumber == block.BlockNumber).ByteOffset;
+                absoluteAddressOffset = this.blockToBytecodeInfos.Find(x => x.TaskUnitNumber == taskUnitNumber && x.UnitNumber == unitNumber && x.BlockNumber == block.BlockNumber).ByteOffset;
             }
 
             // Find returns a default record when nothing matches, so an address that points to no
