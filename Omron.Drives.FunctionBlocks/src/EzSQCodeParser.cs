@@ -541,7 +541,7 @@ namespace Omron.Drives.FunctionBlocks
                             for (int j = 0; j < this.blockToBytecodeInfos.Count; j++)
                             {
                                 EzSQBlockToBytecodeInfo bytecodeInfo = this.blockToBytecodeInfos[j];
-                                if (bytecodeInfo.TaskUnitNumber == taskUnitNumber && 
+                                if (bytecodeInfo.TaskUnitNumber == taskUnitNumber && bytecodeInfo.UnitNumber == programUnit.UnitNumber &&
                                     bytecodeInfo.BlockNumber > blockNumber)
                                 {
                                     bytecodeInfo.BlockNumber--;
