@@ -15,6 +15,12 @@ namespace Omron.Drives.Comm.Direct
 {
     public class GCommG5LProvider : GCommProvider
     {
+        /// <summary>
+        /// Busy replies accepted for one FFT block before the transfer fails; each one costs the
+        /// pause of CheckFFTTransferError.
+        /// </summary>
+        private const int FFTTransferBusyLimit = 10;
+
        public GCommG5LProvider(ICADeviceConnection connection)
             : base(connection) 
         {
@@ -125,10 +131,15 @@ namespace Omron.Drives.Comm.Direct
                 GCommand command1 = new GCommand(GCommand.GCommandCode.FFTTransfer, (byte)this.SlaveNumber, 0, new byte[] { i });
 
                 // A block is requested again for as long as its last response byte is reported by
-                // CheckFFTTransferError, so a drive that keeps returning that status keeps this
-                // loop running.
+                // CheckFFTTransferError as busy, at most FFTTransferBusyLimit times.
+                int busyReplies = 0;
                 do
                 {
+                    if (busyReplies++ == FFTTransferBusyLimit)
+                    {
+                        throw new OnlineMotorSetupException("FFT transfer busy error");
+                    }
+
                     responseData = ExecuteCommand(command1, errorManager);
                 }
                 while (OnlineMotorSetupErrorHelper.CheckFFTTransferError(responseData.Last()));

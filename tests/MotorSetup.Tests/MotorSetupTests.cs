@@ -155,5 +155,42 @@ namespace MotorSetup.Tests
 				drive.IsOnline = false;
 			}
 		}
+
+		[Fact]
+		public void FftBlockTheDriveKeepsBusyFailsTheTransfer()
+		{
+			// The drive starts the FFT but answers every block with the transfer state busy (its last data byte).
+			Drive standIn = Drive.FromCatalog(Database, Model, null);
+			Func<byte[], byte[]> answer = frame =>
+			{
+				if (frame[2] == Drive.GExecuteFft)
+				{
+					return new byte[] { 1, Drive.Axis, frame[2], Drive.GDone };
+				}
+
+				byte[] reply = standIn.AnswerGCommand(frame);
+				if (frame[2] == Drive.GFftTransfer)
+				{
+					reply = new byte[3 + Drive.FftBlockBytes + 3];
+					reply[0] = (byte)(reply.Length - 2);
+					reply[1] = Drive.Axis;
+					reply[2] = frame[2];
+					reply[3] = frame[3];
+					reply[reply.Length - 2] = Drive.GBusy;
+				}
+
+				return reply;
+			};
+			using (var server = new UsbServer(standIn, 0, answer))
+			{
+				Device drive = GoOnlineOverUsb(server);
+				var fft = new ExecuteFFTCommand(drive, new GainOperationCommand(drive, GainOperationHelper.GainSettingMode.SetGain, null));
+
+				var transfer = System.Threading.Tasks.Task.Run(() => Assert.Throws<OnlineMotorSetupException>(() => fft.Execute()));
+				Assert.True(transfer.Wait(TimeSpan.FromSeconds(60)));
+				Assert.Null(fft.Value);
+				drive.IsOnline = false;
+			}
+		}
 	}
 }
