@@ -33,6 +33,11 @@ namespace Omron.Drives.Comm.Nex
         /// 64 blocks of 128 bytes give 8192 bytes of FFT data.
         /// </summary>
         private const short BlocksCount = 64;
+        /// <summary>
+        /// Busy replies accepted for one FFT block before the transfer fails; each one costs the
+        /// pause of CheckFFTTransferError.
+        /// </summary>
+        private const int FFTTransferBusyLimit = 10;
         private const short ExecuteFFTDataLength = 8;
 
         // Monitor Offset calculated by 2 bytes
@@ -133,10 +138,16 @@ namespace Omron.Drives.Comm.Nex
                 byte[] parameterFFTResult;
 
                 // If the FFT value is calibrating we wait until is done
+                int busyReplies = 0;
                 do
                 {
                     // Re-requests the same block until the status byte no longer reports a
-                    // transfer error. No retry limit is applied.
+                    // transfer error, at most FFTTransferBusyLimit times.
+                    if (busyReplies++ == FFTTransferBusyLimit)
+                    {
+                        throw new OnlineMotorSetupException("FFT transfer busy error");
+                    }
+
                     this.WriteParameter(RequestResultFFTObject, new byte[] { block });
                     parameterFFTResult = this.ReadParameter(ResultFFTObject, FFTObjectLength);
                     blockNumber = parameterFFTResult.Last();
