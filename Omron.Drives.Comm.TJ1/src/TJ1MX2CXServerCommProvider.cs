@@ -89,14 +89,18 @@ namespace Omron.Drives.Comm.TJ1
         {
             byte[] temBuffer = new byte[byteValue.Length];
 
-            // Bytes are swapped in pairs, and for an odd length the last byte is left as zero in
-            // the buffer rather than copied.
+            // Bytes are swapped in pairs, and for an odd length the last byte is copied unswapped,
+            // as GetMLIIMX2Value leaves it when reading.
             for (int i = 0; i < byteValue.Length; i += 2)
             {
                 if (byteValue.Length > i + 1)
                 {
                     temBuffer[i] = byteValue[i + 1];
                     temBuffer[i + 1] = byteValue[i];
+                }
+                else
+                {
+                    temBuffer[i] = byteValue[i];
                 }
             }
 
