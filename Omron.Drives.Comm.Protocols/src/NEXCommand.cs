@@ -55,8 +55,8 @@ namespace Omron.Drives.Comm.Protocols
         }
 
         /// <summary>
-        /// Only Connect and Disconnect produce a payload here; ReadControllerModel and
-        /// ReadControllerStatus leave the buffer empty.
+        /// Connect and Disconnect name the slave; ReadControllerModel and ReadControllerStatus
+        /// read the controller's model and mode.
         /// </summary>
         public NEXCommand(NEXCommandCode code, int deviceAddress) : this()
         {           
@@ -73,6 +73,12 @@ namespace Omron.Drives.Comm.Protocols
                     break;
                 case NEXCommandCode.Disconnect:
                     CreateSlaveDisconnect(deviceAddress);
+                    break;
+                case NEXCommandCode.ReadControllerModel:
+                    CreateGetControllerModel();
+                    break;
+                case NEXCommandCode.ReadControllerStatus:
+                    CreateGetControllerMode();
                     break;
                 default:
                     break;
