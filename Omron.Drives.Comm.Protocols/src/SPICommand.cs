@@ -208,10 +208,11 @@ namespace Omron.Drives.Comm.Protocols
             this.commandData = new List<byte>();
             this.commandData.Add(Convert.ToByte(this.commandCode, CultureInfo.InvariantCulture));
             this.commandData.AddRange(new byte[9].ToList());
-            if (this.commandCode == SPICommandCode.Alarm && (this.operation == SPIOperation.ReadAlarmHistory || this.operation == SPIOperation.ReadAlarmInfo))
+            if (this.commandCode == SPICommandCode.Alarm && (this.operation == SPIOperation.ReadAlarmHistory || this.operation == SPIOperation.ReadAlarmHistoryOccurrence || this.operation == SPIOperation.ReadAlarmInfo))
             {
-                // Alarm history and info reads send the caller's offset in the byte that otherwise
-                // holds the operation; it must fit in 0..255 or Convert.ToByte throws.
+                // Alarm history, history occurrence and info reads send the caller's offset in the
+                // byte that otherwise holds the operation; it must fit in 0..255 or Convert.ToByte
+                // throws.
                 this.commandData.Add(Convert.ToByte(this.alarmOffset, CultureInfo.InvariantCulture));
             }
             else
