@@ -157,9 +157,13 @@ namespace Omron.Drives.Comm.Protocols
             this.dataSPI = new List<byte>();
             switch (command)
             {
+                case SPICommandCode.Basic:
+                case SPICommandCode.SystemID:
+                case SPICommandCode.Homing:
+                case SPICommandCode.Monitor:
                 case SPICommandCode.Alarm:
-                    // Alarm frames carry four zero data bytes in place of the class, number and
-                    // value.
+                    // Alarm frames, and the frames of the other non-cyclic codes above, carry four
+                    // zero data bytes in place of the class, number and value.
                     this.dataSPI = new byte[4].ToList();
                     this.CreateSPINonCyclicCommand();
                     break;
