@@ -57,7 +57,7 @@ namespace Omron.Drives.BaseClasses
 
         private double scaleDefault = InitialScaleValue;
 
-        private double scaleMaximum = InitialMinimumScaleLimit;
+        private double scaleMaximum = InitialScaleValue;
 
         private double scaleMinimum = InitialMinimumScaleLimit;
 

@@ -1,5 +1,5 @@
 // The trace display on plain input: saved trace styles loaded back with a history capture, the
-// vertical offset limit of a trace, and the smoothing of a short FFT.
+// vertical offset limit of a trace, a scale picked before any data, and the smoothing of a short FFT.
 namespace Trace.Tests
 {
     using System.Drawing;
@@ -52,6 +52,18 @@ namespace Trace.Tests
             properties.AxisMinimum = -0.25;
 
             Assert.Equal(13, properties.OffsetMaximum);
+        }
+
+        [Fact]
+        public void AScaleChosenBeforeAnyDataIsKept()
+        {
+            // A new plot of a capture, its scale picked in the settings grid before samples come.
+            var plot = new CapturedTrace().AddPlot("Pn100", "Speed", "r/min");
+
+            plot.Style.Scale = 0.5;
+
+            Assert.Equal(0.5, plot.Style.Scale);
+            Assert.NotEmpty(plot.Style.ScaleOptions);
         }
 
         [Fact]
