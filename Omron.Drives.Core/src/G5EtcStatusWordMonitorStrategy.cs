@@ -98,10 +98,10 @@ namespace Omron.Drives.Core
       // otherwise or for a number outside 1 to 7.
       int value = 0;
 
-      // delayBits holds the low 4 bits and stateBits the low 2 bits; cases 4 and 5 replace
+      // delayBits holds the low 4 bits and stateBits bits 4 and 5; cases 4 and 5 replace
       // stateBits with bits 4 to 6.
       int delayBits = (statusDataValue & (0x0f << 0));
-      int stateBits = (statusDataValue & (0x03 << 0));
+      int stateBits = (statusDataValue & (0x03 << 4)) >> 4;
 
       int number = bitComposedNumber;
       switch (number)
