@@ -300,18 +300,18 @@ namespace Omron.Drives.Core {
             if (string.IsNullOrEmpty(Database)) {
                 throw new InvalidOperationException("The Database property is null. Please specify one.");
             }
-            // These checks run before the cache is touched, so a missing language, database, zone,
-            // logger or message box never leaves the cache open.
+            // These checks run before the cache is touched, so a missing language, database, zone
+            // or logger never leaves the cache open.
             if (CurrentZone == null) {
                 throw new InvalidOperationException("The CurrentZone property is null. Please specify a zone.");
             }
             if (Logger == null) {
                 throw new InvalidOperationException("Property logger cannot be null.");
             }
-            // The message box is required on every path, and Create(protocol) and Create(protocol,
-            // monitor) pass null for it.
+            // Create(protocol) and Create(protocol, monitor) pass null for the message box; the
+            // console one stands in, so managers never receive null.
             if (messages == null) {
-                throw new InvalidOperationException("An ICAMessageBox must be provided to the device factory");
+                messages = new ConsoleMessageBox();
             }
             #endregion
 

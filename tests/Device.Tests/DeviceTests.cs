@@ -156,6 +156,31 @@ namespace Device.Tests
 		}
 
 		[Fact]
+		public void TheIOFactoryCreatesClonesAndChangesWithoutAMessageBox()
+		{
+			CatalogManager catalog = OpenCatalog();
+			using (IODeviceFactory factory = new IODeviceFactory())
+			{
+				factory.CatalogManager = catalog;
+				factory.Database = catalog.Database;
+				factory.CurrentLanguage = catalog.CurrentLanguage;
+				factory.CurrentZone = catalog.CurrentZone;
+				factory.CurrentApplication = catalog.CurrentApplication;
+				factory.CurrentProviderType = DataProviderType.SQLite;
+
+				// A drive that no other test here creates: Mono would hand this factory the rules that
+				// DeviceFactory loaded from bytes, which have no file path to cache.
+				ICADeviceConnection connection = catalog.FindConnectionByPlateName("SX-D40P7-EF", 4096, ProtocolType.EtherCat_Tcp_MPI);
+				ICABaseDevice sx = factory.Create(connection);
+				sx.Parameters["A020-A"].CurrentValue = 50;
+				Assert.Equal(50, factory.Clone(sx).Parameters["A020-A"].CurrentValue);
+				Assert.Equal(50, factory.Change(connection, sx).Parameters["A020-A"].CurrentValue);
+			}
+
+			catalog.Close();
+		}
+
+		[Fact]
 		public void ACompileErrorOutsideEveryRuleFailsWithItsErrors()
 		{
 			// "A-B" and "AB" give the same rule name, so the error lies in the shared part of the rule set.
