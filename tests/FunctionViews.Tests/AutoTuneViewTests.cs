@@ -209,15 +209,22 @@ namespace FunctionViews.Tests
 				Control next = wizard.Controls.Find("nextButton", true).Single();
 				DataGridView results = (DataGridView)monitor.Controls.Find("dataGridSelectResults", true).Single();
 				var watch = System.Diagnostics.Stopwatch.StartNew();
-				while ((!next.Enabled || results.ColumnCount < 2) && watch.Elapsed < TimeSpan.FromSeconds(60))
+				var trials = new System.Collections.Generic.List<double>();
+				while ((!next.Enabled || trials.Count == 0) && watch.Elapsed < TimeSpan.FromSeconds(60))
 				{
 					Application.DoEvents();
+					for (int c = trials.Count + 1; c < results.ColumnCount; c++)
+					{
+						trials.Add(Convert.ToDouble(results.Rows[0].Cells[c].Value));
+					}
+
 					System.Threading.Thread.Sleep(10);
 				}
 
-				// Each trial adds a column, whose first row shows the trial's number.
-				Assert.True(results.ColumnCount > 1);
-				Assert.All(Enumerable.Range(1, results.ColumnCount - 1), c => Assert.InRange(Convert.ToDouble(results.Rows[0].Cells[c].Value), 1, 10));
+				// Each trial adds a column, whose first row shows the trial's number; the columns are read as they come,
+				// because the stop that follows the criteria clears them.
+				Assert.NotEmpty(trials);
+				Assert.All(trials, t => Assert.InRange(t, 1, 10));
 				Assert.True(form.CloseView(view));
 				form.SetOnline(false);
 			}
