@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace Omron.Controls.PE4NET
 {
@@ -8,6 +9,11 @@ namespace Omron.Controls.PE4NET
     public class FilterString
     {
         private string filterString = string.Empty;
+
+        /// <summary>
+        /// An And or Or that stands as a word outside a quoted value, that is, one that joins two terms.
+        /// </summary>
+        private static readonly Regex Joiner = new Regex(@"\b(And|Or)\b(?=(?:[^']*'[^']*')*[^']*$)");
 
         #region CONSTRUCTOR
 
@@ -182,19 +188,14 @@ namespace Omron.Controls.PE4NET
         }
 
         /// <summary>
-        /// Scans for the next And or Or after the key of the term, so a value containing either word
-        /// cuts the term short.
+        /// Scans for the next joining And or Or after the key of the term; either word inside a
+        /// quoted value or a longer word does not end the term.
         /// </summary>
         private int FindEnd(int startIdx)
         {
             startIdx = filterString.IndexOf(']', startIdx);
-            int end = filterString.IndexOf("And", startIdx, System.StringComparison.Ordinal);
-            int orEnd = filterString.IndexOf("Or", startIdx, System.StringComparison.Ordinal);
-
-            if (end < 0 || (orEnd >= 0 && orEnd < end))
-            {
-                end = orEnd;
-            }
+            Match joiner = Joiner.Match(filterString, startIdx);
+            int end = joiner.Success ? joiner.Index : -1;
 
             if (end < 0)
             {
@@ -243,9 +244,9 @@ namespace Omron.Controls.PE4NET
                 str = "[IsVisible] = True And [IsDriveProgramming] = False";
             }
 
-            // Each And opens a bracket, so "A And B And C" becomes "A And (B And (C" before
+            // Each joining And opens a bracket, so "A And B And C" becomes "A And (B And (C" before
             // closing.
-            str = str.Replace("And", "And (");
+            str = Joiner.Replace(str, m => m.Value == "And" ? "And (" : m.Value);
 
             int count = 0;
 
